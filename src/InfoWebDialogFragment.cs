@@ -1,0 +1,98 @@
+using System;
+using Android.App;
+using Android.OS;
+using Android.Widget;
+using Android.Runtime;
+using Android.Views;
+using Android.Webkit;
+
+namespace DalriNo
+{
+    /// <summary>
+    /// Web version of InfoDialogFragment: it loads the page for the ParaString code into a WebView,
+    /// and ParaString is the same shared static value.
+    /// </summary>
+    public class InfoWebDialogFragment : DialogFragment
+    {
+        private ImageButton _CloseButton;
+        static string ParaString;
+        private WebView _WebView;
+        private string WebUrl;
+
+        public static InfoWebDialogFragment NewInstance(Bundle bundle, string Parameter)
+        {
+            var fragment = new InfoWebDialogFragment();
+            fragment.Arguments = bundle;
+            ParaString = Parameter;
+            return fragment;
+        }
+
+        public override void OnResume()
+        {
+            int Width = Convert.ToInt32(Resources.DisplayMetrics.WidthPixels * 0.9);
+            int Height = Convert.ToInt32(Resources.DisplayMetrics.HeightPixels * 0.9);
+            Dialog.Window.SetLayout(Width, Height);
+            base.OnResume();
+        }
+
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+            Dialog.RequestWindowFeature((int)Android.Views.WindowFeatures.NoTitle);
+            var view = inflater.Inflate(Resource.Layout.InfoWebDialogView, container, false);
+
+            LinearLayout LocalMainArea = view.FindViewById<LinearLayout>(Resource.Id.localMainArea);
+            int MW = Resources.DisplayMetrics.WidthPixels;
+            int MH = Resources.DisplayMetrics.HeightPixels;
+            view.LayoutParameters = new LinearLayout.LayoutParams(MW, MH);
+
+            // An unknown code leaves WebUrl null, so LoadUrl gets null.
+            switch (ParaString)
+            {
+                case "EA":
+                    WebUrl = GlobalDeclare.RootUrl + "InfoEA.aspx";
+                    break;
+                case "GA":
+                    WebUrl = GlobalDeclare.RootUrl + "InfoGA.aspx";
+                    break;
+                case "ND":
+                    WebUrl = GlobalDeclare.RootUrl + "InfoND.aspx";
+                    break;
+                case "PD":
+                    WebUrl = GlobalDeclare.RootUrl + "InfoPD.aspx";
+                    break;
+                case "DI":
+                    WebUrl = GlobalDeclare.RootUrl + "InfoDI.aspx";
+                    break;
+            }
+
+            //prepare webview
+            _WebView = view.FindViewById<WebView>(Resource.Id.UIWebView);
+            _WebView.LoadUrl(WebUrl);
+            // The client is set after LoadUrl is called.
+            _WebView.SetWebViewClient(new CyvenoWebViewClient());
+
+            this._CloseButton = view.FindViewById<ImageButton>(Resource.Id.imageButton_close);
+            this._CloseButton.Touch += _CloseButton_Touch;
+
+            return view;
+        }
+
+        /// <summary>
+        /// Close uses the same pattern as the back button: the pressed image shows on Down, and the
+        /// dialog is dismissed only on Up.
+        /// </summary>
+        private void _CloseButton_Touch(object sender, View.TouchEventArgs e)
+        {
+            if (e.Event.Action == MotionEventActions.Down)
+            {
+                _CloseButton.SetImageResource(Resource.Drawable.close_p);
+            }
+            else if (e.Event.Action == MotionEventActions.Up)
+            {
+                _CloseButton.SetImageResource(Resource.Drawable.close);
+                Dismiss();
+            }
+        }
+    }
+}

@@ -1,0 +1,81 @@
+#pragma warning disable 1591
+
+using Android.App;
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+
+namespace DalriNo
+{
+	/// <summary>
+	/// Page 1 of the picker: a name search box and a list of areas.
+	/// </summary>
+	internal class PSADialogFragmentPage1 : Fragment
+	{
+		private AutoCompleteTextView autocompleteTextView;
+		private ImageButton _GoButton;
+		private ListView _ItemView;
+
+		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+		{
+			View view = inflater.Inflate(2131099678, container, false);
+			PowerStationAreaItemAdapter areaAdapter;
+			Button nextButton;
+			// The autocomplete view is set up only when names exist. If none exist it stays null,
+			// and tapping Go then fails.
+			if (GlobalDeclare.PSAutoCompleteStringArray.Length != 0)
+			{
+				string[] autoCompleteStrings = GlobalDeclare.PSAutoCompleteStringArray;
+				AutoCompleteCustomAdapter autoCompleteAdapter = new AutoCompleteCustomAdapter(Activity, Android.Resource.Layout.SimpleDropDownItem1Line, autoCompleteStrings);
+				autocompleteTextView = view.FindViewById<AutoCompleteTextView>(2131034426);
+				// Suggestions appear after one typed character.
+				autocompleteTextView.Threshold = 1;
+				autocompleteTextView.Adapter = autoCompleteAdapter;
+			}
+			_GoButton = view.FindViewById<ImageButton>(2131034428);
+			_GoButton.Click += (sender, e) =>
+			{
+				string stationName = autocompleteTextView.Text;
+				// Closes the dialog only when the typed name matches a plant.
+				if (GlobalDeclare.GoToPowerStationByName(stationName))
+				{
+					PSADialogFragment dialog = (PSADialogFragment)Activity.FragmentManager.FindFragmentByTag("PSADialog");
+					dialog.Close();
+				}
+			};
+			_ItemView = view.FindViewById<ListView>(2131034429);
+			areaAdapter = new PowerStationAreaItemAdapter(this, Activity, GlobalDeclare.CityItemList);
+			_ItemView.Adapter = areaAdapter;
+			nextButton = view.FindViewById<Button>(2131034427);
+			nextButton.Click += (sender, e) =>
+			{
+				PSADialogFragment dialog = (PSADialogFragment)Activity.FragmentManager.FindFragmentByTag("PSADialog");
+				dialog.ToPage2();
+			};
+			// The next button is hidden, so page 2 is reached only through the area list calling
+			// ToPage2.
+			nextButton.Visibility = ViewStates.Gone;
+			return view;
+		}
+
+		public void ToPage2()
+		{
+			PSADialogFragment dialog = (PSADialogFragment)Activity.FragmentManager.FindFragmentByTag("PSADialog");
+			dialog.ToPage2();
+		}
+
+		/// <summary>
+		/// Detaches the adapter so the list does not keep the old rows alive after the page is
+		/// replaced.
+		/// </summary>
+		public override void OnDestroy()
+		{
+			_ItemView.RemoveAllViewsInLayout();
+			_ItemView.Adapter = null;
+			_ItemView = null;
+			base.OnDestroy();
+		}
+	}
+}
+
+#pragma warning restore 1591
