@@ -29,7 +29,7 @@ namespace DalriNo
             _MenuGridView.EmptyView = EmptyView;
 
             // The Tick query value changes on each call, so a cached menu response is not reused.
-            QueryUrl = GlobalDeclare.RootUrl + "MenuData.ashx?Tick=" + Environment.TickCount.ToString();
+            QueryUrl = GlobalDeclare.RootUrl + "MenuData.ashx?Tick=" + System.Environment.TickCount.ToString();
             var download = new MenuJsonDownloadTask(this , _MenuGridView);
             download.Execute(QueryUrl);
         }

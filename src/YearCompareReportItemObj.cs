@@ -1,0 +1,22 @@
+namespace DalriNo
+{
+    /// <summary>
+    /// One month of the year-compare report: the chart binds MonthTime as x and OutPut as y, and
+    /// YearTime says which of the two years it belongs to.
+    /// </summary>
+    public class YearCompareReportItemObj
+    {
+        public YearCompareReportItemObj(int YearTime, int MonthTime, decimal OutPut)
+        {
+            this.YearTime = YearTime;
+            this.MonthTime = MonthTime;
+            this.OutPut = OutPut;
+        }
+
+        public int YearTime { get; set; }
+
+        public int MonthTime { get; set; }
+
+        public decimal OutPut { get; set; }
+    }
+}
