@@ -59,9 +59,9 @@ namespace DalriNo
             // Cleared on each open, so closing without a tap counts as no change.
             GlobalDeclare.SelectdCalendarID = "";
 
-            View view = inflater.Inflate(Resource.Layout.calendardialog, container, false);
+            View view = inflater.Inflate(Resource.Layout.CalendarDialogFragmentLayout, container, false);
 
-            _RadioButton1 = view.FindViewById<RadioButton>(Resource.Id.calendar_0_radioButton);
+            _RadioButton1 = view.FindViewById<RadioButton>(Resource.Id.CalendarDialogFragmentLayout_RadioButton1);
 
             // Pre-checks the option that matches the current CalendarID.
             if (GlobalDeclare.CalendarID.Equals("0"))
@@ -81,7 +81,7 @@ namespace DalriNo
                 GlobalDeclare.SelectdCalendarID = "0";
             };
 
-            _RadioButton2 = view.FindViewById<RadioButton>(Resource.Id.calendar_1_radioButton);
+            _RadioButton2 = view.FindViewById<RadioButton>(Resource.Id.CalendarDialogFragmentLayout_RadioButton2);
 
             if (GlobalDeclare.CalendarID.Equals("1"))
             {
@@ -97,7 +97,7 @@ namespace DalriNo
                 GlobalDeclare.SelectdCalendarID = "1";
             };
 
-            _RadioButton3 = view.FindViewById<RadioButton>(Resource.Id.calendar_2_radioButton);
+            _RadioButton3 = view.FindViewById<RadioButton>(Resource.Id.CalendarDialogFragmentLayout_RadioButton3);
 
             if (GlobalDeclare.CalendarID.Equals("2"))
             {
@@ -115,7 +115,7 @@ namespace DalriNo
             };
 
 
-            _RadioButton4 = view.FindViewById<RadioButton>(Resource.Id.calendar_3_radioButton);
+            _RadioButton4 = view.FindViewById<RadioButton>(Resource.Id.CalendarDialogFragmentLayout_RadioButton4);
 
             if (GlobalDeclare.CalendarID.Equals("3"))
             {
@@ -131,7 +131,7 @@ namespace DalriNo
                 GlobalDeclare.SelectdCalendarID = "3";
             };
 
-            _CloseButton = view.FindViewById<ImageButton>(Resource.Id.CloseImageButton);
+            _CloseButton = view.FindViewById<ImageButton>(Resource.Id.CalendarDialogFragmentLayout_CloseButton);
 
             _CloseButton.Touch += _CloseButton_Touch;
 
@@ -143,11 +143,11 @@ namespace DalriNo
             // Down swaps in the lit image as press feedback; only Up closes.
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _CloseButton.SetImageResource(Resource.Drawable.close_Lighted);
+                _CloseButton.SetImageResource(Resource.Drawable.CloseButton_p);
             }
             if (e.Event.Action == MotionEventActions.Up)
             {
-                _CloseButton.SetImageResource(Resource.Drawable.close);
+                _CloseButton.SetImageResource(Resource.Drawable.CloseButton);
                 Close();
             }
         }

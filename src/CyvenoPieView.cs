@@ -63,7 +63,7 @@ namespace DalriNo
         /// </summary>
         protected override void OnDraw(Canvas canvas)
         {
-            Bitmap memowari = BitmapFactory.DecodeResource(Context.Resources, Resource.Mipmap.memowari);
+            Bitmap memowari = BitmapFactory.DecodeResource(Context.Resources, Resource.Drawable.OperationStateBK);
             // The bitmap is decoded from resources on every draw and scaled into a 200dp square
             // centred on ViewWidth/ViewHeight.
             canvas.DrawBitmap(memowari, new Android.Graphics.Rect(0, 0, memowari.Width, memowari.Height),

@@ -924,11 +924,20 @@ namespace DalriNo
 			
 			public const int InverterReportLayout_BottomBarSpace = 2131034281;
 			
+			/// <summary>
+			/// CalendarButton and ExpressButton take the next free entries after transparent
+			/// (2131034854), so they sit above the library IDs instead of beside the other
+			/// InverterReportLayout_* values.
+			/// </summary>
+			public const int InverterReportLayout_CalendarButton = 2131034855;
+			
 			public const int InverterReportLayout_ContentFrameLayout = 2131034282;
 			
 			public const int InverterReportLayout_DescriptionTextView = 2131034283;
 			
 			public const int InverterReportLayout_EDButton = 2131034284;
+			
+			public const int InverterReportLayout_ExpressButton = 2131034856;
 			
 			public const int InverterReportLayout_HLine1 = 2131034285;
 			

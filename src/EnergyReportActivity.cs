@@ -80,18 +80,18 @@ namespace DalriNo
             WaitTimer.Elapsed += WaitTimer_Elapsed;
 
             base.OnCreate(savedInstanceState);
-            SetContentView(Resource.Layout.EnergyReport);
+            SetContentView(Resource.Layout.EnergyReportLayout);
 
             // Marks this screen as report "1" in the shared report selector.
             GlobalDeclare.ExpressID = "1";
 
-            _RootLinearLayout = this.FindViewById<LinearLayout>(Resource.Id.rootLinearLayout);
-            _DescriptionTextView = this.FindViewById<TextView>(Resource.Id.textViewDescription);
+            _RootLinearLayout = this.FindViewById<LinearLayout>(Resource.Id.EnergyReportLayout_RootLinearLayout);
+            _DescriptionTextView = this.FindViewById<TextView>(Resource.Id.EnergyReportLayout_DescriptionTextView);
 
-            _BottomBar = this.FindViewById<LinearLayout>(Resource.Id.bottomBar);
-            ContentFL = this.FindViewById<FrameLayout>(Resource.Id.contentFrameLayout);
+            _BottomBar = this.FindViewById<LinearLayout>(Resource.Id.EnergyReportLayout_BottomBar);
+            ContentFL = this.FindViewById<FrameLayout>(Resource.Id.EnergyReportLayout_ContentFrameLayout);
 
-            _SDButton = this.FindViewById<Button>(Resource.Id.btnSD);
+            _SDButton = this.FindViewById<Button>(Resource.Id.EnergyReportLayout_SDButton);
             _SDButton.Text = DateTime.Today.ToString("yyyy-MM-dd");
             _SDButton.Click += (sender, e) =>
             { 
@@ -107,7 +107,7 @@ namespace DalriNo
                 frag.Show(transaction, "SDDialog");
             };
 
-            _EDButton = this.FindViewById<Button>(Resource.Id.btnED);
+            _EDButton = this.FindViewById<Button>(Resource.Id.EnergyReportLayout_EDButton);
             // The end-date button is only shown for the range view ("3"); Invisible keeps its
             // layout space.
             if (GlobalDeclare.CalendarID.Equals("3"))
@@ -133,22 +133,22 @@ namespace DalriNo
                 frag.Show(transaction, "EDDialog");
             };
 
-            _MainButton1 = this.FindViewById<ImageButton>(Resource.Id.imgBtn_rle1);
+            _MainButton1 = this.FindViewById<ImageButton>(Resource.Id.EnergyReportLayout_MainButton1);
             _MainButton1.Touch += _MainButton1_Touch;
 
-            _MainButton2 = this.FindViewById<ImageButton>(Resource.Id.imgBtn_rle2);
+            _MainButton2 = this.FindViewById<ImageButton>(Resource.Id.EnergyReportLayout_MainButton2);
             _MainButton2.Touch += _MainButton2_Touch;
 
-            _MainButton3 = this.FindViewById<ImageButton>(Resource.Id.imgBtn_rle3);
+            _MainButton3 = this.FindViewById<ImageButton>(Resource.Id.EnergyReportLayout_MainButton3);
             _MainButton3.Touch += _MainButton3_Touch;
 
-            _MainButton4 = this.FindViewById<ImageButton>(Resource.Id.imgBtn_rle4);
+            _MainButton4 = this.FindViewById<ImageButton>(Resource.Id.EnergyReportLayout_MainButton4);
             _MainButton4.Touch += _MainButton4_Touch;
 
-            _CalendarButton = this.FindViewById<ImageButton>(Resource.Id.btnCalendar);
+            _CalendarButton = this.FindViewById<ImageButton>(Resource.Id.EnergyReportLayout_CalendarButton);
             _CalendarButton.Touch += _CalendarButton_Touch;
 
-            _ExpressButton = this.FindViewById<ImageButton>(Resource.Id.btnExpress);
+            _ExpressButton = this.FindViewById<ImageButton>(Resource.Id.EnergyReportLayout_ExpressButton);
             _ExpressButton.Touch += _ExpressButton_Touch;
 
             GetEnergyReport();
@@ -162,12 +162,12 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _CalendarButton.SetImageResource(Resource.Drawable.m_cancel_click);
+                _CalendarButton.SetImageResource(Resource.Drawable.CalendarIcon_p);
             }
 
             if (e.Event.Action == MotionEventActions.Up)
             {
-                _CalendarButton.SetImageResource(Resource.Drawable.m_cancel);
+                _CalendarButton.SetImageResource(Resource.Drawable.CalendarIcon);
 
                 var transaction = FragmentManager.BeginTransaction();
                 var prev = FragmentManager.FindFragmentByTag("CalendarDialog");
@@ -207,12 +207,12 @@ namespace DalriNo
         {          
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _ExpressButton.SetImageResource(Resource.Drawable.m_special_click);
+                _ExpressButton.SetImageResource(Resource.Drawable.ExpressIcon_p);
             }         
 
             if (e.Event.Action == MotionEventActions.Up)
             {
-                _ExpressButton.SetImageResource(Resource.Drawable.m_special);
+                _ExpressButton.SetImageResource(Resource.Drawable.ExpressIcon);
 
                 var transaction = FragmentManager.BeginTransaction();
                 var prev = FragmentManager.FindFragmentByTag("ExpressDialog");
@@ -397,7 +397,7 @@ namespace DalriNo
 
         private void SclaeBackground(Button Tgt)
         {
-            Bitmap bitmap = BitmapFactory.DecodeResource(this.Resources, Resource.Drawable.m_btn);
+            Bitmap bitmap = BitmapFactory.DecodeResource(this.Resources, Resource.Drawable.Sbutton);
             // Stretches the bitmap to the button's pixel size; a button whose width or height is
             // still zero cannot be scaled.
             Bitmap scaledBitmap = Bitmap.CreateScaledBitmap(bitmap, Tgt.Width, Tgt.Height, true);
@@ -766,12 +766,12 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton1.SetImageResource(Resource.Drawable.m_power_click);
+                _MainButton1.SetImageResource(Resource.Drawable.MainButton1Icon_p);
             }
 
             if (e.Event.Action == MotionEventActions.Up)
             {                
-                _MainButton1.SetImageResource(Resource.Drawable.m_power);
+                _MainButton1.SetImageResource(Resource.Drawable.MainButton1Icon);
 
                 try
                 {
@@ -790,12 +790,12 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton2.SetImageResource(Resource.Drawable.m_cloud_click);
+                _MainButton2.SetImageResource(Resource.Drawable.MainButton2Icon_p);
             }
 
             if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton2.SetImageResource(Resource.Drawable.m_cloud);
+                _MainButton2.SetImageResource(Resource.Drawable.MainButton2Icon);
 
                 var transaction = FragmentManager.BeginTransaction();
                 var prev = FragmentManager.FindFragmentByTag("PSGDialog");
@@ -831,12 +831,12 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton3.SetImageResource(Resource.Drawable.m_farm_click);
+                _MainButton3.SetImageResource(Resource.Drawable.MainButton3Icon_p);
             }
 
             if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton3.SetImageResource(Resource.Drawable.m_farm);
+                _MainButton3.SetImageResource(Resource.Drawable.MainButton3Icon);
 
                 var transaction = FragmentManager.BeginTransaction();
                 var prev = FragmentManager.FindFragmentByTag("PSADialog");
@@ -869,12 +869,12 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton4.SetImageResource(Resource.Drawable.m_log_click);
+                _MainButton4.SetImageResource(Resource.Drawable.MainButton4Icon_p);
             }
 
             if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton4.SetImageResource(Resource.Drawable.m_log);
+                _MainButton4.SetImageResource(Resource.Drawable.MainButton4Icon);
 
                 ConfirmLogOutAlert();                
             }

@@ -34,14 +34,14 @@ namespace DalriNo
             // The window flags and orientation are set before base.OnCreate so they apply before
             // the content view is created.
             base.OnCreate(savedInstanceState);
-            SetContentView(Resource.Layout.Activity_Eula);
-            _AcceptCheckBox = FindViewById<CheckBox>(Resource.Id.EulaAcceptCheckBox);
+            SetContentView(Resource.Layout.EulaLayout);
+            _AcceptCheckBox = FindViewById<CheckBox>(Resource.Id.EulaLayout_AcceptCheckBox);
 
-            _WebView = FindViewById<WebView>(Resource.Id.EulaWebView);
+            _WebView = FindViewById<WebView>(Resource.Id.EulaLayout_WebView);
             _WebView.LoadUrl(GlobalDeclare.RootUrl + "Eula.aspx");
             _WebView.SetWebViewClient(new CyvenoWebViewClient());
 
-            _CloseButton = FindViewById<ImageButton>(Resource.Id.EulaCloseImageButton);
+            _CloseButton = FindViewById<ImageButton>(Resource.Id.EulaLayout_CloseButton);
             _CloseButton.Click += delegate { Close(); };
         }
 

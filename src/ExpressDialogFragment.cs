@@ -53,36 +53,36 @@ namespace DalriNo
             // The pending choice is cleared on each open, so a choice left over from an earlier
             // dialog is not applied on close.
             GlobalDeclare.SelectdExpressID = "";
-            View view = inflater.Inflate(Resource.Layout.ExpressDialog, container, false);
-            _RadioButton1 = view.FindViewById<RadioButton>(Resource.Id.radialButton1);
+            View view = inflater.Inflate(Resource.Layout.ExpressDialogFragmentLayout, container, false);
+            _RadioButton1 = view.FindViewById<RadioButton>(Resource.Id.ExpressDialogFragmentLayout_RadioButton1);
             // The button matching the current ExpressID starts checked; if ExpressID is none of
             // "1" to "6", none is checked.
             if (GlobalDeclare.ExpressID.Equals("1")) _RadioButton1.Checked = true; else _RadioButton1.Checked = false;
             _RadioButton1.Click += delegate { GlobalDeclare.SelectdExpressID = "1"; };
 
-            _RadioButton2 = view.FindViewById<RadioButton>(Resource.Id.radialButton2);
+            _RadioButton2 = view.FindViewById<RadioButton>(Resource.Id.ExpressDialogFragmentLayout_RadioButton2);
             if (GlobalDeclare.ExpressID.Equals("2")) _RadioButton2.Checked = true; else _RadioButton2.Checked = false;
             _RadioButton2.Click += delegate { GlobalDeclare.SelectdExpressID = "2"; };
 
-            _RadioButton3 = view.FindViewById<RadioButton>(Resource.Id.radialButton3);
+            _RadioButton3 = view.FindViewById<RadioButton>(Resource.Id.ExpressDialogFragmentLayout_RadioButton3);
             if (GlobalDeclare.ExpressID.Equals("3")) _RadioButton3.Checked = true; else _RadioButton3.Checked = false;
             _RadioButton3.Click += delegate { GlobalDeclare.SelectdExpressID = "3"; };
 
-            _RadioButton4 = view.FindViewById<RadioButton>(Resource.Id.radialButton4);
+            _RadioButton4 = view.FindViewById<RadioButton>(Resource.Id.ExpressDialogFragmentLayout_RadioButton4);
             if (GlobalDeclare.ExpressID.Equals("4")) _RadioButton4.Checked = true; else _RadioButton4.Checked = false;
             _RadioButton4.Click += delegate { GlobalDeclare.SelectdExpressID = "4"; };
 
-            _RadioButton5 = view.FindViewById<RadioButton>(Resource.Id.radialButton5);
+            _RadioButton5 = view.FindViewById<RadioButton>(Resource.Id.ExpressDialogFragmentLayout_RadioButton5);
             if (GlobalDeclare.ExpressID.Equals("5")) _RadioButton5.Checked = true; else _RadioButton5.Checked = false;
             _RadioButton5.Click += delegate { GlobalDeclare.SelectdExpressID = "5"; };
 
-            _RadioButton6 = view.FindViewById<RadioButton>(Resource.Id.radialButton6);
+            _RadioButton6 = view.FindViewById<RadioButton>(Resource.Id.ExpressDialogFragmentLayout_RadioButton6);
             if (GlobalDeclare.ExpressID.Equals("6")) _RadioButton6.Checked = true; else _RadioButton6.Checked = false;
             _RadioButton6.Click += delegate { GlobalDeclare.SelectdExpressID = "6"; };
 
 
 
-            _CloseButton = view.FindViewById<ImageButton>(Resource.Id.CloseImageButton);
+            _CloseButton = view.FindViewById<ImageButton>(Resource.Id.ExpressDialogFragmentLayout_CloseButton);
             _CloseButton.Touch += _CloseButton_Touch;
             return view;
         }
@@ -93,11 +93,11 @@ namespace DalriNo
             // the pressed image showing.
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _CloseButton.SetImageResource(Resource.Drawable.closebtn2);
+                _CloseButton.SetImageResource(Resource.Drawable.CloseButton_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _CloseButton.SetImageResource(Resource.Drawable.closebtn);
+                _CloseButton.SetImageResource(Resource.Drawable.CloseButton);
                 Close();
             }
         }

@@ -48,34 +48,34 @@ namespace DalriNo
 
 			SetContentView(Resource.Layout.GroupConfigLayout);
 
-			ImageView PreviousButton = FindViewById<ImageView>(Resource.Id.PreviousButton);
+			ImageView PreviousButton = FindViewById<ImageView>(Resource.Id.GroupConfigLayout_PreviousImageView);
 			PreviousButton.Touch += (sender, e) =>
 			 {
 				 // Only Down and Up change the image; a touch that ends elsewhere still finishes
 				 // the activity on Up.
 				 if (e.Event.Action == Android.Views.MotionEventActions.Down)
 					{
-					 PreviousButton.SetImageResource(Resource.Drawable.PreviousButtonClicked);
+					 PreviousButton.SetImageResource(Resource.Drawable.Previous_p);
 					}
 					else if (e.Event.Action == Android.Views.MotionEventActions.Up)
 					{
-					 PreviousButton.SetImageResource(Resource.Drawable.PreviousButtonNormal);
+					 PreviousButton.SetImageResource(Resource.Drawable.Previous);
 					 Finish();
 					}
 			 };
-			_AddButton = FindViewById<ImageButton>(Resource.Id.AddButton);
+			_AddButton = FindViewById<ImageButton>(Resource.Id.GroupConfigLayout_AddButton);
 			_AddButton.Click += (sender, e) =>
 			{
-				var content = LayoutInflater.Inflate(Resource.Layout.GroupConfigAddLayout, null);
+				var content = LayoutInflater.Inflate(Resource.Layout.GroupConfigEditDialogLayout, null);
 				AlertDialog.Builder builder = new AlertDialog.Builder(this);
 
 				var AddDialog = builder.Create();
 				AddDialog.SetView(content);
 				AddDialog.SetCanceledOnTouchOutside(false);
-				EditText _GNEditText = content.FindViewById<EditText>(Resource.Id.GNEditText);
+				EditText _GNEditText = content.FindViewById<EditText>(Resource.Id.GroupConfigEditDialogLayout_GNEditText);
 
 				//AddButton
-				ImageButton AddButton = content.FindViewById<ImageButton>(Resource.Id.AddButton);
+				ImageButton AddButton = content.FindViewById<ImageButton>(Resource.Id.GroupConfigEditDialogLayout_SaveButton);
 				AddButton.Click += (s, args) =>
 				{
 					// An empty name turns the field red and keeps the dialog open; white is
@@ -95,7 +95,7 @@ namespace DalriNo
 				};
 
 				//CancelButton
-				ImageButton CancelButton = content.FindViewById<ImageButton>(Resource.Id.CancelButton);
+				ImageButton CancelButton = content.FindViewById<ImageButton>(Resource.Id.GroupConfigEditDialogLayout_CloseButton);
 				CancelButton.Click += (s, args) =>
 				{
 					AddDialog.Dismiss();
@@ -108,11 +108,11 @@ namespace DalriNo
 			};
 
 			//region listview設定
-			TextView tvEmptyView = FindViewById<TextView>(Resource.Id.empty_item);
+			TextView tvEmptyView = FindViewById<TextView>(Resource.Id.GroupConfigLayout_EmptyText);
 			// The empty view stays hidden even when there are no groups, so an empty list shows
 			// nothing.
 			tvEmptyView.Visibility = ViewStates.Gone;//暫時隱藏
-			_ItemListView = FindViewById<ListView>(Resource.Id.GroupListView);
+			_ItemListView = FindViewById<ListView>(Resource.Id.GroupConfigLayout_ItemListView);
 			_ItemListView.EmptyView = tvEmptyView;
 
 			//加載listview
@@ -227,8 +227,8 @@ namespace DalriNo
 			{
 				view = _activity.LayoutInflater.Inflate(Resource.Layout.GroupConfigItemLayout, null);
 				holder = new VIViewHolder();
-				holder.ItemArea = view.FindViewById<LinearLayout>(Resource.Id.ItemArea);
-				holder.SubItemArea = view.FindViewById<LinearLayout>(Resource.Id.SubItemArea);
+				holder.ItemArea = view.FindViewById<LinearLayout>(Resource.Id.GroupConfigItemLayout_WorkArea);
+				holder.SubItemArea = view.FindViewById<LinearLayout>(Resource.Id.GroupConfigItemLayout_SubArea);
 				holder.ItemArea.Click += (sender,e) =>
 				{
 					// Tapping a row marks it selected; rebinding then shows the sub-menu of that
@@ -236,18 +236,18 @@ namespace DalriNo
 					GlobalDeclare.GCSelectdID = holder.ItemIDTextView.Text;
 					this.NotifyDataSetChanged();
 				};
-				holder.ItemIDTextView = view.FindViewById<TextView>(Resource.Id.ItemIDTextView);
-				holder.ItemNameTextView = view.FindViewById<TextView>(Resource.Id.ItemNameTextView);
-				holder.DelImageButton = view.FindViewById<ImageButton>(Resource.Id.DelImageButton);
+				holder.ItemIDTextView = view.FindViewById<TextView>(Resource.Id.GroupConfigItemLayout_HideItemID);
+				holder.ItemNameTextView = view.FindViewById<TextView>(Resource.Id.GroupConfigItemLayout_ItemName);
+				holder.DelImageButton = view.FindViewById<ImageButton>(Resource.Id.GroupConfigItemLayout_DelButton);
 				holder.DelImageButton.Touch += (s, e) =>
 				{
 				if (e.Event.Action == Android.Views.MotionEventActions.Down)
 				{
-					holder.DelImageButton.SetImageResource(Resource.Drawable.DelItemButtonClicked);
+					holder.DelImageButton.SetImageResource(Resource.Drawable.Del_p);
 				}
 				else if (e.Event.Action == Android.Views.MotionEventActions.Up)
 					{
-						holder.DelImageButton.SetImageResource(Resource.Drawable.DelItemButtonNormal);
+						holder.DelImageButton.SetImageResource(Resource.Drawable.Del);
 						AlertDialog.Builder builder = new AlertDialog.Builder(_activity);
 						builder.SetTitle("刪除群組");
 						builder.SetMessage("確定刪除?");
@@ -273,26 +273,26 @@ namespace DalriNo
 						};
 					}
 				};
-				holder.ReNameImageButton = view.FindViewById<ImageButton>(Resource.Id.ReNameImageButton);
+				holder.ReNameImageButton = view.FindViewById<ImageButton>(Resource.Id.GroupConfigItemLayout_ReNameButton);
 				holder.ReNameImageButton.Touch += (s, e) =>
 				{
 				if (e.Event.Action == Android.Views.MotionEventActions.Down)
 					{
-						holder.ReNameImageButton.SetImageResource(Resource.Drawable.EditItemButtonClicked);
+						holder.ReNameImageButton.SetImageResource(Resource.Drawable.Edit_p);
 					}
 					else if (e.Event.Action == Android.Views.MotionEventActions.Up)
 					{
-						holder.ReNameImageButton.SetImageResource(Resource.Drawable.EditItemButtonNormal);
+						holder.ReNameImageButton.SetImageResource(Resource.Drawable.Edit);
 
-						var content = _activity.LayoutInflater.Inflate(Resource.Layout.GroupConfigAddLayout, null);
+						var content = _activity.LayoutInflater.Inflate(Resource.Layout.GroupConfigEditDialogLayout, null);
 						AlertDialog.Builder builder = new AlertDialog.Builder(_activity);
 
 						var EditDialog = builder.Create();
 
 						EditDialog.SetView(content);
 						EditDialog.SetCanceledOnTouchOutside(false);
-						EditText _GNEditText = content.FindViewById<EditText>(Resource.Id.GNEditText);
-						ImageButton AddButton = content.FindViewById<ImageButton>(Resource.Id.AddButton);
+						EditText _GNEditText = content.FindViewById<EditText>(Resource.Id.GroupConfigEditDialogLayout_GNEditText);
+						ImageButton AddButton = content.FindViewById<ImageButton>(Resource.Id.GroupConfigEditDialogLayout_SaveButton);
 						AddButton.Click += (sender, args) =>
 						{
 							if (!string.IsNullOrEmpty(_GNEditText.Text))
@@ -307,7 +307,7 @@ namespace DalriNo
 								_GNEditText.SetBackgroundColor(Android.Graphics.Color.ParseColor("#ff0000"));
 							}
 						};
-						ImageButton CancelButton = content.FindViewById<ImageButton>(Resource.Id.CancelButton);
+						ImageButton CancelButton = content.FindViewById<ImageButton>(Resource.Id.GroupConfigEditDialogLayout_CloseButton);
 						CancelButton.Click += (sender, i) =>
 						{
 							EditDialog.Dismiss();
@@ -317,16 +317,16 @@ namespace DalriNo
 						EditDialog.Show();
 					}
 				};
-				holder.GoImageButton = view.FindViewById<ImageButton>(Resource.Id.GoImageButton);
+				holder.GoImageButton = view.FindViewById<ImageButton>(Resource.Id.GroupConfigItemLayout_GoButton);
 				holder.GoImageButton.Touch += (s, e) =>
 				{
 				if (e.Event.Action == Android.Views.MotionEventActions.Down)
 					{
-						holder.GoImageButton.SetImageResource(Resource.Drawable.ReFreshButtonClicked);
+						holder.GoImageButton.SetImageResource(Resource.Drawable.Go_p);
 					}
 					else if (e.Event.Action == Android.Views.MotionEventActions.Up)
 					{
-						holder.GoImageButton.SetImageResource(Resource.Drawable.ReFreshButtonNormal);
+						holder.GoImageButton.SetImageResource(Resource.Drawable.Go);
 						// Stores the group's id and name in GlobalDeclare for
 						// GroupMemberConfigActivity, which receives nothing through the intent.
 						GlobalDeclare.GCSelectdID = holder.ItemIDTextView.Text;

@@ -40,10 +40,10 @@ namespace DalriNo
             this.RequestedOrientation = Android.Content.PM.ScreenOrientation.Portrait;
             base.OnCreate(savedInstanceState);
 
-            SetContentView(Resource.Layout.GroupMemberConfigView);
+            SetContentView(Resource.Layout.GroupMemberConfigLayout);
 
             //返回按鈕
-            ImageView PreviousButton = FindViewById<ImageView>(Resource.Id.UIPreviousButton);
+            ImageView PreviousButton = FindViewById<ImageView>(Resource.Id.GroupMemberConfigLayout_PreviousImageView);
             // Touch is used instead of Click so the pressed image can be swapped on Down; Finish
             // runs only on Up, so a touch that is cancelled or slides off the button does not
             // close the page.
@@ -51,24 +51,24 @@ namespace DalriNo
             {
                 if (e.Event.Action == MotionEventActions.Down)
                 {
-                    PreviousButton.SetImageResource(Resource.Drawable.previous_btn);
+                    PreviousButton.SetImageResource(Resource.Drawable.Previous_p);
                 }
                 else if (e.Event.Action == MotionEventActions.Up)
                 {
-                    PreviousButton.SetImageResource(Resource.Drawable.previous_btn_none);
+                    PreviousButton.SetImageResource(Resource.Drawable.Previous);
                     this.Finish();
                 }
             };
 
-            _AddButton = FindViewById<ImageButton>(Resource.Id.imageButton_adddynamicitem);
+            _AddButton = FindViewById<ImageButton>(Resource.Id.GroupMemberConfigLayout_AddButton);
             _AddButton.Click += _AddButton_Click;
 
             // Hidden at first so the empty text does not flash before the adapter is set; once it
             // is the ListView's EmptyView, the ListView shows it when the adapter has no rows.
-            TextView _EmptyView = FindViewById<TextView>(Resource.Id.listview_emptyview);
+            TextView _EmptyView = FindViewById<TextView>(Resource.Id.GroupMemberConfigLayout_EmptyText);
             _EmptyView.Visibility = ViewStates.Gone;
 
-            _ItemListView = FindViewById<ListView>(Resource.Id.listview_function);
+            _ItemListView = FindViewById<ListView>(Resource.Id.GroupMemberConfigLayout_ItemListView);
             _ItemListView.EmptyView = _EmptyView;
 
             LoadListViewData();
@@ -334,30 +334,30 @@ namespace DalriNo
             // station it is showing now, not the one it was created for.
             if (view == null)
             {
-                view = _activity.LayoutInflater.Inflate(Resource.Layout.GroupMemberConfigItem, null);
+                view = _activity.LayoutInflater.Inflate(Resource.Layout.GroupMemberConfigItemLayout, null);
                 
                 holder = new VIViewHolder();
 
-                holder.ItemArea = view.FindViewById<LinearLayout>(Resource.Id.itemarea);
-                holder.SubItemArea = view.FindViewById<LinearLayout>(Resource.Id.itemsubarea);
+                holder.ItemArea = view.FindViewById<LinearLayout>(Resource.Id.GroupMemberConfigItemLayout_WorkArea);
+                holder.SubItemArea = view.FindViewById<LinearLayout>(Resource.Id.GroupMemberConfigItemLayout_SubArea);
                 holder.ItemArea.Click += (sender , e) =>
                     {
                         GlobalDeclare.GMCSelectdID = holder.ItemIDTextView.Text;
                         this.NotifyDataSetChanged();
                     };
 
-                holder.ItemIDTextView = view.FindViewById<TextView>(Resource.Id.textView_id);
-                holder.ItemNameTextView = view.FindViewById<TextView>(Resource.Id.textView_name);
-                holder.DelImageButton = view.FindViewById<ImageButton>(Resource.Id.imageButton_del);
+                holder.ItemIDTextView = view.FindViewById<TextView>(Resource.Id.GroupMemberConfigItemLayout_HideItemID);
+                holder.ItemNameTextView = view.FindViewById<TextView>(Resource.Id.GroupMemberConfigItemLayout_ItemName);
+                holder.DelImageButton = view.FindViewById<ImageButton>(Resource.Id.GroupMemberConfigItemLayout_DelButton);
                 holder.DelImageButton.Touch += (s, e) =>
                 {
                     if (e.Event.Action == MotionEventActions.Down)
                     {
-                        holder.DelImageButton.SetImageResource(Resource.Drawable.del_p);
+                        holder.DelImageButton.SetImageResource(Resource.Drawable.Del_p);
                     }
                     else if (e.Event.Action == MotionEventActions.Up)
                     {
-                        holder.DelImageButton.SetImageResource(Resource.Drawable.del);
+                        holder.DelImageButton.SetImageResource(Resource.Drawable.Del);
 
                         Android.App.AlertDialog.Builder DialogBulider = new AlertDialog.Builder(_activity);
                         DialogBulider.SetTitle("刪除案場");

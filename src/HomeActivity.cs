@@ -20,12 +20,12 @@ namespace DalriNo
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            SetContentView(Resource.Layout.HomeView);
+            SetContentView(Resource.Layout.HomeLayout);
 
-            TextView EmptyView = FindViewById<TextView>(Resource.Id.grid_emptyview);
+            TextView EmptyView = FindViewById<TextView>(Resource.Id.HomeLayout_EmptyText);
             EmptyView.Visibility = ViewStates.Gone;
 
-            _MenuGridView = FindViewById<GridView>(Resource.Id.grid);
+            _MenuGridView = FindViewById<GridView>(Resource.Id.HomeLayout_MenuGridView);
             _MenuGridView.EmptyView = EmptyView;
 
             // The Tick query value changes on each call, so a cached menu response is not reused.

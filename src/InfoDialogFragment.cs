@@ -49,9 +49,9 @@ namespace DalriNo
             base.OnCreateView(inflater, container, savedInstanceState);
             // Must run before the dialog's content is set; the layout supplies its own title.
             Dialog.RequestWindowFeature((int)Android.Views.WindowFeatures.NoTitle);
-            var view = inflater.Inflate(Resource.Layout.InfoDialogView, container, false);
+            var view = inflater.Inflate(Resource.Layout.InfoDialogFragmentLayout, container, false);
 
-            LinearLayout LocalMainArea = view.FindViewById<LinearLayout>(Resource.Id.localMainArea);
+            LinearLayout LocalMainArea = view.FindViewById<LinearLayout>(Resource.Id.InfoDialogFragmentLayout_RootView);
             int MW = Resources.DisplayMetrics.WidthPixels;
             int MH = Resources.DisplayMetrics.HeightPixels;
             view.LayoutParameters = new LinearLayout.LayoutParams(MW, MH);
@@ -77,13 +77,13 @@ namespace DalriNo
                     break;
             }
 
-            TextView TitleTextView = view.FindViewById<TextView>(Resource.Id.UIMassageTitle);
+            TextView TitleTextView = view.FindViewById<TextView>(Resource.Id.InfoDialogFragmentLayout_TitleText);
             TitleTextView.Text = TitleString;
-            _ValueText = view.FindViewById<TextView>(Resource.Id.valueTextView);
-            _NullText = view.FindViewById<TextView>(Resource.Id.pleasewaitTextView);
+            _ValueText = view.FindViewById<TextView>(Resource.Id.InfoDialogFragmentLayout_ValueText);
+            _NullText = view.FindViewById<TextView>(Resource.Id.InfoDialogFragmentLayout_NullText);
 
 
-            this._CloseButton = view.FindViewById<Button>(Resource.Id.closeButton);
+            this._CloseButton = view.FindViewById<Button>(Resource.Id.InfoDialogFragmentLayout_CloseButton);
             this._CloseButton.Click += (sender , e) =>{
                     Dismiss();
                 };

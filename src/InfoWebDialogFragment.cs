@@ -39,9 +39,9 @@ namespace DalriNo
         {
             base.OnCreateView(inflater, container, savedInstanceState);
             Dialog.RequestWindowFeature((int)Android.Views.WindowFeatures.NoTitle);
-            var view = inflater.Inflate(Resource.Layout.InfoWebDialogView, container, false);
+            var view = inflater.Inflate(Resource.Layout.InfoWebDialogFragmentLayout, container, false);
 
-            LinearLayout LocalMainArea = view.FindViewById<LinearLayout>(Resource.Id.localMainArea);
+            LinearLayout LocalMainArea = view.FindViewById<LinearLayout>(Resource.Id.InfoWebDialogFragmentLayout_RootView);
             int MW = Resources.DisplayMetrics.WidthPixels;
             int MH = Resources.DisplayMetrics.HeightPixels;
             view.LayoutParameters = new LinearLayout.LayoutParams(MW, MH);
@@ -67,12 +67,12 @@ namespace DalriNo
             }
 
             //prepare webview
-            _WebView = view.FindViewById<WebView>(Resource.Id.UIWebView);
+            _WebView = view.FindViewById<WebView>(Resource.Id.InfoWebDialogFragmentLayout_WebView);
             _WebView.LoadUrl(WebUrl);
             // The client is set after LoadUrl is called.
             _WebView.SetWebViewClient(new CyvenoWebViewClient());
 
-            this._CloseButton = view.FindViewById<ImageButton>(Resource.Id.imageButton_close);
+            this._CloseButton = view.FindViewById<ImageButton>(Resource.Id.InfoWebDialogFragmentLayout_CloseButton);
             this._CloseButton.Touch += _CloseButton_Touch;
 
             return view;
@@ -86,11 +86,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _CloseButton.SetImageResource(Resource.Drawable.close_p);
+                _CloseButton.SetImageResource(Resource.Drawable.CloseButton_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _CloseButton.SetImageResource(Resource.Drawable.close);
+                _CloseButton.SetImageResource(Resource.Drawable.CloseButton);
                 Dismiss();
             }
         }

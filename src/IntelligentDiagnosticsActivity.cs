@@ -62,35 +62,35 @@ namespace DalriNo
 
             base.OnCreate(savedInstanceState);
 
-            SetContentView(Resource.Layout.IntelligentDiagnostics);
+            SetContentView(Resource.Layout.IntelligentDiagnosticsLayout);
 
-            _DescriptionTextView = FindViewById<TextView>(Resource.Id.textView2);
+            _DescriptionTextView = FindViewById<TextView>(Resource.Id.IntelligentDiagnosticsLayout_DescriptionTextView);
 
-            _TodayOPButton = FindViewById<ImageButton>(Resource.Id.imageButton06);
+            _TodayOPButton = FindViewById<ImageButton>(Resource.Id.IntelligentDiagnosticsLayout_TodayOPButton);
             _TodayOPButton.Click += _TodayOPButton_Click;
 
-            _IlluminationButton = FindViewById<ImageButton>(Resource.Id.imageButton02);
+            _IlluminationButton = FindViewById<ImageButton>(Resource.Id.IntelligentDiagnosticsLayout_IlluminationButton);
             _IlluminationButton.Click += _IlluminationButton_Click;
 
-            _AvgIlluminationButton = FindViewById<ImageButton>(Resource.Id.imageButton03);
+            _AvgIlluminationButton = FindViewById<ImageButton>(Resource.Id.IntelligentDiagnosticsLayout_AvgIlluminationButton);
             _AvgIlluminationButton.Click += _AvgIlluminationButton_Click;
 
-            _TotalOPButton = FindViewById<ImageButton>(Resource.Id.imageButton07);
+            _TotalOPButton = FindViewById<ImageButton>(Resource.Id.IntelligentDiagnosticsLayout_TotalOPButton);
             _TotalOPButton.Click += _TotalOPButton_Click;
 
-            _PSCButton = FindViewById<ImageButton>(Resource.Id.imageButton05);
+            _PSCButton = FindViewById<ImageButton>(Resource.Id.IntelligentDiagnosticsLayout_PSCButton);
             _PSCButton.Click += _PSCButton_Click;
 
-            _MainButton1 = FindViewById<ImageButton>(Resource.Id.mainbButton);
+            _MainButton1 = FindViewById<ImageButton>(Resource.Id.IntelligentDiagnosticsLayout_MainButton1);
             _MainButton1.Click += MainButton1_Click;
 
-            _MainButton2 = FindViewById<ImageButton>(Resource.Id.mainb2Button);
+            _MainButton2 = FindViewById<ImageButton>(Resource.Id.IntelligentDiagnosticsLayout_MainButton2);
             _MainButton2.Click += MainButton2_Click;
 
-            _MainButton3 = FindViewById<ImageButton>(Resource.Id.mainb3Button);
+            _MainButton3 = FindViewById<ImageButton>(Resource.Id.IntelligentDiagnosticsLayout_MainButton3);
             _MainButton3.Click += MainButton3_Click;
 
-            _MainButton4 = FindViewById<ImageButton>(Resource.Id.mainb4Button);
+            _MainButton4 = FindViewById<ImageButton>(Resource.Id.IntelligentDiagnosticsLayout_MainButton4);
             _MainButton4.Click += MainButton4_Click;
 
             GetIntelligentDiagnostics();

@@ -77,19 +77,19 @@ namespace DalriNo
             base.OnCreate(savedInstanceState);
 
             // Set our view from the "main" layout resource
-            SetContentView(Resource.Layout.InverterReport);
+            SetContentView(Resource.Layout.InverterReportLayout);
             // This screen is the report with express id "2". Setting it on entry keeps the express
             // menu in step with the screen shown; ExDF_SelectdValueChanged reads the same value.
             GlobalDeclare.ExpressID = "2";// 因為起始進入點：最近裝置發電需求報表
 
             // Create your application here
-            this._RootLinearLayout = (LinearLayout)FindViewById(Resource.Id.linearLayout1);
-            this._DescriptionTextView = (TextView)FindViewById(Resource.Id.DescriptionTextView);
-            this._BottomBar = (LinearLayout)FindViewById(Resource.Id.BottomBar);
-            this.ContentFL = (FrameLayout)FindViewById(Resource.Id.ContentFL);
+            this._RootLinearLayout = (LinearLayout)FindViewById(Resource.Id.InverterReportLayout_RootLinearLayout);
+            this._DescriptionTextView = (TextView)FindViewById(Resource.Id.InverterReportLayout_DescriptionTextView);
+            this._BottomBar = (LinearLayout)FindViewById(Resource.Id.InverterReportLayout_BottomBar);
+            this.ContentFL = (FrameLayout)FindViewById(Resource.Id.InverterReportLayout_ContentFrameLayout);
 
             // SD Button
-            _SDButton = (Button)FindViewById(Resource.Id.SDButton);
+            _SDButton = (Button)FindViewById(Resource.Id.InverterReportLayout_SDButton);
             // Both date buttons hold text in yyyy-MM-dd form. GetInverterReport cuts the query
             // parameter from this text by fixed length, so another format would break the URL.
             _SDButton.Text = DateTime.Today.ToString("yyyy-MM-dd");
@@ -117,7 +117,7 @@ namespace DalriNo
             };
 
             // ED Button
-            _EDButton = (Button)FindViewById(Resource.Id.EDButton);
+            _EDButton = (Button)FindViewById(Resource.Id.InverterReportLayout_EDButton);
             // The end date only matters for range mode ("3"). In other modes it is hidden with
             // Invisible rather than Gone, so it keeps its place in the layout.
             if (GlobalDeclare.CalendarID.Equals("3"))// Calendar,date:0,month:1,year:2,range:3
@@ -150,18 +150,18 @@ namespace DalriNo
                 frag.Show(transaction, "EDDialog");
             };
 
-            _MainButton1 = FindViewById<ImageButton>(Resource.Id.MainButton1);
+            _MainButton1 = FindViewById<ImageButton>(Resource.Id.InverterReportLayout_MainButton1);
             _MainButton1.Touch += _MainButton1_Touch;
-            _MainButton2 = FindViewById<ImageButton>(Resource.Id.MainButton2);
+            _MainButton2 = FindViewById<ImageButton>(Resource.Id.InverterReportLayout_MainButton2);
             _MainButton2.Touch += _MainButton2_Touch;
-            _MainButton3 = FindViewById<ImageButton>(Resource.Id.MainButton3);
+            _MainButton3 = FindViewById<ImageButton>(Resource.Id.InverterReportLayout_MainButton3);
             _MainButton3.Touch += _MainButton3_Touch;
-            _MainButton4 = FindViewById<ImageButton>(Resource.Id.MainButton4);
+            _MainButton4 = FindViewById<ImageButton>(Resource.Id.InverterReportLayout_MainButton4);
             _MainButton4.Touch += _MainButton4_Touch;
 
-            _CalendarButton = FindViewById<ImageButton>(Resource.Id.CarlendarButton);
+            _CalendarButton = FindViewById<ImageButton>(Resource.Id.InverterReportLayout_CalendarButton);
             _CalendarButton.Touch += _CalendarButton_Touch;
-            _ExpressButton = FindViewById<ImageButton>(Resource.Id.ExpressButton);
+            _ExpressButton = FindViewById<ImageButton>(Resource.Id.InverterReportLayout_ExpressButton);
             _ExpressButton.Touch += _ExpressButton_Touch;
 
             this.InitLayout();
@@ -187,7 +187,7 @@ namespace DalriNo
         /// </summary>
         private void SclaeBackground(Button Tgt)
         {
-            var btn_bg = BitmapFactory.DecodeResource(Resources, Resource.Drawable.darkbutton);
+            var btn_bg = BitmapFactory.DecodeResource(Resources, Resource.Drawable.Sbutton);
             var btn_background = Bitmap.CreateScaledBitmap(btn_bg, Tgt.Width, Tgt.Height, true);
             Tgt.SetBackgroundDrawable(new BitmapDrawable(btn_background));
         }
@@ -672,11 +672,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _CalendarButton.SetImageResource(Resource.Drawable.calendar_dark);
+                _CalendarButton.SetImageResource(Resource.Drawable.CalendarIcon_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _CalendarButton.SetImageResource(Resource.Drawable.calendar);
+                _CalendarButton.SetImageResource(Resource.Drawable.CalendarIcon);
                 var transaction = FragmentManager.BeginTransaction();
                 var prev = FragmentManager.FindFragmentByTag("CalendarDialog");
                 if (prev != null)
@@ -716,11 +716,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _ExpressButton.SetImageResource(Resource.Drawable.express_dark);
+                _ExpressButton.SetImageResource(Resource.Drawable.ExpressIcon_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _ExpressButton.SetImageResource(Resource.Drawable.express);
+                _ExpressButton.SetImageResource(Resource.Drawable.ExpressIcon);
                 var transaction = FragmentManager.BeginTransaction();
                 var prev = FragmentManager.FindFragmentByTag("ExpressDialog");
                 if (prev != null)
@@ -780,11 +780,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton1.SetImageResource(Resource.Drawable.button_dark);
+                _MainButton1.SetImageResource(Resource.Drawable.MainButton1Icon_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton1.SetImageResource(Resource.Drawable.button);
+                _MainButton1.SetImageResource(Resource.Drawable.MainButton1Icon);
 
                 // Any exception from disposing the fragment manager is ignored so Finish still
                 // runs.
@@ -805,11 +805,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton2.SetImageResource(Resource.Drawable.button_dark);
+                _MainButton2.SetImageResource(Resource.Drawable.MainButton2Icon_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton2.SetImageResource(Resource.Drawable.button);
+                _MainButton2.SetImageResource(Resource.Drawable.MainButton2Icon);
 
                 var transaction = FragmentManager.BeginTransaction();
                 var prev = FragmentManager.FindFragmentByTag("PSGDialog");
@@ -844,11 +844,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton3.SetImageResource(Resource.Drawable.button_dark);
+                _MainButton3.SetImageResource(Resource.Drawable.MainButton3Icon_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton3.SetImageResource(Resource.Drawable.button);
+                _MainButton3.SetImageResource(Resource.Drawable.MainButton3Icon);
 
                 var transaction = FragmentManager.BeginTransaction();
                 var prev = FragmentManager.FindFragmentByTag("PSADialog");
@@ -883,11 +883,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton4.SetImageResource(Resource.Drawable.button_dark);
+                _MainButton4.SetImageResource(Resource.Drawable.MainButton4Icon_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton4.SetImageResource(Resource.Drawable.button);
+                _MainButton4.SetImageResource(Resource.Drawable.MainButton4Icon);
 
                 this.ConfirmLogOutAlert();
             }

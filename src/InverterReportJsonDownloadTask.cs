@@ -60,7 +60,7 @@ namespace DalriNo
             if ((!result.Equals("error")) & (!result.Equals("no")) & !String.IsNullOrEmpty(result))
             {
                 GlobalDeclare.InverterReportItemList = JsonConvert.DeserializeObject<List<InverterReportItemObj>>(result);
-                FrameLayout funcFrame = (FrameLayout)_Activity.FindViewById(Resource.Id.ReportFrameLayout);
+                FrameLayout funcFrame = (FrameLayout)_Activity.FindViewById(Resource.Id.InverterReportLayout_ContentFrameLayout);
                 // The report frame is cleared after the new list is stored, so views shown later
                 // read the fresh data.
                 funcFrame.RemoveAllViews();

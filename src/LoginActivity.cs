@@ -73,7 +73,7 @@ namespace DalriNo
             CheckConfig();
 
             base.OnCreate(savedInstanceState);
-            SetContentView(Resource.Layout.login_activity);
+            SetContentView(Resource.Layout.LoginLayout);
 
             FlatTheme theme = new FlatTheme()
             {
@@ -85,14 +85,14 @@ namespace DalriNo
 
 
 
-            _LoginUserEditText = FindViewById<EditText>(Resource.Id.LoginUserText);
-            _LoginPassEditText = FindViewById<EditText>(Resource.Id.LoginPassText);
+            _LoginUserEditText = FindViewById<EditText>(Resource.Id.LoginLayout_LoginUserEditText);
+            _LoginPassEditText = FindViewById<EditText>(Resource.Id.LoginLayout_LoginPassEditText);
 
-            _Remember1TextView = FindViewById<TextView>(Resource.Id.Remember1Text);
-            _Remember2TextView = FindViewById<TextView>(Resource.Id.Remember2Text);
+            _Remember1TextView = FindViewById<TextView>(Resource.Id.LoginLayout_Remember1TextView);
+            _Remember2TextView = FindViewById<TextView>(Resource.Id.LoginLayout_Remember2TextView);
 
 
-            _RememberSwitch1 = FindViewById<FlatToggleButton>(Resource.Id.Remember1Switch);
+            _RememberSwitch1 = FindViewById<FlatToggleButton>(Resource.Id.LoginLayout_RememberSwitch1);
             _RememberSwitch1.Theme = theme;
             _RememberSwitch1.Click += delegate
             {
@@ -108,7 +108,7 @@ namespace DalriNo
                 }
             };
 
-            _RememberSwitch2 = FindViewById<FlatToggleButton>(Resource.Id.Remember2Switch);
+            _RememberSwitch2 = FindViewById<FlatToggleButton>(Resource.Id.LoginLayout_RememberSwitch2);
             _RememberSwitch2.Theme = theme;
             _RememberSwitch2.Click += delegate
             {
@@ -124,16 +124,16 @@ namespace DalriNo
                 }
             };
 
-            _SubmitButton = FindViewById<ImageButton>(Resource.Id.SubmitButton);
+            _SubmitButton = FindViewById<ImageButton>(Resource.Id.LoginLayout_SubmitButton);
             _SubmitButton.Touch += (object sender, View.TouchEventArgs e) =>
             {
                 if (e.Event.Action == MotionEventActions.Down)
                 {
-                    _SubmitButton.SetImageResource(Resource.Drawable.login_btn1_2);
+                    _SubmitButton.SetImageResource(Resource.Drawable.LoginButton_p);
                 }
                 else if (e.Event.Action == MotionEventActions.Up)
                 {
-                    _SubmitButton.SetImageResource(Resource.Drawable.login_btn1);
+                    _SubmitButton.SetImageResource(Resource.Drawable.LoginButton);
                     LoginProcess();
                 }
             };
@@ -300,7 +300,7 @@ namespace DalriNo
 
             Intent shortcutIntent = new Intent(this, typeof(MainActivity));
             shortcutIntent.SetAction(Intent.ActionMain);
-            Intent.ShortcutIconResource iconResource = Intent.ShortcutIconResource.FromContext(this, Resource.Drawable.garbage);
+            Intent.ShortcutIconResource iconResource = Intent.ShortcutIconResource.FromContext(this, Resource.Drawable.Icon);
 
             Intent intent = new Intent();
             intent.PutExtra(Intent.ExtraShortcutIntent, shortcutIntent);
@@ -354,7 +354,7 @@ namespace DalriNo
         //--------------------------------------------------------
         private void LoginProcess()
         {
-            _SubmitButton.SetImageResource(Resource.Drawable.login_btn1_2);
+            _SubmitButton.SetImageResource(Resource.Drawable.LoginButton_p);
 
 
             LoadingDialog = ProgressDialog.Show(this, "", "");
@@ -438,7 +438,7 @@ namespace DalriNo
                 LoadingDialog.Hide();
             }
 
-            _SubmitButton.SetImageResource(Resource.Drawable.login_btn1);
+            _SubmitButton.SetImageResource(Resource.Drawable.LoginButton);
 
             if (GlobalDeclare.LoginStatus.Equals("success"))
             {

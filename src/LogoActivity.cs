@@ -25,12 +25,12 @@ namespace DalriNo
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            SetContentView(Resource.Layout.Logo);
+            SetContentView(Resource.Layout.LogoLayout);
             GlobalDeclare.LastActTime = DateTime.Now;
 
             RequestedOrientation = ScreenOrientation.Portrait;
 
-            LogoImageView = FindViewById<Felipecsl.GifImageViewLibrary.GifImageView>(Resource.Id.ImageView1);
+            LogoImageView = FindViewById<Felipecsl.GifImageViewLibrary.GifImageView>(Resource.Id.LogoLayout_GifImageView);
             using (System.IO.StreamReader sr = new System.IO.StreamReader(Assets.Open("Switch.gif")))
             {
                 byte[] buffer = null;

@@ -55,7 +55,7 @@ namespace DalriNo
 			RequestedOrientation = ScreenOrientation.Portrait;
 
 			base.OnCreate(savedInstanceState);
-			SetContentView(Resource.Layout.MainMenu);
+			SetContentView(Resource.Layout.MainMenuLayout);
 
 			try
 			{
@@ -70,161 +70,161 @@ namespace DalriNo
 			// The stored badge count is reset to match the cleared launcher badge.
 			GlobalDeclare.WriteXml("DalriNoConfig.xml", "Badge", "0");
 
-			_Button1 = FindViewById<ImageButton>(Resource.Id.ImageButton_Button1);
+			_Button1 = FindViewById<ImageButton>(Resource.Id.MainMenuLayout_Button1);
 			_Button1.Touch += (object sender, View.TouchEventArgs e) => 
 			{
 				// Touch is used instead of Click, so the pressed image is swapped on Down.
 				// Navigation happens on Up, even if the finger has moved off the button.
 				if (e.Event.Action == MotionEventActions.Down)
 				{
-					_Button1.SetImageResource(Resource.Drawable.BtStationDown);
+					_Button1.SetImageResource(Resource.Drawable.PowerStationListIcon_p);
 				}
 				else if (e.Event.Action == MotionEventActions.Up)
 				{
-					_Button1.SetImageResource(Resource.Drawable.BtStationUp);
+					_Button1.SetImageResource(Resource.Drawable.PowerStationListIcon);
 					Intent intent = new Intent(this, typeof(PowerStationListActivity));
 					StartActivity(intent);
 				}
 			};
-			_Button2 = FindViewById<ImageButton>(Resource.Id.ImageButton_Button2);
+			_Button2 = FindViewById<ImageButton>(Resource.Id.MainMenuLayout_Button2);
 			_Button2.Touch += (object sender, View.TouchEventArgs e) => 
 			{
 				if (e.Event.Action == MotionEventActions.Down)
 				{
-					_Button2.SetImageResource(Resource.Drawable.BtOperationStateDown);
+					_Button2.SetImageResource(Resource.Drawable.OperationStateIcon_p);
 				}
 				else if (e.Event.Action == MotionEventActions.Up)
 				{
-					_Button2.SetImageResource(Resource.Drawable.BtOperationStateUp);
+					_Button2.SetImageResource(Resource.Drawable.OperationStateIcon);
 					Intent intent = new Intent(this, typeof(OperationStateActivity));
 					StartActivity(intent);
 				}
 			};
-			_Button3 = FindViewById<ImageButton>(Resource.Id.ImageButton_Button3);
+			_Button3 = FindViewById<ImageButton>(Resource.Id.MainMenuLayout_Button3);
 			_Button3.Touch += (object sender, View.TouchEventArgs e) =>
 			{
 				if (e.Event.Action == MotionEventActions.Down)
 				{
-					_Button3.SetImageResource(Resource.Drawable.BtEnergyDown);
+					_Button3.SetImageResource(Resource.Drawable.EnergyReportIcon_p);
 				}
 				else if (e.Event.Action == MotionEventActions.Up)
 				{
-					_Button3.SetImageResource(Resource.Drawable.BtEnergyUp);
+					_Button3.SetImageResource(Resource.Drawable.EnergyReportIcon);
 					Intent intent = new Intent(this, typeof(EnergyReportActivity));
 					StartActivity(intent);
 				}
 			};
-			_Button4 = FindViewById<ImageButton>(Resource.Id.ImageButton_Button4);
+			_Button4 = FindViewById<ImageButton>(Resource.Id.MainMenuLayout_Button4);
 			_Button4.Touch += (object sender, View.TouchEventArgs e) =>
 			{
 				if (e.Event.Action == MotionEventActions.Down)
 				{
-					_Button4.SetImageResource(Resource.Drawable.BtInverterDown);
+					_Button4.SetImageResource(Resource.Drawable.InverterReportIcon_p);
 				}
 				else if (e.Event.Action == MotionEventActions.Up)
 				{
-					_Button4.SetImageResource(Resource.Drawable.BtInverterUp);
+					_Button4.SetImageResource(Resource.Drawable.InverterReportIcon);
 					Intent intent = new Intent(this, typeof(InverterReportActivity));
 					StartActivity(intent);
 				}
 			};
-			_Button5 = FindViewById<ImageButton>(Resource.Id.ImageButton_Button5);
+			_Button5 = FindViewById<ImageButton>(Resource.Id.MainMenuLayout_Button5);
 			_Button5.Touch += (object sender, View.TouchEventArgs e) =>
 			{
 				if (e.Event.Action == MotionEventActions.Down)
 				{
-					_Button5.SetImageResource(Resource.Drawable.BtRevenueDown);
+					_Button5.SetImageResource(Resource.Drawable.RevenueReportIcon_p);
 				}
 				else if (e.Event.Action == MotionEventActions.Up)
 				{
-					_Button5.SetImageResource(Resource.Drawable.BtRevenueUp);
+					_Button5.SetImageResource(Resource.Drawable.RevenueReportIcon);
 					Intent intent = new Intent(this, typeof(RevenueReportActivity));
 					StartActivity(intent);
 				}
 			};
-			_Button6 = FindViewById<ImageButton>(Resource.Id.ImageButton_Button6);
+			_Button6 = FindViewById<ImageButton>(Resource.Id.MainMenuLayout_Button6);
 			_Button6.Touch += (object sender, View.TouchEventArgs e) =>
 			{
 				if (e.Event.Action == MotionEventActions.Down)
 				{
-					_Button6.SetImageResource(Resource.Drawable.BtYearCompareDown);
+					_Button6.SetImageResource(Resource.Drawable.YearCompareReportIcon_p);
 				}
 				else if (e.Event.Action == MotionEventActions.Up)
 				{
-					_Button6.SetImageResource(Resource.Drawable.BtYearCompareUp);
+					_Button6.SetImageResource(Resource.Drawable.YearCompareReportIcon);
 					Intent intent = new Intent(this, typeof(YearCompareReportActivity));
 					StartActivity(intent);
 				}
 			};
-			_Button7 = FindViewById<ImageButton>(Resource.Id.ImageButton_Button7);
+			_Button7 = FindViewById<ImageButton>(Resource.Id.MainMenuLayout_Button7);
 			_Button7.Touch += (object sender, View.TouchEventArgs e) =>
 			{
 				if (e.Event.Action == MotionEventActions.Down)
 				{
-					_Button7.SetImageResource(Resource.Drawable.BtRealTimeDataDown);
+					_Button7.SetImageResource(Resource.Drawable.RealTimeDataIcon_p);
 				}
 				else if (e.Event.Action == MotionEventActions.Up)
 				{
-					_Button7.SetImageResource(Resource.Drawable.BtRealTimeDataUp);
+					_Button7.SetImageResource(Resource.Drawable.RealTimeDataIcon);
 					Intent intent = new Intent(this, typeof(RealTimeDataActivity));
 					StartActivity(intent);
 				}
 			};
 
-			_Button8 = FindViewById<ImageButton>(Resource.Id.ImageButton_Button8);
+			_Button8 = FindViewById<ImageButton>(Resource.Id.MainMenuLayout_Button8);
 			_Button8.Touch += (object sender, View.TouchEventArgs e) =>
 			{
 				if (e.Event.Action == MotionEventActions.Down)
 				{
-					_Button8.SetImageResource(Resource.Drawable.BtEventLogDown);
+					_Button8.SetImageResource(Resource.Drawable.PowerStationEventLogIcon_p);
 				}
 				else if (e.Event.Action == MotionEventActions.Up)
 				{
-					_Button8.SetImageResource(Resource.Drawable.BtEventLogUp);
+					_Button8.SetImageResource(Resource.Drawable.PowerStationEventLogIcon);
 					Intent intent = new Intent(this, typeof(PowerStationEventLogActivity));
 					StartActivity(intent);
 				}
 			};
 
-			_Button10 = FindViewById<ImageButton>(Resource.Id.ImageButton_Button10);
+			_Button10 = FindViewById<ImageButton>(Resource.Id.MainMenuLayout_Button10);
 			_Button10.Touch += (object sender, View.TouchEventArgs e) =>
 			{
 				if (e.Event.Action == MotionEventActions.Down)
 				{
-					_Button10.SetImageResource(Resource.Drawable.BtGroupConfDown);
+					_Button10.SetImageResource(Resource.Drawable.GroupConfigIcon_p);
 				}
 				else if (e.Event.Action == MotionEventActions.Up)
 				{
-					_Button10.SetImageResource(Resource.Drawable.BtGroupConfUp);
+					_Button10.SetImageResource(Resource.Drawable.GroupConfigIcon);
 					Intent intent = new Intent(this, typeof(GroupConfigActivity));
 					StartActivity(intent);
 				}
 			};
-			_Button11 = FindViewById<ImageButton>(Resource.Id.ImageButton_Button11);
+			_Button11 = FindViewById<ImageButton>(Resource.Id.MainMenuLayout_Button11);
 			_Button11.Touch += (object sender, View.TouchEventArgs e) =>
 			{
 				if (e.Event.Action == MotionEventActions.Down)
 				{
-					_Button11.SetImageResource(Resource.Drawable.BtSettingDown);
+					_Button11.SetImageResource(Resource.Drawable.SystemConfigIcon_p);
 				}
 				else if (e.Event.Action == MotionEventActions.Up)
 				{
-					_Button11.SetImageResource(Resource.Drawable.BtSettingUp);
+					_Button11.SetImageResource(Resource.Drawable.SystemConfigIcon);
 					Intent intent = new Intent(this, typeof(SystemConfigActivity));
 					StartActivity(intent);
 				}
 			};
-			_Button12 = FindViewById<ImageButton>(Resource.Id.ImageButton_Button12);
+			_Button12 = FindViewById<ImageButton>(Resource.Id.MainMenuLayout_Button12);
 			_Button12.Touch += (object sender, View.TouchEventArgs e) =>
 			{
 				if (e.Event.Action == MotionEventActions.Down)
 				{
-					_Button12.SetImageResource(Resource.Drawable.BtLogoutDown);
+					_Button12.SetImageResource(Resource.Drawable.LogOutIcon_p);
 				}
 				else if (e.Event.Action == MotionEventActions.Up)
 				{
 					// Logout first asks for confirmation; nothing is cleared here.
-					_Button12.SetImageResource(Resource.Drawable.BtLogoutUp);
+					_Button12.SetImageResource(Resource.Drawable.LogOutIcon);
 					string group = GlobalDeclare.ReadXml("DalriNoConfig.xml", "Group");
 					string Raw = JsonConvert.SerializeObject(GlobalDeclare.PowerStationGroupItemList);
 					ConfirmLogOutAlert();
@@ -368,18 +368,18 @@ namespace DalriNo
 			View view = convertView;
 			if (view == null)
 			{
-				view = _activity.LayoutInflater.Inflate(Resource.Layout.MenuItemRow, null);
+				view = _activity.LayoutInflater.Inflate(Resource.Layout.MenuItemLayout, null);
 
 				holder = new VIViewHolder();
-				holder.MenuImageImageView = view.FindViewById<ImageView>(Resource.Id.MenuImageImageView);
-				holder.MenuNameTextView = view.FindViewById<TextView>(Resource.Id.MenuNameTextView);
-				holder.WorkAreadLinearLayout = view.FindViewById<LinearLayout>(Resource.Id.WorkAreadLinearLayout);
+				holder.MenuImageImageView = view.FindViewById<ImageView>(Resource.Id.MenuItemLayout_MenuImage);
+				holder.MenuNameTextView = view.FindViewById<TextView>(Resource.Id.MenuItemLayout_MenuName);
+				holder.WorkAreadLinearLayout = view.FindViewById<LinearLayout>(Resource.Id.MenuItemLayout_WorkArea);
 
 				// The handler is attached once per inflated view. It reads holder.PID when
 				// clicked, so a recycled row opens the item it currently shows.
 				holder.WorkAreadLinearLayout.Click += (object sender, EventArgs e) =>
 				{
-					Animation animation = AnimationUtils.LoadAnimation(_activity, Resource.Animation.small_to_big);
+					Animation animation = AnimationUtils.LoadAnimation(_activity, Resource.Animation.zoomin);
 					holder.MenuImageImageView.StartAnimation(animation);
 
 					Intent intent = new Intent(_activity, typeof(RedirectActivity));
@@ -406,7 +406,7 @@ namespace DalriNo
 			// keeps whatever image it had before.
 			if (string.IsNullOrEmpty(_ItemList[position].MenuItemImage))
 			{
-				holder.MenuImageImageView.SetImageResource(Resource.Drawable.TranSun);
+				holder.MenuImageImageView.SetImageResource(Resource.Drawable.placeholder);
 			}
 			Console.WriteLine("MenuItemAdapter_GetView:" + GC.GetTotalMemory(true));
 

@@ -88,63 +88,63 @@ namespace DalriNo
             // The unhandled-exception handler uses this context to return to login.
             GlobalDeclare.CurrentContext = this;
 
-            _RootLinearLayout = FindViewById<LinearLayout>(Resource.Id.OperationState_RootLayout); 
+            _RootLinearLayout = FindViewById<LinearLayout>(Resource.Id.OperationStateLayout_RootLinearLayout); 
 
-            _DescriptionTextView = FindViewById<TextView>(Resource.Id.OperationState_Description);
+            _DescriptionTextView = FindViewById<TextView>(Resource.Id.OperationStateLayout_DescriptionTextView);
 
-            ContentFL = FindViewById<FrameLayout>(Resource.Id.OperationState_ContentFrameLayout);
+            ContentFL = FindViewById<FrameLayout>(Resource.Id.OperationStateLayout_ContentFrameLayout);
 
-            _InfoValueTextView1 = FindViewById<TextView>(Resource.Id.OperationState_Info_Value_1);
-            _InfoValueTextView2 = FindViewById<TextView>(Resource.Id.OperationState_Info_Value_2);
-            _InfoValueTextView3 = FindViewById<TextView>(Resource.Id.OperationState_Info_Value_3);
+            _InfoValueTextView1 = FindViewById<TextView>(Resource.Id.OperationStateLayout_InfoValueTextView1);
+            _InfoValueTextView2 = FindViewById<TextView>(Resource.Id.OperationStateLayout_InfoValueTextView2);
+            _InfoValueTextView3 = FindViewById<TextView>(Resource.Id.OperationStateLayout_InfoValueTextView3);
 
-            var OperationState_DescriptionNormal_LinearLayout = FindViewById<LinearLayout>(Resource.Id.OperationState_DescriptionNormal_LinearLayout);
+            var OperationState_DescriptionNormal_LinearLayout = FindViewById<LinearLayout>(Resource.Id.OperationStateLayout_InfoBar1_1);
             OperationState_DescriptionNormal_LinearLayout.Click += delegate
             {
                 ShowList(0);
             };
-            var OperationState_DataValue1_LinearLayout = FindViewById<LinearLayout>(Resource.Id.OperationState_DataValue1_LinearLayout);
+            var OperationState_DataValue1_LinearLayout = FindViewById<LinearLayout>(Resource.Id.OperationStateLayout_InfoBar1_2);
             OperationState_DataValue1_LinearLayout.Click += delegate
             {
                 ShowList(0);
             };
 
-            var OperationState_DescriptionError_LinearLayout = FindViewById<LinearLayout>(Resource.Id.OperationState_DescriptionError_LinearLayout);
+            var OperationState_DescriptionError_LinearLayout = FindViewById<LinearLayout>(Resource.Id.OperationStateLayout_InfoBar2_1);
             OperationState_DescriptionError_LinearLayout.Click += delegate
             {
                 ShowList(1);
             };
-            var OperationState_DataValue2_LinearLayout = FindViewById<LinearLayout>(Resource.Id.OperationState_DataValue2_LinearLayout);
+            var OperationState_DataValue2_LinearLayout = FindViewById<LinearLayout>(Resource.Id.OperationStateLayout_InfoBar2_2);
             OperationState_DataValue2_LinearLayout.Click += delegate
             {
                 ShowList(1);
             };
 
-            var OperationState_DescriptionOffLine_LinearLayout = FindViewById<LinearLayout>(Resource.Id.OperationState_DescriptionOffLine_LinearLayout);
+            var OperationState_DescriptionOffLine_LinearLayout = FindViewById<LinearLayout>(Resource.Id.OperationStateLayout_InfoBar3_1);
             OperationState_DescriptionOffLine_LinearLayout.Click += delegate
             {
                 ShowList(2);
             };
-            var OperationState_DataValue3_LinearLayout = FindViewById<LinearLayout>(Resource.Id.OperationState_DataValue3_LinearLayout);
+            var OperationState_DataValue3_LinearLayout = FindViewById<LinearLayout>(Resource.Id.OperationStateLayout_InfoBar3_2);
             OperationState_DataValue3_LinearLayout.Click += delegate
             {
                 ShowList(2);
             };
 
-            _DataValueTextView1 = FindViewById<TextView>(Resource.Id.OperationState_DataValue_1);
-            _DataValueTextView2 = FindViewById<TextView>(Resource.Id.OperationState_DataValue_2);
-            _DataValueTextView3 = FindViewById<TextView>(Resource.Id.OperationState_DataValue_3);
+            _DataValueTextView1 = FindViewById<TextView>(Resource.Id.OperationStateLayout_DataValueTextView1);
+            _DataValueTextView2 = FindViewById<TextView>(Resource.Id.OperationStateLayout_DataValueTextView2);
+            _DataValueTextView3 = FindViewById<TextView>(Resource.Id.OperationStateLayout_DataValueTextView3);
 
-            _MainButton1 = FindViewById<ImageButton>(Resource.Id.OperationState_Back);
+            _MainButton1 = FindViewById<ImageButton>(Resource.Id.OperationStateLayout_MainButton1);
             _MainButton1.Touch += _MainButton1_Touch;
 
-            _MainButton2 = FindViewById<ImageButton>(Resource.Id.OperationState_SelectSPSG);
+            _MainButton2 = FindViewById<ImageButton>(Resource.Id.OperationStateLayout_MainButton2);
             _MainButton2.Touch += _MainButton2_Touch;
 
-            _MainButton3 = FindViewById<ImageButton>(Resource.Id.OperationState_SelectSPSA);
+            _MainButton3 = FindViewById<ImageButton>(Resource.Id.OperationStateLayout_MainButton3);
             _MainButton3.Touch += _MainButton3_Touch;
 
-            _MainButton4 = FindViewById<ImageButton>(Resource.Id.OperationState_Logout);
+            _MainButton4 = FindViewById<ImageButton>(Resource.Id.OperationStateLayout_MainButton4);
             _MainButton4.Touch += _MainButton4_Touch;
 
             GetOperationState();
@@ -601,11 +601,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton1.SetImageResource(Resource.Drawable.SPS_Back_1);
+                _MainButton1.SetImageResource(Resource.Drawable.MainButton1Icon_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton1.SetImageResource(Resource.Drawable.SPS_Back_0);
+                _MainButton1.SetImageResource(Resource.Drawable.MainButton1Icon);
                 try
                 {
                     this.FragmentManager.Dispose();
@@ -621,11 +621,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton2.SetImageResource(Resource.Drawable.Map_SPSG_1);
+                _MainButton2.SetImageResource(Resource.Drawable.MainButton2Icon_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton2.SetImageResource(Resource.Drawable.Map_SPSG_0);
+                _MainButton2.SetImageResource(Resource.Drawable.MainButton2Icon);
 
                 var ft = FragmentManager.BeginTransaction();
                 var prev = FragmentManager.FindFragmentByTag("SPSGDialog");
@@ -654,11 +654,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton3.SetImageResource(Resource.Drawable.Map_SPSA_1);
+                _MainButton3.SetImageResource(Resource.Drawable.MainButton3Icon_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton3.SetImageResource(Resource.Drawable.Map_SPSA_0);
+                _MainButton3.SetImageResource(Resource.Drawable.MainButton3Icon);
 
                 var ft = FragmentManager.BeginTransaction();
                 var prev = FragmentManager.FindFragmentByTag("SPSADialog");
@@ -686,11 +686,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton4.SetImageResource(Resource.Drawable.Logout_1);
+                _MainButton4.SetImageResource(Resource.Drawable.MainButton4Icon_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton4.SetImageResource(Resource.Drawable.Logout_0);
+                _MainButton4.SetImageResource(Resource.Drawable.MainButton4Icon);
 
                 ConfirmLogOutAlert();
             }

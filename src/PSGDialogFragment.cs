@@ -50,17 +50,17 @@ namespace DalriNo
             // The title bar must be removed before the dialog's content is shown, so this stays in
             // OnCreateView rather than OnResume.
             Dialog.RequestWindowFeature((int)WindowFeatures.NoTitle);
-            View view = inflater.Inflate(Resource.Layout.d_psgselection, container, false);
-            LinearLayout rlLayout = view.FindViewById<LinearLayout>(Resource.Id.dialog_layout);
+            View view = inflater.Inflate(Resource.Layout.PSGDialogFragmentLayout, container, false);
+            LinearLayout rlLayout = view.FindViewById<LinearLayout>(Resource.Id.PSGDialogFragmentLayout_RootView);
 
             int width = Resources.DisplayMetrics.WidthPixels;
             int heigh = Resources.DisplayMetrics.HeightPixels;
             view.LayoutParameters = new LinearLayout.LayoutParams(width, heigh);
 
-            TextView empty = view.FindViewById<TextView>(Resource.Id.item_empty);
+            TextView empty = view.FindViewById<TextView>(Resource.Id.PSGDialogFragmentLayout_EmptyText);
             empty.Visibility = ViewStates.Gone;
 
-            _ItemView = view.FindViewById<ListView>(Resource.Id.item_list);
+            _ItemView = view.FindViewById<ListView>(Resource.Id.PSGDialogFragmentLayout_ItemListView);
             _ItemView.EmptyView = empty;
 
             PowerStationGroupItemAdapter itemadapter = new PowerStationGroupItemAdapter(this, Activity, GlobalDeclare.PowerStationGroupItemList);
@@ -73,11 +73,11 @@ namespace DalriNo
             {
                 string[] autoStrings = GlobalDeclare.PSAutoCompleteStringArray;
                 AutoCompleteCustomAdapter adapter = new AutoCompleteCustomAdapter(Activity, Android.Resource.Layout.SimpleDropDownItem1Line, autoStrings);
-                autocompleteTextView = view.FindViewById<AutoCompleteTextView>(Resource.Id.d_psgselection_search);
+                autocompleteTextView = view.FindViewById<AutoCompleteTextView>(Resource.Id.PSGDialogFragmentLayout_AutoCompleteInput);
                 autocompleteTextView.Threshold = 1;
                 autocompleteTextView.Adapter = adapter;
             }
-            _GoButton = view.FindViewById<ImageButton>(Resource.Id.d_psgselection_goBtn);
+            _GoButton = view.FindViewById<ImageButton>(Resource.Id.PSGDialogFragmentLayout_GoButton);
             _GoButton.Click += (sender, e) =>
             {
                 // GoToPowerStationByName decides whether the typed name matches; the dialog closes
@@ -89,7 +89,7 @@ namespace DalriNo
                 }
             };
 
-            _CloseButton = view.FindViewById<ImageButton>(Resource.Id.d_psgselection_closeBtn);
+            _CloseButton = view.FindViewById<ImageButton>(Resource.Id.PSGDialogFragmentLayout_CloseButton);
             _CloseButton.Click += (sender, e) =>
             {
                 Close();

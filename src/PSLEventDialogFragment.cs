@@ -51,11 +51,11 @@ namespace DalriNo
             base.OnCreateView(inflater, container, savedInstanceState);
 
             Dialog.RequestWindowFeature((int)WindowFeatures.NoTitle);
-            View view = inflater.Inflate(Resource.Layout.fit_eventdialog, container, false);
+            View view = inflater.Inflate(Resource.Layout.PSLEventDialogFragmentLayout, container, false);
 
-            ContentFL = view.FindViewById<FrameLayout>(Resource.Id.d_psltlist_framelayout);
+            ContentFL = view.FindViewById<FrameLayout>(Resource.Id.PSLEventDialogFragmentLayout_ContentFrameLayout);
 
-            _CloseButton = view.FindViewById<ImageButton>(Resource.Id.d_psltlist_closeBtn);
+            _CloseButton = view.FindViewById<ImageButton>(Resource.Id.PSLEventDialogFragmentLayout_CloseButton);
             _CloseButton.Touch += _CloseButton_Touch;
             return view;
         }
@@ -224,11 +224,11 @@ namespace DalriNo
             // Swaps the arrow icon while pressed; closing happens on release, not on press.
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _CloseButton.SetImageResource(Resource.Drawable.icon_arrowup);
+                _CloseButton.SetImageResource(Resource.Drawable.CloseButton_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _CloseButton.SetImageResource(Resource.Drawable.icon_arrowdown);
+                _CloseButton.SetImageResource(Resource.Drawable.CloseButton);
                 Close();
             }
         }

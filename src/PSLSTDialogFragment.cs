@@ -42,7 +42,7 @@ namespace DalriNo
             base.OnCreateView(inflater, container, savedInstanceState);
 
             Dialog.RequestWindowFeature((int)WindowFeatures.NoTitle);
-            View view = inflater.Inflate(Resource.Layout.d_psstationsearch, container, false);
+            View view = inflater.Inflate(Resource.Layout.PSLSTDialogFragmentLayout, container, false);
             // Cleared on every open so that a name from an earlier search cannot trigger the event
             // after a plain close.
             GlobalDeclare.PowerStationSearchName = "";
@@ -50,20 +50,20 @@ namespace DalriNo
             {
                 string[] autoStrings = GlobalDeclare.PSAutoCompleteStringArray;
                 AutoCompleteCustomAdapter adapter = new AutoCompleteCustomAdapter(Activity, Android.Resource.Layout.SimpleDropDownItem1Line, autoStrings);
-                autocompleteTextView = view.FindViewById<AutoCompleteTextView>(Resource.Id.d_psstationsearch_search);
+                autocompleteTextView = view.FindViewById<AutoCompleteTextView>(Resource.Id.PSLSTDialogFragmentLayout_AutoCompleteInput);
                 autocompleteTextView.Threshold = 1;
                 autocompleteTextView.Adapter = adapter;
             }
-            _GoButton = view.FindViewById<ImageButton>(Resource.Id.d_psstationsearch_goBtn);
+            _GoButton = view.FindViewById<ImageButton>(Resource.Id.PSLSTDialogFragmentLayout_GoButton);
             _GoButton.Touch += (sender, e) =>
             {
                 if (e.Event.Action == MotionEventActions.Down)
                 {
-                    _GoButton.SetImageResource(Resource.Drawable.icon_arrowup);
+                    _GoButton.SetImageResource(Resource.Drawable.SearchButton_p);
                 }
                 else if (e.Event.Action == MotionEventActions.Up)
                 {
-                    _GoButton.SetImageResource(Resource.Drawable.icon_arrowdown);
+                    _GoButton.SetImageResource(Resource.Drawable.SearchButton);
                     // The name is captured before Close, which raises the event only when the name
                     // is non-empty.
                     GlobalDeclare.PowerStationSearchName = autocompleteTextView.Text;
@@ -71,16 +71,16 @@ namespace DalriNo
                 }
             };
 
-            _CloseButton = view.FindViewById<ImageButton>(Resource.Id.d_psstationsearch_closeBtn);
+            _CloseButton = view.FindViewById<ImageButton>(Resource.Id.PSLSTDialogFragmentLayout_CloseButton);
             _CloseButton.Touch += (sender, e) =>
             {
                 if (e.Event.Action == MotionEventActions.Down)
                 {
-                    _CloseButton.SetImageResource(Resource.Drawable.icon_arrowup);
+                    _CloseButton.SetImageResource(Resource.Drawable.CloseButton_p);
                 }
                 else if (e.Event.Action == MotionEventActions.Up)
                 {
-                    _CloseButton.SetImageResource(Resource.Drawable.icon_arrowdown);
+                    _CloseButton.SetImageResource(Resource.Drawable.CloseButton);
                     Close();
                 }
             };

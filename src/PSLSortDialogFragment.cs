@@ -45,7 +45,7 @@ namespace DalriNo
             base.OnCreateView(inflater, container, savedInstanceState);
 
             Dialog.RequestWindowFeature((int)WindowFeatures.NoTitle);
-            View view = inflater.Inflate(Resource.Layout.d_sortselection, container, false);
+            View view = inflater.Inflate(Resource.Layout.PSLSortDialogFragmentLayout, container, false);
 
             FlatTheme MyTheme = new FlatTheme
             {
@@ -55,7 +55,7 @@ namespace DalriNo
                 VeryLightAccentColor = Color.ParseColor("#cccccc")
             };
 
-            _RadioButton1 = view.FindViewById<RadioButton>(Resource.Id.d_sortselection_radioBtn1);
+            _RadioButton1 = view.FindViewById<RadioButton>(Resource.Id.PSLSortDialogFragmentLayout_RadioButton1);
             // Checked states reflect the committed option, not any pending selection, so reopening
             // shows the last applied sort.
             if (GlobalDeclare.PowerStationSortOptionID.Equals("1"))
@@ -73,7 +73,7 @@ namespace DalriNo
                 GlobalDeclare.SelectdPowerStationSortOption = "今日發電量";
                 GlobalDeclare.SelectdPowerStationSortOptionID = "1";
             };
-            _RadioButton2 = view.FindViewById<RadioButton>(Resource.Id.d_sortselection_radioBtn2);
+            _RadioButton2 = view.FindViewById<RadioButton>(Resource.Id.PSLSortDialogFragmentLayout_RadioButton2);
             if (GlobalDeclare.PowerStationSortOptionID.Equals("2"))
             {
                 _RadioButton2.Checked = true;
@@ -87,7 +87,7 @@ namespace DalriNo
                 GlobalDeclare.SelectdPowerStationSortOption = "累積發電量";
                 GlobalDeclare.SelectdPowerStationSortOptionID = "2";
             };
-            _RadioButton3 = view.FindViewById<RadioButton>(Resource.Id.d_sortselection_radioBtn3);
+            _RadioButton3 = view.FindViewById<RadioButton>(Resource.Id.PSLSortDialogFragmentLayout_RadioButton3);
             if (GlobalDeclare.PowerStationSortOptionID.Equals("3"))
             {
                 _RadioButton3.Checked = true;
@@ -102,8 +102,8 @@ namespace DalriNo
                 GlobalDeclare.SelectdPowerStationSortOptionID = "3";
             };
 
-            _SortTextView = view.FindViewById<TextView>(Resource.Id.d_sortselection_textView);
-            _SortSwitch = view.FindViewById<FlatToggleButton>(Resource.Id.d_sortselection_toggleBtn);
+            _SortTextView = view.FindViewById<TextView>(Resource.Id.PSLSortDialogFragmentLayout_SortTextView);
+            _SortSwitch = view.FindViewById<FlatToggleButton>(Resource.Id.PSLSortDialogFragmentLayout_SortSwitch);
             _SortSwitch.Theme = MyTheme;
             // Direction ID "1" means large to small and shows the switch unchecked; any other
             // value shows it checked, as small to large.
@@ -133,7 +133,7 @@ namespace DalriNo
                 }
             };
 
-            _CloseButton = view.FindViewById<ImageButton>(Resource.Id.d_sortselection_closeBtn);
+            _CloseButton = view.FindViewById<ImageButton>(Resource.Id.PSLSortDialogFragmentLayout_CloseButton);
             _CloseButton.Touch += _CloseButton_Touch;
             return view;
         }
@@ -142,11 +142,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _CloseButton.SetImageResource(Resource.Drawable.icon_arrowup);
+                _CloseButton.SetImageResource(Resource.Drawable.CloseButton_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _CloseButton.SetImageResource(Resource.Drawable.icon_arrowdown);
+                _CloseButton.SetImageResource(Resource.Drawable.CloseButton);
                 Close();
             }
         }

@@ -50,11 +50,11 @@ namespace DalriNo
             View view = convertView;
             if (view == null)
             {
-                view = _activity.LayoutInflater.Inflate(Resource.Layout.SPSDListItemLayout, null);
+                view = _activity.LayoutInflater.Inflate(Resource.Layout.PowerStationDistrictItemLayout, null);
                 holder = new VIViewHolder();
-                holder.ItemArea = view.FindViewById<LinearLayout>(Resource.Id.SPSDListItem_Layout);
-                holder.ItemIDTextView = view.FindViewById<TextView>(Resource.Id.SPSDListItem_ID);
-                holder.ItemNameTextView = view.FindViewById<TextView>(Resource.Id.SPSDListItem_Name);
+                holder.ItemArea = view.FindViewById<LinearLayout>(Resource.Id.PowerStationDistrictItemLayout_WorkArea);
+                holder.ItemIDTextView = view.FindViewById<TextView>(Resource.Id.PowerStationDistrictItemLayout_HideItemID);
+                holder.ItemNameTextView = view.FindViewById<TextView>(Resource.Id.PowerStationDistrictItemLayout_ItemName);
                 // The handler is attached once per inflated row and reads the holder's current
                 // text, so recycled rows report the station they currently show.
                 holder.ItemArea.Click += delegate

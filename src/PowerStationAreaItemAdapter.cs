@@ -61,10 +61,10 @@ namespace DalriNo
             View view = convertView;
             if (view == null)
             {
-                view = _activity.LayoutInflater.Inflate(Resource.Layout.PowerStationArea_V2_0_ListRowV2_0, null);
+                view = _activity.LayoutInflater.Inflate(Resource.Layout.PowerStationAreaItemLayout, null);
                 holder = new VIViewHolder();
-                holder.ItemArea = view.FindViewById<LinearLayout>(Resource.Id.ItemArea);
-                holder.SubItemArea = view.FindViewById<LinearLayout>(Resource.Id.SubItemArea);
+                holder.ItemArea = view.FindViewById<LinearLayout>(Resource.Id.PowerStationAreaItemLayout_WorkArea);
+                holder.SubItemArea = view.FindViewById<LinearLayout>(Resource.Id.PowerStationAreaItemLayout_SubArea);
                 // The handler is attached once per inflated view but reads the holder's text views
                 // at click time, so it always acts on whichever city the recycled row currently
                 // shows.
@@ -76,11 +76,11 @@ namespace DalriNo
                     // one expands; selection lives only in GlobalDeclare.PSAMSelectdID.
                     NotifyDataSetChanged();
                 };
-                holder.ItemIDTextView = view.FindViewById<TextView>(Resource.Id.ItemIDTextView);
-                holder.ItemNameTextView = view.FindViewById<TextView>(Resource.Id.ItemNameTextView);
-                holder.ItemTagTextView = view.FindViewById<TextView>(Resource.Id.ItemTagTextView);
-                holder.FunctinImageView = view.FindViewById<ImageView>(Resource.Id.FunctinImageView);
-                holder.GoButton = view.FindViewById<ImageButton>(Resource.Id.GoButton);
+                holder.ItemIDTextView = view.FindViewById<TextView>(Resource.Id.PowerStationAreaItemLayout_HideItemID);
+                holder.ItemNameTextView = view.FindViewById<TextView>(Resource.Id.PowerStationAreaItemLayout_ItemName);
+                holder.ItemTagTextView = view.FindViewById<TextView>(Resource.Id.PowerStationAreaItemLayout_ItemTag);
+                holder.FunctinImageView = view.FindViewById<ImageView>(Resource.Id.PowerStationAreaItemLayout_FunctionImage);
+                holder.GoButton = view.FindViewById<ImageButton>(Resource.Id.PowerStationAreaItemLayout_GoButton);
                 // Opens the next page for the whole city, so the district selection is cleared
                 // first.
                 holder.GoButton.Click += delegate
@@ -109,7 +109,7 @@ namespace DalriNo
             // ItemIDTextView.
             if (_ItemList[position].CityID.ToString().Equals(GlobalDeclare.PSAMSelectdID))
             {
-                holder.FunctinImageView.SetImageResource(Resource.Drawable.Arrow4);
+                holder.FunctinImageView.SetImageResource(Resource.Drawable.ArrowDIcon);
                 holder.SubItemArea.Visibility = ViewStates.Visible;
                 List<DistrictItemObj> _DistrictItemList = new List<DistrictItemObj>();
                 // Only IDs "1" to "22" map to a district list; any other selected ID leaves the
@@ -169,7 +169,7 @@ namespace DalriNo
             }
             else
             {
-                holder.FunctinImageView.SetImageResource(Resource.Drawable.Arrow1);
+                holder.FunctinImageView.SetImageResource(Resource.Drawable.ArrowRIcon);
                 holder.SubItemArea.Visibility = ViewStates.Gone;
             }
             // GC.GetTotalMemory(true) forces a full collection before measuring, so this logging

@@ -53,7 +53,7 @@ namespace DalriNo
             }
 
             base.OnCreate(savedInstanceState);
-            SetContentView(Resource.Layout.PowerStationEventLogActivity_Layout);
+            SetContentView(Resource.Layout.PowerStationEventLogLayout);
 
             // The ID "6" is this screen's entry in the quick-jump switch. Setting it on create
             // marks this screen as the current target.
@@ -63,16 +63,16 @@ namespace DalriNo
             MainTimer.Interval = 500;
             MainTimer.Elapsed += MainTimer_Elapsed;
 
-            _RootLinearLayout = FindViewById<LinearLayout>(Resource.Id.PSELRootLinearLayout);
+            _RootLinearLayout = FindViewById<LinearLayout>(Resource.Id.PowerStationEventLogLayout_RootLinearLayout);
 
-            _DescriptionTextView = FindViewById<TextView>(Resource.Id.PSELDescriptionTextView);
-            _BottomBar = FindViewById<LinearLayout>(Resource.Id.PSELBottomBar);
+            _DescriptionTextView = FindViewById<TextView>(Resource.Id.PowerStationEventLogLayout_DescriptionTextView);
+            _BottomBar = FindViewById<LinearLayout>(Resource.Id.PowerStationEventLogLayout_BottomBar);
 
-            ContentFL = FindViewById<FrameLayout>(Resource.Id.PSELContentFrameLayout);
-            _FilterButton = FindViewById<ImageButton>(Resource.Id.PSELFilterButton);
+            ContentFL = FindViewById<FrameLayout>(Resource.Id.PowerStationEventLogLayout_ContentFrameLayout);
+            _FilterButton = FindViewById<ImageButton>(Resource.Id.PowerStationEventLogLayout_FilterButton);
             _FilterButton.Touch += _FilterButton_Touch;
 
-            _SDButton = FindViewById<Button>(Resource.Id.PSELSDButton);
+            _SDButton = FindViewById<Button>(Resource.Id.PowerStationEventLogLayout_SDButton);
             _SDButton.Text = DateTime.Today.ToString("yyyy-MM-dd");
             _SDButton.Click += delegate
             {
@@ -95,7 +95,7 @@ namespace DalriNo
                 DF.Show(Ft, "SDDialog");
             };
 
-            _EDButton = FindViewById<Button>(Resource.Id.PSELEDButton);
+            _EDButton = FindViewById<Button>(Resource.Id.PowerStationEventLogLayout_EDButton);
             _EDButton.Text = DateTime.Today.ToString("yyyy-MM-dd");
             _EDButton.Click += delegate
             {
@@ -114,15 +114,15 @@ namespace DalriNo
                 DF.Show(Ft, "EDDialog");
             };
 
-            _MainButton1 = FindViewById<ImageButton>(Resource.Id.LFP2MainToolBarButton1);
+            _MainButton1 = FindViewById<ImageButton>(Resource.Id.PowerStationEventLogLayout_MainButton1);
             _MainButton1.Touch += _MainButton1_Touch;
-            _MainButton2 = FindViewById<ImageButton>(Resource.Id.LFP2MainToolBarButton2);
+            _MainButton2 = FindViewById<ImageButton>(Resource.Id.PowerStationEventLogLayout_MainButton2);
             _MainButton2.Touch += _MainButton2_Touch;
-            _MainButton3 = FindViewById<ImageButton>(Resource.Id.LFP2MainToolBarButton3);
+            _MainButton3 = FindViewById<ImageButton>(Resource.Id.PowerStationEventLogLayout_MainButton3);
             _MainButton3.Touch += _MainButton3_Touch;
-            _MainButton4 = FindViewById<ImageButton>(Resource.Id.LFP2MainToolBarButton4);
+            _MainButton4 = FindViewById<ImageButton>(Resource.Id.PowerStationEventLogLayout_MainButton4);
             _MainButton4.Touch += _MainButton4_Touch;
-            _ExpressButton = FindViewById<ImageButton>(Resource.Id.LFP2ExpressButton);
+            _ExpressButton = FindViewById<ImageButton>(Resource.Id.PowerStationEventLogLayout_ExpressButton);
             _ExpressButton.Touch += _ExpressButton_Touch;
 
             GetPowerStationEventLog();
@@ -145,7 +145,7 @@ namespace DalriNo
 
         private void SclaeBackground(Button Tgt)
         {
-            Bitmap d1 = BitmapFactory.DecodeResource(Resources, Resource.Drawable.Btn_rectangle);
+            Bitmap d1 = BitmapFactory.DecodeResource(Resources, Resource.Drawable.Sbutton);
             // The scaled bitmap matches the button's current pixel size. A zero width or height
             // would make CreateScaledBitmap throw.
             Bitmap b = Bitmap.CreateScaledBitmap(d1, Tgt.Width, Tgt.Height, true);
@@ -278,11 +278,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _FilterButton.SetImageResource(Resource.Drawable.filtersel);
+                _FilterButton.SetImageResource(Resource.Drawable.FilterIcon_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _FilterButton.SetImageResource(Resource.Drawable.filterunsel);
+                _FilterButton.SetImageResource(Resource.Drawable.FilterIcon);
 
                 FragmentTransaction Ft = FragmentManager.BeginTransaction();
                 Fragment prev = FragmentManager.FindFragmentByTag("PSELTypeDialog");
@@ -305,11 +305,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _ExpressButton.SetImageResource(Resource.Drawable.selected);
+                _ExpressButton.SetImageResource(Resource.Drawable.ExpressIcon_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _ExpressButton.SetImageResource(Resource.Drawable.selectnotsel);
+                _ExpressButton.SetImageResource(Resource.Drawable.ExpressIcon);
 
                 FragmentTransaction Ft = FragmentManager.BeginTransaction();
                 Fragment prev = FragmentManager.FindFragmentByTag("ExpressDialog");
@@ -588,11 +588,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton1.SetImageResource(Resource.Drawable.mainpagesel);
+                _MainButton1.SetImageResource(Resource.Drawable.MainButton1Icon_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton1.SetImageResource(Resource.Drawable.mainpage);
+                _MainButton1.SetImageResource(Resource.Drawable.MainButton1Icon);
                 FragmentManager.Dispose();
                 Finish();
             }
@@ -602,11 +602,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton2.SetImageResource(Resource.Drawable.stationsel);
+                _MainButton2.SetImageResource(Resource.Drawable.MainButton2Icon_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton2.SetImageResource(Resource.Drawable.station);
+                _MainButton2.SetImageResource(Resource.Drawable.MainButton2Icon);
 
                 FragmentTransaction Ft = FragmentManager.BeginTransaction();
                 Fragment prev = FragmentManager.FindFragmentByTag("PSGDialog");
@@ -638,11 +638,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton3.SetImageResource(Resource.Drawable.alertsel);
+                _MainButton3.SetImageResource(Resource.Drawable.MainButton3Icon_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton3.SetImageResource(Resource.Drawable.alert);
+                _MainButton3.SetImageResource(Resource.Drawable.MainButton3Icon);
                 FragmentTransaction Ft = FragmentManager.BeginTransaction();
                 Fragment prev = FragmentManager.FindFragmentByTag("PSADialog");
                 if (prev != null)
@@ -673,11 +673,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton4.SetImageResource(Resource.Drawable.setsel);
+                _MainButton4.SetImageResource(Resource.Drawable.MainButton4Icon_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton4.SetImageResource(Resource.Drawable.set);
+                _MainButton4.SetImageResource(Resource.Drawable.MainButton4Icon);
                 ConfirmLogOutAlert();
             }
         }

@@ -63,8 +63,8 @@ namespace DalriNo
                 view = _activity.LayoutInflater.Inflate(Resource.Layout.PowerStationGroupItemLayout, null);
                 holder = new VIViewHolder();
 
-                holder.ItemArea = view.FindViewById<LinearLayout>(Resource.Id.ItemArea);
-                holder.SubItemArea = view.FindViewById<LinearLayout>(Resource.Id.SubItemArea);
+                holder.ItemArea = view.FindViewById<LinearLayout>(Resource.Id.PowerStationGroupItemLayout_WorkArea);
+                holder.SubItemArea = view.FindViewById<LinearLayout>(Resource.Id.PowerStationGroupItemLayout_SubArea);
                 // Both handlers read the ID text view when clicked, not when attached, so a
                 // recycled row always selects the group it currently shows, even though the text
                 // view is looked up after this handler is added.
@@ -75,9 +75,9 @@ namespace DalriNo
                     // it collapses.
                     NotifyDataSetChanged();
                 };
-                holder.ItemIDTextView = view.FindViewById<TextView>(Resource.Id.ItemIDTextView);
-                holder.ItemNameTextView = view.FindViewById<TextView>(Resource.Id.ItemNameTextView);
-                holder.FunctinImageView = view.FindViewById<ImageView>(Resource.Id.FunctinImageView);
+                holder.ItemIDTextView = view.FindViewById<TextView>(Resource.Id.PowerStationGroupItemLayout_HideItemID);
+                holder.ItemNameTextView = view.FindViewById<TextView>(Resource.Id.PowerStationGroupItemLayout_ItemName);
+                holder.FunctinImageView = view.FindViewById<ImageView>(Resource.Id.PowerStationGroupItemLayout_FunctionImage);
                 holder.FunctinImageView.Click += (sender, e) =>
                 {
                     GlobalDeclare.PSGMSelectdID = holder.ItemIDTextView.Text;
@@ -99,7 +99,7 @@ namespace DalriNo
             // comparing; an empty selection matches no group.
             if (_ItemList[position].PowerStationGroupID.ToString().Equals(GlobalDeclare.PSGMSelectdID))
             {
-                holder.FunctinImageView.SetImageResource(Resource.Drawable.PowerStationGroupItem_Expand);
+                holder.FunctinImageView.SetImageResource(Resource.Drawable.ArrowDIcon);
                 holder.SubItemArea.Visibility = ViewStates.Visible;
 
                 List<PowerStationItemObj> SubItemList = _ItemList[position].PowerStationGroupMember;

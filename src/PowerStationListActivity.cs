@@ -56,32 +56,32 @@ namespace DalriNo
             this.RequestedOrientation = Android.Content.PM.ScreenOrientation.Portrait;
             base.OnCreate(savedInstanceState);
 
-            SetContentView(Resource.Layout.PowerStationListXMLLayout);
+            SetContentView(Resource.Layout.PowerStationListLayout);
             // Empty IDs mean no group or region filter, so every visit starts with all sites
             // listed.
             GlobalDeclare.CurrentSPSGID = "";
             GlobalDeclare.CurrentSPSAID = "";
             GlobalDeclare.CurrentSPSDID = "";
-            _DescriptionTextView = FindViewById<TextView>(Resource.Id.DescriptionTextView);
-            _ItemView = FindViewById<ListView>(Resource.Id._ItemView);
+            _DescriptionTextView = FindViewById<TextView>(Resource.Id.PowerStationListLayout_DescriptionTextView);
+            _ItemView = FindViewById<ListView>(Resource.Id.PowerStationListLayout_ItemListView);
 
-            _SortButton = FindViewById<ImageButton>(Resource.Id.SortButton);
+            _SortButton = FindViewById<ImageButton>(Resource.Id.PowerStationListLayout_SortButton);
             _SortButton.Touch += _SortButton_Touch;
          
-            _GoButton = FindViewById<ImageButton>(Resource.Id.GoButton);
+            _GoButton = FindViewById<ImageButton>(Resource.Id.PowerStationListLayout_GoButton);
             _GoButton.Touch += _GoButton_Touch;
          
-            _OriginalButton = FindViewById<ImageButton>(Resource.Id.OriginalButton);
+            _OriginalButton = FindViewById<ImageButton>(Resource.Id.PowerStationListLayout_OriginalButton);
             _OriginalButton.Touch += ((sender, e) =>
             {
 
                 if (e.Event.Action == MotionEventActions.Down)
                 {
-                    _OriginalButton.SetImageResource(Resource.Drawable.BaseTopBar_Original_Selected);
+                    _OriginalButton.SetImageResource(Resource.Drawable.PSL_Original_p);
                 }
                 else if (e.Event.Action == MotionEventActions.Up)
                 {
-                    _OriginalButton.SetImageResource(Resource.Drawable.BaseTopBar_Orginal);
+                    _OriginalButton.SetImageResource(Resource.Drawable.PSL_Original);
                     GlobalDeclare.CurrentSPSGID = "";
                     GlobalDeclare.CurrentSPSAID = "";
                     GlobalDeclare.CurrentSPSDID = "";
@@ -89,16 +89,16 @@ namespace DalriNo
                     LoadListData();
                 }
             });
-            _MainButton1 = FindViewById<ImageButton>(Resource.Id.MainButton1);
+            _MainButton1 = FindViewById<ImageButton>(Resource.Id.PowerStationListLayout_MainButton1);
             _MainButton1.Touch += _MainButton1_Touch;
 
-            _MainButton2 = FindViewById<ImageButton>(Resource.Id.MainButton2);
+            _MainButton2 = FindViewById<ImageButton>(Resource.Id.PowerStationListLayout_MainButton2);
             _MainButton2.Touch += _MainButton2_Touch;
 
-            _MainButton3 = FindViewById<ImageButton>(Resource.Id.MainButton3);
+            _MainButton3 = FindViewById<ImageButton>(Resource.Id.PowerStationListLayout_MainButton3);
             _MainButton3.Touch += _MainButton3_Touch;
 
-            _MainButton4 = FindViewById<ImageButton>(Resource.Id.MainButton4);
+            _MainButton4 = FindViewById<ImageButton>(Resource.Id.PowerStationListLayout_MainButton4);
             _MainButton4.Touch += _MainButton4_Touch;
 
 
@@ -144,11 +144,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _SortButton.SetImageResource(Resource.Drawable.Sort_Selected);
+                _SortButton.SetImageResource(Resource.Drawable.PSL_Sort_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _SortButton.SetImageResource(Resource.Drawable.Sort);
+                _SortButton.SetImageResource(Resource.Drawable.PSL_Sort);
 
                 FragmentTransaction ft = FragmentManager.BeginTransaction();
 
@@ -180,11 +180,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _GoButton.SetImageResource(Resource.Drawable.Go_Selected);
+                _GoButton.SetImageResource(Resource.Drawable.PSL_Go_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _GoButton.SetImageResource(Resource.Drawable.Go);
+                _GoButton.SetImageResource(Resource.Drawable.PSL_Go);
              
 
                 FragmentTransaction ft = FragmentManager.BeginTransaction();
@@ -547,11 +547,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton1.SetImageResource(Resource.Drawable.Mail_Selected);
+                _MainButton1.SetImageResource(Resource.Drawable.MainButton1Icon_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton1.SetImageResource(Resource.Drawable.Mail);
+                _MainButton1.SetImageResource(Resource.Drawable.MainButton1Icon);
                 try
                 {
                     _ItemView.Dispose();
@@ -570,11 +570,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton2.SetImageResource(Resource.Drawable.Group_Selected);
+                _MainButton2.SetImageResource(Resource.Drawable.MainButton2Icon_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton2.SetImageResource(Resource.Drawable.Group);
+                _MainButton2.SetImageResource(Resource.Drawable.MainButton2Icon);
                 FragmentTransaction ft = FragmentManager.BeginTransaction();
 
                 Android.App.Fragment prevDialog = FragmentManager.FindFragmentByTag("SPSGDialog");
@@ -600,11 +600,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton3.SetImageResource(Resource.Drawable.Region_Selected);
+                _MainButton3.SetImageResource(Resource.Drawable.MainButton3Icon_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton3.SetImageResource(Resource.Drawable.Region);
+                _MainButton3.SetImageResource(Resource.Drawable.MainButton3Icon);
                 FragmentTransaction ft = FragmentManager.BeginTransaction();
 
                 Android.App.Fragment prevDialog = FragmentManager.FindFragmentByTag("SPSADialog");
@@ -630,11 +630,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton4.SetImageResource(Resource.Drawable.Logout_Selected);
+                _MainButton4.SetImageResource(Resource.Drawable.MainButton4Icon_p);
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton4.SetImageResource(Resource.Drawable.Logout);
+                _MainButton4.SetImageResource(Resource.Drawable.MainButton4Icon);
 
                 ConfirmLogOutAlert();
             }

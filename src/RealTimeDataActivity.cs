@@ -70,7 +70,7 @@ namespace DalriNo
             }
 
             base.OnCreate(savedInstanceState);
-            SetContentView(Resource.Layout.RealTimeDataActivity);
+            SetContentView(Resource.Layout.RealTimeDataLayout);
 
             // Marks this screen as the current entry for the express menu.
             // ExDF_SelectdValueChanged later switches on this same global, where "5" reopens this
@@ -83,28 +83,28 @@ namespace DalriNo
             MainTimer.Interval = 500;
             MainTimer.Elapsed += MainTimer_Elapsed;
 
-            _RootLinearLayout = FindViewById<LinearLayout>(Resource.Id.RootLinearLayout);
+            _RootLinearLayout = FindViewById<LinearLayout>(Resource.Id.RealTimeDataLayout_RootLinearLayout);
             
 
-            _DescriptionTextView = FindViewById<TextView>(Resource.Id.DescriptionTextView);
+            _DescriptionTextView = FindViewById<TextView>(Resource.Id.RealTimeDataLayout_DescriptionTextView);
 
-            ContentFL = FindViewById<FrameLayout>(Resource.Id.content);
+            ContentFL = FindViewById<FrameLayout>(Resource.Id.RealTimeDataLayout_ContentFrameLayout);
 
-            _BottomBar = FindViewById<LinearLayout>(Resource.Id.bottom_bar);
+            _BottomBar = FindViewById<LinearLayout>(Resource.Id.RealTimeDataLayout_BottomBar);
 
-            _MainButton1 = FindViewById<ImageButton>(Resource.Id.trend);
+            _MainButton1 = FindViewById<ImageButton>(Resource.Id.RealTimeDataLayout_MainButton1);
             _MainButton1.Touch += _MainButton1_Touch;
 
-            _MainButton2 = FindViewById<ImageButton>(Resource.Id.expectation);
+            _MainButton2 = FindViewById<ImageButton>(Resource.Id.RealTimeDataLayout_MainButton2);
             _MainButton2.Touch += _MainButton2_Touch;
 
-            _MainButton3 = FindViewById<ImageButton>(Resource.Id.message);
+            _MainButton3 = FindViewById<ImageButton>(Resource.Id.RealTimeDataLayout_MainButton3);
             _MainButton3.Touch += _MainButton3_Touch;
 
-            _MainButton4 = FindViewById<ImageButton>(Resource.Id.logout);
+            _MainButton4 = FindViewById<ImageButton>(Resource.Id.RealTimeDataLayout_MainButton4);
             _MainButton4.Touch += _MainButton4_Touch;
 
-            _ExpressButton = FindViewById<ImageButton>(Resource.Id.SelecteMenu);
+            _ExpressButton = FindViewById<ImageButton>(Resource.Id.RealTimeDataLayout_ExpressButton);
             _ExpressButton.Touch += _ExpressButton_Touch;
 
             // GetRealTime is async void and returns at its first await. InitLayout therefore runs
@@ -157,11 +157,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _ExpressButton.SetImageResource(Resource.Drawable.SelectedMenu);
+                _ExpressButton.SetImageResource(Resource.Drawable.ExpressIcon_p);
             }
             if (e.Event.Action == MotionEventActions.Up)
             {
-                _ExpressButton.SetImageResource(Resource.Drawable.MainMenu);
+                _ExpressButton.SetImageResource(Resource.Drawable.ExpressIcon);
 
                 FragmentTransaction ft = FragmentManager.BeginTransaction();
 
@@ -512,11 +512,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton1.SetImageResource(Resource.Drawable.BottomMenu_ic_open_3);
+                _MainButton1.SetImageResource(Resource.Drawable.MainButton1Icon_p);
             }
             if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton1.SetImageResource(Resource.Drawable.BottomMenu_ic_open_2);
+                _MainButton1.SetImageResource(Resource.Drawable.MainButton1Icon);
 
                 // Finishing returns to whichever activity is below this one in the back stack.
                 FragmentManager.Dispose();
@@ -528,11 +528,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton2.SetImageResource(Resource.Drawable.BottomMenu_ic_chat_4);
+                _MainButton2.SetImageResource(Resource.Drawable.MainButton2Icon_p);
             }
             if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton2.SetImageResource(Resource.Drawable.BottomMenu_ic_chat_3);
+                _MainButton2.SetImageResource(Resource.Drawable.MainButton2Icon);
 
                 FragmentTransaction ft = FragmentManager.BeginTransaction();
 
@@ -569,11 +569,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton3.SetImageResource(Resource.Drawable.BottomMenu_ic_photo_4);
+                _MainButton3.SetImageResource(Resource.Drawable.MainButton3Icon_p);
             }
             if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton3.SetImageResource(Resource.Drawable.BottomMenu_ic_photo_3);
+                _MainButton3.SetImageResource(Resource.Drawable.MainButton3Icon);
 
                 FragmentTransaction ft = FragmentManager.BeginTransaction();
 
@@ -605,11 +605,11 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton4.SetImageResource(Resource.Drawable.BottomMenu_ic_list_4);
+                _MainButton4.SetImageResource(Resource.Drawable.MainButton4Icon_p);
             }
             if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton4.SetImageResource(Resource.Drawable.BottomMenu_ic_list_3);
+                _MainButton4.SetImageResource(Resource.Drawable.MainButton4Icon);
                 ConfirmLogOutAlert();
             }
         }

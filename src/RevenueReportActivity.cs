@@ -77,17 +77,17 @@ namespace DalriNo
             base.OnCreate(savedInstanceState);
 
             // Create your application here
-            SetContentView(Resource.Layout.RevenueReport);
+            SetContentView(Resource.Layout.RevenueReportLayout);
 
             // This marks the revenue report as the current choice for the report switcher.
             GlobalDeclare.ExpressID = "3";
 
-            _RootLinearLayout = FindViewById<LinearLayout>(Resource.Id.RootLinearLayout);
-            _DescriptionTextView = FindViewById<TextView>(Resource.Id.DescriptionTextView);
-            _BottomBar = FindViewById<LinearLayout>(Resource.Id.BottomBar);
-            ContentFL = FindViewById<FrameLayout>(Resource.Id.ContentFL);
+            _RootLinearLayout = FindViewById<LinearLayout>(Resource.Id.RevenueReportLayout_RootLinearLayout);
+            _DescriptionTextView = FindViewById<TextView>(Resource.Id.RevenueReportLayout_DescriptionTextView);
+            _BottomBar = FindViewById<LinearLayout>(Resource.Id.RevenueReportLayout_BottomBar);
+            ContentFL = FindViewById<FrameLayout>(Resource.Id.RevenueReportLayout_ContentFrameLayout);
 
-            _SDButton = FindViewById<Button>(Resource.Id.SDButton);
+            _SDButton = FindViewById<Button>(Resource.Id.RevenueReportLayout_SDButton);
             _SDButton.Text = DateTime.Today.ToString("yyyy-MM-dd");
             _SDButton.Click += delegate
             {
@@ -109,7 +109,7 @@ namespace DalriNo
 
 
 
-            _EDButton = FindViewById<Button>(Resource.Id.EDButton);
+            _EDButton = FindViewById<Button>(Resource.Id.RevenueReportLayout_EDButton);
             // The end date is used only by the range type "3", so its button is hidden for the
             // other types but keeps its space.
             if (GlobalDeclare.CalendarID.Equals("3"))
@@ -140,22 +140,22 @@ namespace DalriNo
             };
 
 
-            _MainButton1 = FindViewById<ImageButton>(Resource.Id.MainButton1);
+            _MainButton1 = FindViewById<ImageButton>(Resource.Id.RevenueReportLayout_MainButton1);
             _MainButton1.Touch += _MainButton1_Touch;
 
-            _MainButton2 = FindViewById<ImageButton>(Resource.Id.MainButton2);
+            _MainButton2 = FindViewById<ImageButton>(Resource.Id.RevenueReportLayout_MainButton2);
             _MainButton2.Touch += _MainButton2_Touch;
 
-            _MainButton3 = FindViewById<ImageButton>(Resource.Id.MainButton3);
+            _MainButton3 = FindViewById<ImageButton>(Resource.Id.RevenueReportLayout_MainButton3);
             _MainButton3.Touch += _MainButton3_Touch;
 
-            _MainButton4 = FindViewById<ImageButton>(Resource.Id.MainButton4);
+            _MainButton4 = FindViewById<ImageButton>(Resource.Id.RevenueReportLayout_MainButton4);
             _MainButton4.Touch += _MainButton4_Touch;
 
-            _CalendarButton = FindViewById<ImageButton>(Resource.Id.CalendarButton);
+            _CalendarButton = FindViewById<ImageButton>(Resource.Id.RevenueReportLayout_CalendarButton);
             _CalendarButton.Touch += _CalendarButton_Touch;
 
-            _ExpressButton = FindViewById<ImageButton>(Resource.Id.ExpressButton);
+            _ExpressButton = FindViewById<ImageButton>(Resource.Id.RevenueReportLayout_ExpressButton);
             _ExpressButton.Touch += _ExpressButton_Touch;
 
             GetRevenueReport();
@@ -178,7 +178,7 @@ namespace DalriNo
 
         private void SclaeBackground(Button Tgt)
         {
-            Android.Graphics.Bitmap srcBitmap = Android.Graphics.BitmapFactory.DecodeResource(this.Resources, Resource.Drawable.button_bg);
+            Android.Graphics.Bitmap srcBitmap = Android.Graphics.BitmapFactory.DecodeResource(this.Resources, Resource.Drawable.Sbutton);
             // A button that has not been laid out yet has a width or height of 0, and
             // CreateScaledBitmap does not accept that.
             Android.Graphics.Bitmap desBitmap = Android.Graphics.Bitmap.CreateScaledBitmap(srcBitmap, Tgt.Width, Tgt.Height, true);
@@ -579,12 +579,12 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _CalendarButton.SetImageResource(Resource.Drawable.Express_panel_calendar_on_new);
+                _CalendarButton.SetImageResource(Resource.Drawable.CalendarIcon_p);
                 return;
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _CalendarButton.SetImageResource(Resource.Drawable.Express_panel_calendar_off_new);
+                _CalendarButton.SetImageResource(Resource.Drawable.CalendarIcon);
                 FragmentTransaction ft = FragmentManager.BeginTransaction();
                 Android.App.Fragment prev = FragmentManager.FindFragmentByTag("CalendarDialog");
                 if (prev != null)
@@ -625,12 +625,12 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _ExpressButton.SetImageResource(Resource.Drawable.PowerStation_switch_button_on);
+                _ExpressButton.SetImageResource(Resource.Drawable.ExpressIcon_p);
                 return;
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _ExpressButton.SetImageResource(Resource.Drawable.PowerStation_switch_button_off);
+                _ExpressButton.SetImageResource(Resource.Drawable.ExpressIcon);
                 FragmentTransaction ft = FragmentManager.BeginTransaction();
                 Android.App.Fragment prev = FragmentManager.FindFragmentByTag("ExpressDialog");
                 if (prev != null)
@@ -691,12 +691,12 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton1.SetImageResource(Resource.Drawable.SideBar_Monitor_on_new);
+                _MainButton1.SetImageResource(Resource.Drawable.MainButton1Icon_p);
                 return;
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton1.SetImageResource(Resource.Drawable.SideBar_Monitor_off_new);
+                _MainButton1.SetImageResource(Resource.Drawable.MainButton1Icon);
                 try
                 {
                     // Any exception thrown while disposing FragmentManager is ignored so that
@@ -712,12 +712,12 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton2.SetImageResource(Resource.Drawable.SideBar_Notification_on_new);
+                _MainButton2.SetImageResource(Resource.Drawable.MainButton2Icon_p);
                 return;
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton2.SetImageResource(Resource.Drawable.SideBar_Notification_off_new);
+                _MainButton2.SetImageResource(Resource.Drawable.MainButton2Icon);
                 FragmentTransaction ft = FragmentManager.BeginTransaction();
                 Android.App.Fragment prev = FragmentManager.FindFragmentByTag("PSGDialog");
                 if (prev != null)
@@ -752,12 +752,12 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton3.SetImageResource(Resource.Drawable.SideBar_List_on_new);
+                _MainButton3.SetImageResource(Resource.Drawable.MainButton3Icon_p);
                 return;
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton3.SetImageResource(Resource.Drawable.SideBar_List_off_new);
+                _MainButton3.SetImageResource(Resource.Drawable.MainButton3Icon);
                 FragmentTransaction ft = FragmentManager.BeginTransaction();
                 Android.App.Fragment prev = FragmentManager.FindFragmentByTag("PSADialog");
                 if (prev != null)
@@ -792,12 +792,12 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton4.SetImageResource(Resource.Drawable.SideBar_Close_on_new);
+                _MainButton4.SetImageResource(Resource.Drawable.MainButton4Icon_p);
                 return;
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton4.SetImageResource(Resource.Drawable.SideBar_Close_off_new);
+                _MainButton4.SetImageResource(Resource.Drawable.MainButton4Icon);
                 this.ConfirmLogOutAlert();
 
             }

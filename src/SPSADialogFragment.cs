@@ -54,22 +54,22 @@ namespace DalriNo
 			GlobalDeclare.SelectdSPSDID = "";
 			GlobalDeclare.SelectdSPSDName = "";
 
-			var view = inflater.Inflate (Resource.Layout.SPSADialogFragment, container, false);
+			var view = inflater.Inflate (Resource.Layout.SPSADialogFragmentLayout, container, false);
 
-			LinearLayout fragmentlayout = view.FindViewById<LinearLayout> (Resource.Id.SPSADialogLayout);
+			LinearLayout fragmentlayout = view.FindViewById<LinearLayout> (Resource.Id.SPSADialogFragmentLayout_RootView);
 			int dialogWidth = Resources.DisplayMetrics.WidthPixels;
 			int dialogHeight = Resources.DisplayMetrics.HeightPixels;
 			view.LayoutParameters = new LinearLayout.LayoutParams(dialogWidth, dialogHeight);
 
-			TextView _EmptyView = view.FindViewById<TextView>(Resource.Id.SPSADialogFragmentEmpty);
+			TextView _EmptyView = view.FindViewById<TextView>(Resource.Id.SPSADialogFragmentLayout_EmptyText);
 			_EmptyView.Visibility = ViewStates.Gone;
-			_ItemView = view.FindViewById<ListView>(Resource.Id.SPSADialogList);
+			_ItemView = view.FindViewById<ListView>(Resource.Id.SPSADialogFragmentLayout_ItemListView);
 			_ItemView.EmptyView = _EmptyView;
 
 			SPSAItemAdapter itemadapter = new SPSAItemAdapter(this, Activity, GlobalDeclare.CityItemList);
 			_ItemView.Adapter = itemadapter;
 
-			_CloseButton = view.FindViewById<ImageButton>(Resource.Id.SPSADialogFragmentClose);
+			_CloseButton = view.FindViewById<ImageButton>(Resource.Id.SPSADialogFragmentLayout_CloseButton);
 			// Closing with the button discards the selection, so Close only raises CloseEvent and
 			// leaves the current filter as it was.
 			_CloseButton.Click += delegate 
@@ -192,11 +192,11 @@ namespace DalriNo
 
 			if (view == null)
 			{
-				view = _activity.LayoutInflater.Inflate(Resource.Layout.SPSADialogFragmentItem, null);
+				view = _activity.LayoutInflater.Inflate(Resource.Layout.SPSAItemLayout, null);
 
 				holder = new VIViewHolder ();
-				holder.ItemArea = view.FindViewById<LinearLayout>(Resource.Id.SPSADialogFragmentItemArea);
-				holder.SubItemArea = view.FindViewById<LinearLayout>(Resource.Id.SPSADialogFragmentItemSubArea);
+				holder.ItemArea = view.FindViewById<LinearLayout>(Resource.Id.SPSAItemLayout_WorkArea);
+				holder.SubItemArea = view.FindViewById<LinearLayout>(Resource.Id.SPSAItemLayout_SubArea);
 
 				// The handlers are attached once, when the row is inflated, and read the text
 				// views at tap time. Because of that, a recycled row acts on the item it currently
@@ -210,10 +210,10 @@ namespace DalriNo
 					_df.Close();
 				};
 
-				holder.ItemIDTextView = view.FindViewById<TextView>(Resource.Id.SPSADialogFragmentItemID);
-				holder.ItemNameTextView = view.FindViewById<TextView>(Resource.Id.SPSADialogFragmentItemName);
-				holder.ItemTagTextView = view.FindViewById<TextView>(Resource.Id.SPSADialogFragmentItemTag);
-				holder.FunctinImageView = view.FindViewById<ImageView>(Resource.Id.SPSADialogFragmentItemFunctionImg);
+				holder.ItemIDTextView = view.FindViewById<TextView>(Resource.Id.SPSAItemLayout_HideItemID);
+				holder.ItemNameTextView = view.FindViewById<TextView>(Resource.Id.SPSAItemLayout_ItemName);
+				holder.ItemTagTextView = view.FindViewById<TextView>(Resource.Id.SPSAItemLayout_ItemTag);
+				holder.FunctinImageView = view.FindViewById<ImageView>(Resource.Id.SPSAItemLayout_FunctionImage);
 				holder.FunctinImageView.Click += delegate
 				{
 					GlobalDeclare.SelectdSPSAID = holder.ItemIDTextView.Text;
@@ -222,7 +222,7 @@ namespace DalriNo
 					// list. Nothing is applied until Close runs.
 					NotifyDataSetChanged();
 				};
-				holder.GoImageButton = view.FindViewById<ImageButton>(Resource.Id.SPSADialogFragmentItemGo);
+				holder.GoImageButton = view.FindViewById<ImageButton>(Resource.Id.SPSAItemLayout_GoButton);
 				holder.GoImageButton.Click += delegate
 				{
 					GlobalDeclare.SelectdSPSAID = holder.ItemIDTextView.Text;
@@ -249,7 +249,7 @@ namespace DalriNo
 
 			if(_ItemList[position].CityID.ToString().Equals(GlobalDeclare.SelectdSPSAID))
 			{
-				holder.FunctinImageView.SetImageResource(Resource.Drawable.EK_ExpandLM);
+				holder.FunctinImageView.SetImageResource(Resource.Drawable.ArrowDIcon);
 				holder.SubItemArea.Visibility = ViewStates.Visible;
 
 				List<DistrictItemObj> sublist = new List<DistrictItemObj>();
@@ -354,7 +354,7 @@ namespace DalriNo
 			}
 			else
 			{
-				holder.FunctinImageView.SetImageResource(Resource.Drawable.EK_ExpandM);
+				holder.FunctinImageView.SetImageResource(Resource.Drawable.ArrowRIcon);
 				holder.SubItemArea.RemoveAllViews();
 				holder.SubItemArea.Visibility = ViewStates.Gone;
 			}

@@ -45,22 +45,22 @@ namespace DalriNo
 			base.OnCreateView (inflater, container, savedInstanceState);
 			Dialog.RequestWindowFeature ((int)WindowFeatures.NoTitle);
 
-			var view = inflater.Inflate (Resource.Layout.SPSGDialogFragment, container, false);
+			var view = inflater.Inflate (Resource.Layout.SPSGDialogFragmentLayout, container, false);
 
-			LinearLayout fragmentlayout = view.FindViewById<LinearLayout> (Resource.Id.SPSGDialogLayout);
+			LinearLayout fragmentlayout = view.FindViewById<LinearLayout> (Resource.Id.SPSGDialogFragmentLayout_RootView);
 			int dialogWidth = Resources.DisplayMetrics.WidthPixels;
 			int dialogHeight = Resources.DisplayMetrics.HeightPixels;
 			view.LayoutParameters = new LinearLayout.LayoutParams(dialogWidth, dialogHeight);
 
-			TextView _EmptyView = view.FindViewById<TextView>(Resource.Id.SPSGDialogFragmentEmpty);
+			TextView _EmptyView = view.FindViewById<TextView>(Resource.Id.SPSGDialogFragmentLayout_EmptyText);
 			_EmptyView.Visibility = ViewStates.Gone;
-			_ItemView = view.FindViewById<ListView>(Resource.Id.SPSGDialogList);
+			_ItemView = view.FindViewById<ListView>(Resource.Id.SPSGDialogFragmentLayout_ItemListView);
 			_ItemView.EmptyView = _EmptyView;
 
 			SPSGItemAdapter itemadapter = new SPSGItemAdapter(this, Activity, GlobalDeclare.PowerStationGroupItemList);
 			_ItemView.Adapter = itemadapter;
 
-			_CloseButton = view.FindViewById<ImageButton>(Resource.Id.SPSGDialogFragmentClose);
+			_CloseButton = view.FindViewById<ImageButton>(Resource.Id.SPSGDialogFragmentLayout_CloseButton);
 			_CloseButton.Click += delegate 
 			{
 				GlobalDeclare.SelectdSPSGID = "";
@@ -151,11 +151,11 @@ namespace DalriNo
 
 			if (view == null)
 			{
-				view = _activity.LayoutInflater.Inflate(Resource.Layout.SPSGDialogFragmentItem, null);
+				view = _activity.LayoutInflater.Inflate(Resource.Layout.SPSGItemLayout, null);
 
 				holder = new VIViewHolder ();
-				holder.ItemArea = view.FindViewById<LinearLayout>(Resource.Id.SPSGDialogFragmentItemArea);
-				holder.SubItemArea = view.FindViewById<LinearLayout>(Resource.Id.SPSGDialogFragmentItemSubArea);
+				holder.ItemArea = view.FindViewById<LinearLayout>(Resource.Id.SPSGItemLayout_WorkArea);
+				holder.SubItemArea = view.FindViewById<LinearLayout>(Resource.Id.SPSGItemLayout_SubArea);
 
 				holder.ItemArea.Click += delegate 
 				{
@@ -165,10 +165,10 @@ namespace DalriNo
 					return;
 				};
 
-				holder.ItemIDTextView = view.FindViewById<TextView>(Resource.Id.SPSGDialogFragmentItemID);
-				holder.ItemNameTextView = view.FindViewById<TextView>(Resource.Id.SPSGDialogFragmentItemName);
-				holder.SubItemNameTextView = view.FindViewById<TextView>(Resource.Id.SPSGDialogFragmentItemSubName);
-				holder.FunctinImageView = view.FindViewById<ImageView>(Resource.Id.SPSGDialogFragmentItemFunctionImg);
+				holder.ItemIDTextView = view.FindViewById<TextView>(Resource.Id.SPSGItemLayout_HideItemID);
+				holder.ItemNameTextView = view.FindViewById<TextView>(Resource.Id.SPSGItemLayout_ItemName);
+				holder.SubItemNameTextView = view.FindViewById<TextView>(Resource.Id.SPSGItemLayout_SubItemName);
+				holder.FunctinImageView = view.FindViewById<ImageView>(Resource.Id.SPSGItemLayout_FunctionImage);
 				holder.FunctinImageView.Click += delegate
 				{
 					// Expanding sets only the pending id and not its name. A pick through the row
@@ -176,7 +176,7 @@ namespace DalriNo
 					GlobalDeclare.SelectdSPSGID = holder.ItemIDTextView.Text;
 					NotifyDataSetChanged();
 				};
-				holder.GoImageButton = view.FindViewById<ImageButton>(Resource.Id.SPSGDialogFragmentItemGo);
+				holder.GoImageButton = view.FindViewById<ImageButton>(Resource.Id.SPSGItemLayout_GoButton);
 				holder.GoImageButton.Click += delegate
 				{
 					GlobalDeclare.SelectdSPSGID = holder.ItemIDTextView.Text;
@@ -198,7 +198,7 @@ namespace DalriNo
 
 			if(_ItemList[position].PowerStationGroupID.ToString().Equals(GlobalDeclare.SelectdSPSGID))
 			{
-				holder.FunctinImageView.SetImageResource(Resource.Drawable.EK_ExpandLM);
+				holder.FunctinImageView.SetImageResource(Resource.Drawable.ArrowDIcon);
 				holder.SubItemArea.Visibility = ViewStates.Visible;
 
 				// Member names are joined with a comma after each one, so "A,B," ends with a
@@ -221,7 +221,7 @@ namespace DalriNo
 			}
 			else
 			{
-				holder.FunctinImageView.SetImageResource(Resource.Drawable.EK_ExpandM);
+				holder.FunctinImageView.SetImageResource(Resource.Drawable.ArrowRIcon);
 				holder.SubItemNameTextView.Text = "";
 				holder.SubItemArea.Visibility = ViewStates.Gone;
 			}

@@ -29,23 +29,23 @@ namespace DalriNo
             }
             RequestedOrientation = ScreenOrientation.Portrait;
             base.OnCreate(savedInstanceState);
-            SetContentView(Resource.Layout.SPSLayout);
+            SetContentView(Resource.Layout.SPSLLayout);
 
-            ImageView PreviousButton = FindViewById<ImageView>(Resource.Id.SPSLBackPreviousButton);
+            ImageView PreviousButton = FindViewById<ImageView>(Resource.Id.SPSLLayout_PreviousImageView);
             PreviousButton.Touch += delegate (object sender, View.TouchEventArgs e)
             {
                 if (e.Event.Action == MotionEventActions.Down)
                 {
-                    PreviousButton.SetImageResource(Resource.Drawable.EK_GoBack_L);
+                    PreviousButton.SetImageResource(Resource.Drawable.Previous_p);
                 }
                 else if (e.Event.Action == MotionEventActions.Up)
                 {
-                    PreviousButton.SetImageResource(Resource.Drawable.EK_GoBack);
+                    PreviousButton.SetImageResource(Resource.Drawable.Previous);
                     Finish();
                 }
             };
 
-            _ItemView = FindViewById<ListView>(Resource.Id.SPSLItemListView);
+            _ItemView = FindViewById<ListView>(Resource.Id.SPSLLayout_ItemListView);
             PowerStationListItemAdapter itemadapter = new PowerStationListItemAdapter(this, GlobalDeclare.SPSLItemList, "SPSLActivity");
             _ItemView.Adapter = itemadapter;
 

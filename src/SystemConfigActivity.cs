@@ -69,17 +69,17 @@ namespace DalriNo
             SetContentView(Resource.Layout.SystemConfigLayout);
 
             //上一頁
-            ImageView PreviousButton = FindViewById<ImageView>(Resource.Id.SystemConfigToSelectFunctionPrevButton);
+            ImageView PreviousButton = FindViewById<ImageView>(Resource.Id.SystemConfigLayout_PreviousImageView);
             // The raw Touch event is used instead of Click so the button can show a pressed image
             // on Down. Leaving the screen happens on Up.
             PreviousButton.Touch += (object sender, View.TouchEventArgs e) => {
                 if (e.Event.Action == MotionEventActions.Down)
                 {
-                    PreviousButton.SetImageResource(Resource.Drawable.PreviousButton_down);
+                    PreviousButton.SetImageResource(Resource.Drawable.Previous_p);
                 }
                 else if (e.Event.Action == MotionEventActions.Up)
                 {
-                    PreviousButton.SetImageResource(Resource.Drawable.PreviousButton_up);
+                    PreviousButton.SetImageResource(Resource.Drawable.Previous);
                     // Finish returns to whichever activity opened this one; no result is passed
                     // back.
                     this.Finish();
@@ -95,7 +95,7 @@ namespace DalriNo
                 VeryLightAccentColor = Color.ParseColor("#cccccc")
             };
 
-            _NotifySwitch = FindViewById<FlatToggleButton>(Resource.Id.SystemConfigNotifyToggle);
+            _NotifySwitch = FindViewById<FlatToggleButton>(Resource.Id.SystemConfigLayout_NotifySwitch);
             // The theme is assigned before Checked is set, so the switch draws its first state
             // with these colours.
             _NotifySwitch.Theme = theme;
@@ -129,15 +129,15 @@ namespace DalriNo
 
 
             //EA 授權聲明展開按鈕
-            ImageButton _EAExpansionButton = FindViewById<ImageButton>(Resource.Id.SystemConfigExpansionEAImageButton);
+            ImageButton _EAExpansionButton = FindViewById<ImageButton>(Resource.Id.SystemConfigLayout_EAExpansionButton);
             _EAExpansionButton.Touch += (object sender, View.TouchEventArgs e) => {
                 if (e.Event.Action == MotionEventActions.Down)
                 {
-                    _EAExpansionButton.SetImageResource(Resource.Drawable.ExpansionButtonDown);
+                    _EAExpansionButton.SetImageResource(Resource.Drawable.Info_p);
                 }
                 else if (e.Event.Action == MotionEventActions.Up)
                 {
-                    _EAExpansionButton.SetImageResource(Resource.Drawable.ExpansionButton);
+                    _EAExpansionButton.SetImageResource(Resource.Drawable.Info);
                     // Any dialog already shown under the "InfoDialog" tag is removed in the same
                     // transaction that shows the new one. Only one info dialog is open at a time,
                     // even if buttons are tapped quickly.
@@ -156,15 +156,15 @@ namespace DalriNo
             };
 
             //GA 授權聲明展開按鈕
-            ImageButton _GAExpansionButton = FindViewById<ImageButton>(Resource.Id.SystemConfigExpansionGAImageButton);
+            ImageButton _GAExpansionButton = FindViewById<ImageButton>(Resource.Id.SystemConfigLayout_GAExpansionButton);
             _GAExpansionButton.Touch += (object sender, View.TouchEventArgs e) => {
                 if (e.Event.Action == MotionEventActions.Down)
                 {
-                    _GAExpansionButton.SetImageResource(Resource.Drawable.ExpansionButtonDown);
+                    _GAExpansionButton.SetImageResource(Resource.Drawable.Info_p);
                 }
                 else if (e.Event.Action == MotionEventActions.Up)
                 {
-                    _GAExpansionButton.SetImageResource(Resource.Drawable.ExpansionButton);
+                    _GAExpansionButton.SetImageResource(Resource.Drawable.Info);
                     FragmentTransaction transaction = FragmentManager.BeginTransaction();
                     Android.App.Fragment prev = FragmentManager.FindFragmentByTag("InfoDialog");
                     if (prev != null)
@@ -175,25 +175,25 @@ namespace DalriNo
             };
 
             //版本號
-            TextView _SystemVerTextView = FindViewById<TextView>(Resource.Id.SystemConfigVersionTextView);
+            TextView _SystemVerTextView = FindViewById<TextView>(Resource.Id.SystemConfigLayout_VersionInfoValueTextView);
             // The version and user name are read once when the screen is created. If they change
             // while the screen is open, the display is not refreshed.
             _SystemVerTextView.Text = GlobalDeclare.SystemVersion;
 
             //目前使用者名稱
-            TextView _UserName = FindViewById<TextView>(Resource.Id.SystemConfigUserName);
+            TextView _UserName = FindViewById<TextView>(Resource.Id.SystemConfigLayout_UserNameValueTextView);
             _UserName.Text = GlobalDeclare.UserName;
 
             //通知說明展開按鈕
-            ImageButton _NotifyDescriptionExpansionButton = FindViewById<ImageButton>(Resource.Id.SystemConfigNotifyDescriptionExpansionButton);
+            ImageButton _NotifyDescriptionExpansionButton = FindViewById<ImageButton>(Resource.Id.SystemConfigLayout_NotifyDescriptionExpansionButton);
             _NotifyDescriptionExpansionButton.Touch += (object sender, View.TouchEventArgs e) => {
                 if (e.Event.Action == MotionEventActions.Down)
                 {
-                    _NotifyDescriptionExpansionButton.SetImageResource(Resource.Drawable.ExpansionButtonDown);
+                    _NotifyDescriptionExpansionButton.SetImageResource(Resource.Drawable.Info_p);
                 }
                 else if (e.Event.Action == MotionEventActions.Up)
                 {
-                    _NotifyDescriptionExpansionButton.SetImageResource(Resource.Drawable.ExpansionButton);
+                    _NotifyDescriptionExpansionButton.SetImageResource(Resource.Drawable.Info);
                     FragmentTransaction transaction = FragmentManager.BeginTransaction();
                     Android.App.Fragment prev = FragmentManager.FindFragmentByTag("InfoDialog");
                     if (prev != null)
@@ -204,15 +204,15 @@ namespace DalriNo
             };
 
                 //專利聲明展開按鈕
-                ImageButton _PatentDeclareExpansionButton = FindViewById<ImageButton>(Resource.Id.SystemConfigDeclarePatentExpansionButton);
+                ImageButton _PatentDeclareExpansionButton = FindViewById<ImageButton>(Resource.Id.SystemConfigLayout_PatentDeclareExpansionButton);
                 _PatentDeclareExpansionButton.Touch += (object sender, View.TouchEventArgs e) => {
                     if (e.Event.Action == MotionEventActions.Down)
                     {
-                        _PatentDeclareExpansionButton.SetImageResource(Resource.Drawable.ExpansionButtonDown);
+                        _PatentDeclareExpansionButton.SetImageResource(Resource.Drawable.Info_p);
                     }
                     else if (e.Event.Action == MotionEventActions.Up)
                     {
-                        _PatentDeclareExpansionButton.SetImageResource(Resource.Drawable.ExpansionButton);
+                        _PatentDeclareExpansionButton.SetImageResource(Resource.Drawable.Info);
                         FragmentTransaction transaction = FragmentManager.BeginTransaction();
                         Android.App.Fragment prev = FragmentManager.FindFragmentByTag("InfoDialog");
                         if (prev != null)
@@ -223,15 +223,15 @@ namespace DalriNo
                 };
 
             //免責聲明展開按鈕
-            ImageButton _DisclaimerExpansionButton = FindViewById<ImageButton>(Resource.Id.SystemConfigDisclaimerExpansionButton);
+            ImageButton _DisclaimerExpansionButton = FindViewById<ImageButton>(Resource.Id.SystemConfigLayout_DisclaimerExpansionButton);
             _DisclaimerExpansionButton.Touch += (object sender, View.TouchEventArgs e) => {
                 if (e.Event.Action == MotionEventActions.Down)
                 {
-                    _DisclaimerExpansionButton.SetImageResource(Resource.Drawable.ExpansionButtonDown);
+                    _DisclaimerExpansionButton.SetImageResource(Resource.Drawable.Info_p);
                 }
                 else if (e.Event.Action == MotionEventActions.Up)
                 {
-                    _DisclaimerExpansionButton.SetImageResource(Resource.Drawable.ExpansionButton);
+                    _DisclaimerExpansionButton.SetImageResource(Resource.Drawable.Info);
                     FragmentTransaction transaction = FragmentManager.BeginTransaction();
                     Android.App.Fragment prev = FragmentManager.FindFragmentByTag("InfoDialog");
                     if (prev != null)

@@ -80,7 +80,7 @@ namespace DalriNo
             base.OnCreate(savedInstanceState);
 
             // Create your application here
-            SetContentView(Resource.Layout.YearCompareReport);
+            SetContentView(Resource.Layout.YearCompareReportLayout);
             // This marks this screen as the current report. The same value is what
             // ExDF_SelectdValueChanged maps back to this activity.
             GlobalDeclare.ExpressID = "4";
@@ -90,12 +90,12 @@ namespace DalriNo
             GlobalDeclare.Y1String = DateTime.Today.AddYears(-1).Year.ToString();
             GlobalDeclare.Y2String = DateTime.Today.Year.ToString();
 
-            _RootLinearLayout = FindViewById<LinearLayout>(Resource.Id.RootLinearLayout);
-            _DescriptionTextView = FindViewById<TextView>(Resource.Id.DescriptionTextView);
-            _BottomBar = FindViewById<LinearLayout>(Resource.Id.BottomBar);
-            ContentFL = FindViewById<FrameLayout>(Resource.Id.ContentFL);
+            _RootLinearLayout = FindViewById<LinearLayout>(Resource.Id.YearCompareReportLayout_RootLinearLayout);
+            _DescriptionTextView = FindViewById<TextView>(Resource.Id.YearCompareReportLayout_DescriptionTextView);
+            _BottomBar = FindViewById<LinearLayout>(Resource.Id.YearCompareReportLayout_BottomBar);
+            ContentFL = FindViewById<FrameLayout>(Resource.Id.YearCompareReportLayout_ContentFrameLayout);
 
-            _SDButton = FindViewById<Button>(Resource.Id.SDButton);
+            _SDButton = FindViewById<Button>(Resource.Id.YearCompareReportLayout_SDButton);
             _SDButton.Text = DateTime.Today.AddYears(-(1)).ToString("yyyy");
             _SDButton.Click += delegate
             {
@@ -119,7 +119,7 @@ namespace DalriNo
                 frag.Show(ft, "SDDialog");
             };
 
-            _EDButton = FindViewById<Button>(Resource.Id.EDButton);
+            _EDButton = FindViewById<Button>(Resource.Id.YearCompareReportLayout_EDButton);
             _EDButton.Text = DateTime.Today.ToString("yyyy");
             _EDButton.Click += delegate
             {
@@ -139,19 +139,19 @@ namespace DalriNo
                 frag.Show(ft, "EDDialog");
             };
 
-            _MainButton1 = FindViewById<ImageButton>(Resource.Id.MainButton1);
+            _MainButton1 = FindViewById<ImageButton>(Resource.Id.YearCompareReportLayout_MainButton1);
             _MainButton1.Touch += _MainButton1_Touch;
 
-            _MainButton2 = FindViewById<ImageButton>(Resource.Id.MainButton2);
+            _MainButton2 = FindViewById<ImageButton>(Resource.Id.YearCompareReportLayout_MainButton2);
             _MainButton2.Touch += _MainButton2_Touch;
 
-            _MainButton3 = FindViewById<ImageButton>(Resource.Id.MainButton3);
+            _MainButton3 = FindViewById<ImageButton>(Resource.Id.YearCompareReportLayout_MainButton3);
             _MainButton3.Touch += _MainButton3_Touch;
 
-            _MainButton4 = FindViewById<ImageButton>(Resource.Id.MainButton4);
+            _MainButton4 = FindViewById<ImageButton>(Resource.Id.YearCompareReportLayout_MainButton4);
             _MainButton4.Touch += _MainButton4_Touch;
 
-            _ExpressButton = FindViewById<ImageButton>(Resource.Id.ExpressButton);
+            _ExpressButton = FindViewById<ImageButton>(Resource.Id.YearCompareReportLayout_ExpressButton);
             _ExpressButton.Touch += _ExpressButton_Touch;
 
             // The fetch starts before InitLayout but does not block it, because the async method
@@ -183,7 +183,7 @@ namespace DalriNo
         /// </summary>
         private void SclaeBackground(Button Tgt)
         {
-            Bitmap sourceBitmap = BitmapFactory.DecodeResource(Resources, Resource.Drawable.Day_Btn);
+            Bitmap sourceBitmap = BitmapFactory.DecodeResource(Resources, Resource.Drawable.Sbutton);
             Bitmap scaledBitmap = Bitmap.CreateScaledBitmap(sourceBitmap, Tgt.Width, Tgt.Height, true);
             Tgt.SetBackgroundDrawable(new BitmapDrawable(scaledBitmap));
         }
@@ -582,12 +582,12 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _ExpressButton.SetImageResource(Resource.Drawable.chart_on);
+                _ExpressButton.SetImageResource(Resource.Drawable.ExpressIcon_p);
             }
 
             if (e.Event.Action == MotionEventActions.Up)
             {
-                _ExpressButton.SetImageResource(Resource.Drawable.chart);
+                _ExpressButton.SetImageResource(Resource.Drawable.ExpressIcon);
 
                 FragmentTransaction ft = FragmentManager.BeginTransaction();
                 Android.App.Fragment fPrev = FragmentManager.FindFragmentByTag("ExpressDialog");
@@ -650,12 +650,12 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton1.SetImageResource(Resource.Drawable.tab_orange1);
+                _MainButton1.SetImageResource(Resource.Drawable.MainButton1Icon_p);
             }
 
             if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton1.SetImageResource(Resource.Drawable.tab_gray1);
+                _MainButton1.SetImageResource(Resource.Drawable.MainButton1Icon);
 
                 try
                 {
@@ -674,12 +674,12 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton2.SetImageResource(Resource.Drawable.tab_orange2);
+                _MainButton2.SetImageResource(Resource.Drawable.MainButton2Icon_p);
             }
 
             if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton2.SetImageResource(Resource.Drawable.tab_gray2);
+                _MainButton2.SetImageResource(Resource.Drawable.MainButton2Icon);
 
                 FragmentTransaction ft = FragmentManager.BeginTransaction();
                 Android.App.Fragment fPrev = FragmentManager.FindFragmentByTag("PSGDialog");
@@ -719,12 +719,12 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton3.SetImageResource(Resource.Drawable.tab_orange3);
+                _MainButton3.SetImageResource(Resource.Drawable.MainButton3Icon_p);
             }
 
             if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton3.SetImageResource(Resource.Drawable.tab_gray3);
+                _MainButton3.SetImageResource(Resource.Drawable.MainButton3Icon);
 
 
                 FragmentTransaction ft = FragmentManager.BeginTransaction();
@@ -758,12 +758,12 @@ namespace DalriNo
         {
             if (e.Event.Action == MotionEventActions.Down)
             {
-                _MainButton4.SetImageResource(Resource.Drawable.tab_orange4);
+                _MainButton4.SetImageResource(Resource.Drawable.MainButton4Icon_p);
             }
 
             if (e.Event.Action == MotionEventActions.Up)
             {
-                _MainButton4.SetImageResource(Resource.Drawable.tab_gray4);
+                _MainButton4.SetImageResource(Resource.Drawable.MainButton4Icon);
 
                 ConfirmLogOutAlert();
 
