@@ -1,0 +1,547 @@
+// Stands in for Mono.Android's Android.Widget namespace: text views, buttons, layouts, adapter views, toasts.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Android.App;
+using Android.Content;
+using Android.Graphics;
+using Android.Views;
+
+namespace Android.Widget
+{
+    public enum Orientation
+    {
+        Horizontal = 0,
+        Vertical = 1
+    }
+
+    public enum ToastLength
+    {
+        Short = 0,
+        Long = 1
+    }
+
+    public class Toast : Java.Lang.Object
+    {
+        private readonly string text;
+
+        private Toast(string text)
+        {
+            this.text = text;
+        }
+
+        public static Toast MakeText(Context context, string text, ToastLength duration)
+        {
+            return new Toast(text);
+        }
+
+        public void Show()
+        {
+            Device.AddToast(text);
+        }
+    }
+
+    public class RemoteViews : Java.Lang.Object
+    {
+    }
+
+    public class ProgressBar : View
+    {
+        public ProgressBar(Context context)
+            : base(context)
+        {
+        }
+    }
+
+    public class TextView : View
+    {
+        public TextView(Context context)
+            : base(context)
+        {
+        }
+
+        public virtual string Text { get; set; } = "";
+        public Color TextColor { get; private set; }
+        public float TextSize { get; set; }
+
+        public void SetText(string text, BufferType type)
+        {
+            Text = text;
+        }
+
+        public void SetTextColor(Color color)
+        {
+            TextColor = color;
+        }
+
+        public enum BufferType
+        {
+            Normal = 0,
+            Spannable = 1,
+            Editable = 2
+        }
+    }
+
+    public class Button : TextView
+    {
+        public Button(Context context)
+            : base(context)
+        {
+        }
+
+        internal override bool Clickable
+        {
+            get { return true; }
+        }
+    }
+
+    public class CompoundButton : Button
+    {
+        private bool isChecked;
+
+        public CompoundButton(Context context)
+            : base(context)
+        {
+        }
+
+        public event EventHandler<CheckedChangeEventArgs> CheckedChange;
+
+        public virtual bool Checked
+        {
+            get { return isChecked; }
+            set
+            {
+                if (isChecked == value)
+                {
+                    return;
+                }
+                isChecked = value;
+                CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value));
+            }
+        }
+
+        public virtual void Toggle()
+        {
+            Checked = !Checked;
+        }
+
+        public override bool PerformClick()
+        {
+            Toggle();
+            return base.PerformClick();
+        }
+
+        public class CheckedChangeEventArgs : EventArgs
+        {
+            public CheckedChangeEventArgs(bool isChecked)
+            {
+                IsChecked = isChecked;
+            }
+
+            public bool IsChecked { get; }
+        }
+    }
+
+    public class CheckBox : CompoundButton
+    {
+        public CheckBox(Context context)
+            : base(context)
+        {
+        }
+    }
+
+    public class RadioButton : CompoundButton
+    {
+        public RadioButton(Context context)
+            : base(context)
+        {
+        }
+
+        public override bool Checked
+        {
+            get { return base.Checked; }
+            set
+            {
+                base.Checked = value;
+                if (value && Parent is RadioGroup group)
+                {
+                    for (int i = 0; i < group.ChildCount; i++)
+                    {
+                        if (group.GetChildAt(i) is RadioButton other && other != this)
+                        {
+                            other.Checked = false;
+                        }
+                    }
+                }
+            }
+        }
+
+        public override void Toggle()
+        {
+            if (!Checked)
+            {
+                Checked = true;
+            }
+        }
+    }
+
+    public class ToggleButton : CompoundButton
+    {
+        public ToggleButton(Context context)
+            : base(context)
+        {
+        }
+    }
+
+    public class EditText : TextView
+    {
+        public EditText(Context context)
+            : base(context)
+        {
+        }
+    }
+
+    public class AutoCompleteTextView : EditText
+    {
+        public AutoCompleteTextView(Context context)
+            : base(context)
+        {
+        }
+
+        public IListAdapter Adapter { get; set; }
+        public int Threshold { get; set; }
+    }
+
+    public class ImageView : View
+    {
+        public ImageView(Context context)
+            : base(context)
+        {
+        }
+
+        /// <summary>The image resource id last set (host-readable).</summary>
+        public int ImageResource { get; private set; }
+
+        public void SetImageResource(int resId)
+        {
+            ImageResource = resId;
+        }
+    }
+
+    public class ImageButton : ImageView
+    {
+        public ImageButton(Context context)
+            : base(context)
+        {
+        }
+
+        internal override bool Clickable
+        {
+            get { return true; }
+        }
+    }
+
+    public class LinearLayout : ViewGroup
+    {
+        public LinearLayout(Context context)
+            : base(context)
+        {
+        }
+
+        public Orientation Orientation { get; set; }
+
+        internal override ViewGroup.LayoutParams CreateLayoutParams(int width, int height)
+        {
+            return new LayoutParams(width, height);
+        }
+
+        public new class LayoutParams : MarginLayoutParams
+        {
+            public LayoutParams(int width, int height)
+                : base(width, height)
+            {
+            }
+        }
+    }
+
+    public class RadioGroup : LinearLayout
+    {
+        public RadioGroup(Context context)
+            : base(context)
+        {
+        }
+    }
+
+    public class RelativeLayout : ViewGroup
+    {
+        public RelativeLayout(Context context)
+            : base(context)
+        {
+        }
+
+        internal override ViewGroup.LayoutParams CreateLayoutParams(int width, int height)
+        {
+            return new LayoutParams(width, height);
+        }
+
+        public new class LayoutParams : MarginLayoutParams
+        {
+            public LayoutParams(int width, int height)
+                : base(width, height)
+            {
+            }
+        }
+    }
+
+    public class FrameLayout : ViewGroup
+    {
+        public FrameLayout(Context context)
+            : base(context)
+        {
+        }
+
+        internal override ViewGroup.LayoutParams CreateLayoutParams(int width, int height)
+        {
+            return new LayoutParams(width, height);
+        }
+
+        public new class LayoutParams : MarginLayoutParams
+        {
+            public LayoutParams(int width, int height)
+                : base(width, height)
+            {
+            }
+
+            public GravityFlags Gravity { get; set; }
+        }
+    }
+
+    public class DatePicker : FrameLayout
+    {
+        public DatePicker(Context context)
+            : base(context)
+        {
+        }
+
+        public int Year { get; private set; }
+        public int Month { get; private set; }
+        public int DayOfMonth { get; private set; }
+
+        public void UpdateDate(int year, int month, int dayOfMonth)
+        {
+            Year = year;
+            Month = month;
+            DayOfMonth = dayOfMonth;
+        }
+    }
+
+    public interface IAdapter
+    {
+        int Count { get; }
+        Java.Lang.Object GetItem(int position);
+        long GetItemId(int position);
+        View GetView(int position, View convertView, ViewGroup parent);
+    }
+
+    public interface IListAdapter : IAdapter
+    {
+    }
+
+    public abstract class BaseAdapter : Java.Lang.Object, IListAdapter
+    {
+        public abstract int Count { get; }
+        public abstract Java.Lang.Object GetItem(int position);
+        public abstract long GetItemId(int position);
+        public abstract View GetView(int position, View convertView, ViewGroup parent);
+
+        public void NotifyDataSetChanged()
+        {
+        }
+    }
+
+    public class ArrayAdapter<T> : BaseAdapter
+    {
+        private readonly Context context;
+        private readonly int resource;
+        private readonly List<T> objects;
+
+        public ArrayAdapter(Context context, int textViewResourceId, T[] objects)
+        {
+            this.context = context;
+            resource = textViewResourceId;
+            this.objects = objects.ToList();
+        }
+
+        public override int Count
+        {
+            get { return objects.Count; }
+        }
+
+        public override Java.Lang.Object GetItem(int position)
+        {
+            return null;
+        }
+
+        public override long GetItemId(int position)
+        {
+            return position;
+        }
+
+        public override View GetView(int position, View convertView, ViewGroup parent)
+        {
+            View view = convertView ?? new LayoutInflater(context).Inflate(resource, parent, false);
+            if (view is TextView text)
+            {
+                text.Text = objects[position]?.ToString();
+            }
+            return view;
+        }
+    }
+
+    public class AdapterView : ViewGroup
+    {
+        public AdapterView(Context context)
+            : base(context)
+        {
+        }
+
+        public event EventHandler<ItemClickEventArgs> ItemClick;
+
+        public View EmptyView { get; set; }
+        public int SelectedPosition { get; private set; }
+
+        public int LastVisiblePosition
+        {
+            get { return RawAdapter == null ? -1 : RawAdapter.Count - 1; }
+        }
+
+        internal virtual IAdapter RawAdapter
+        {
+            get { return null; }
+        }
+
+        public void SetSelection(int position)
+        {
+            SelectedPosition = position;
+        }
+
+        /// <summary>The rows as shown: the adapter's GetView for each position (host-readable).</summary>
+        public IReadOnlyList<View> RowViews()
+        {
+            List<View> rows = new List<View>();
+            IAdapter adapter = RawAdapter;
+            if (adapter == null)
+            {
+                return rows;
+            }
+            MainLooper.Run(() =>
+            {
+                for (int i = 0; i < adapter.Count; i++)
+                {
+                    View row = adapter.GetView(i, null, this);
+                    row.Parent = this;
+                    rows.Add(row);
+                }
+            });
+            return rows;
+        }
+
+        /// <summary>A finger on row <paramref name="position"/>: ItemClick if handled, else a tap on the row's first clickable view.</summary>
+        public void TapItem(int position)
+        {
+            IReadOnlyList<View> rows = RowViews();
+            if (position < 0 || position >= rows.Count)
+            {
+                throw new ArgumentOutOfRangeException(nameof(position));
+            }
+            View row = rows[position];
+            if (ItemClick != null)
+            {
+                MainLooper.Run(() => ItemClick(this, new ItemClickEventArgs(this, row, position, RawAdapter.GetItemId(position))));
+                return;
+            }
+            View target = FirstTouchable(row) ?? row;
+            target.Tap();
+        }
+
+        private static View FirstTouchable(View view)
+        {
+            if (view.Clickable || view.HasTouch)
+            {
+                return view;
+            }
+            if (view is ViewGroup group)
+            {
+                for (int i = 0; i < group.ChildCount; i++)
+                {
+                    View found = FirstTouchable(group.GetChildAt(i));
+                    if (found != null)
+                    {
+                        return found;
+                    }
+                }
+            }
+            return null;
+        }
+
+        public class ItemClickEventArgs : EventArgs
+        {
+            public ItemClickEventArgs(AdapterView parent, View view, int position, long id)
+            {
+                Parent = parent;
+                View = view;
+                Position = position;
+                Id = id;
+            }
+
+            public AdapterView Parent { get; }
+            public View View { get; }
+            public int Position { get; }
+            public long Id { get; }
+        }
+    }
+
+    public class AdapterView<T> : AdapterView where T : class, IAdapter
+    {
+        public AdapterView(Context context)
+            : base(context)
+        {
+        }
+
+        public T Adapter { get; set; }
+
+        internal override IAdapter RawAdapter
+        {
+            get { return Adapter; }
+        }
+    }
+
+    public class AbsListView : AdapterView<IListAdapter>
+    {
+        public AbsListView(Context context)
+            : base(context)
+        {
+        }
+
+        public void SmoothScrollToPosition(int position)
+        {
+            SetSelection(position);
+        }
+    }
+
+    public class ListView : AbsListView
+    {
+        public ListView(Context context)
+            : base(context)
+        {
+        }
+    }
+
+    public class GridView : AbsListView
+    {
+        public GridView(Context context)
+            : base(context)
+        {
+        }
+    }
+}

@@ -1,0 +1,225 @@
+// The start: plays the phone for the app. It launches the app's MainLauncher activity on the stand-in host,
+// prints the screen as text and reads commands (see README.md).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Android.App;
+using Android.Views;
+using Android.Webkit;
+using Android.Widget;
+using Com.Syncfusion.Charts;
+using Syncfusion.SfDataGrid;
+
+namespace Phone
+{
+    public static class Program
+    {
+        public static void Main(string[] args)
+        {
+            int storage = Array.IndexOf(args, "--storage");
+            Device.StorageDir = storage >= 0 && storage + 1 < args.Length
+                ? Path.GetFullPath(args[storage + 1])
+                : Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData), "DalriNoPhone");
+            Type launcher = typeof(DalriNo.MainActivity).Assembly.GetTypes().First(t =>
+                t.GetCustomAttributes(typeof(ActivityAttribute), false).Cast<ActivityAttribute>().Any(a => a.MainLauncher));
+            Device.Launch(launcher);
+            Console.WriteLine(Screen());
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length == 0)
+                {
+                    continue;
+                }
+                if (words[0] == "quit")
+                {
+                    break;
+                }
+                try
+                {
+                    Run(words, line.Trim());
+                    Device.Pump();
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine("! " + e.Message);
+                }
+                Console.WriteLine(Screen());
+            }
+        }
+
+        private static void Run(string[] words, string line)
+        {
+            switch (words[0])
+            {
+                case "tap":
+                    int n = words.Length > 2 ? int.Parse(words[2]) : 0;
+                    View view = Find(words[1], words.Length > 2 ? n : 0);
+                    if (view is AdapterView list && words.Length > 2)
+                    {
+                        list.TapItem(n);
+                    }
+                    else
+                    {
+                        view.Tap();
+                    }
+                    break;
+                case "type":
+                    TextView field = (TextView)Find(words[1], 0);
+                    string text = words.Length > 2 ? line.Substring(line.IndexOf(words[1]) + words[1].Length).Trim() : "";
+                    Device.Post(() => field.Text = text);
+                    break;
+                case "button":
+                    Dialog dialog = Device.Dialogs.Last(d => d.ButtonTexts.Contains(line.Substring(7).Trim()));
+                    Device.Post(() => dialog.PressButton(line.Substring(7).Trim()));
+                    break;
+                case "back":
+                    Device.Back();
+                    break;
+                case "wait":
+                    DateTime end = DateTime.Now.AddSeconds(double.Parse(words[1], CultureInfo.InvariantCulture));
+                    Device.Pump(() => DateTime.Now >= end, 300, int.MaxValue);
+                    break;
+                case "start":
+                    Type type = typeof(DalriNo.MainActivity).Assembly.GetTypes().First(t => t.Name == words[1]);
+                    Dictionary<string, string> extras = words.Skip(2).Select(w => w.Split('=', 2)).ToDictionary(p => p[0], p => p.Length > 1 ? p[1] : "");
+                    Device.Launch(type, extras);
+                    break;
+                case "screen":
+                    break;
+                default:
+                    throw new ArgumentException("unknown command " + words[0]);
+            }
+        }
+
+        /// <summary>The n-th view with that id name: open dialogs first, then the screen, rows of lists included.</summary>
+        private static View Find(string idName, int n)
+        {
+            List<View> found = new List<View>();
+            foreach (View root in Roots())
+            {
+                Collect(root, v => Device.IdName(v.Id) == idName, found);
+            }
+            if (found.Count == 0)
+            {
+                throw new ArgumentException("no view " + idName);
+            }
+            return found[found.Count > n ? n : 0];
+        }
+
+        private static IEnumerable<View> Roots()
+        {
+            foreach (Dialog dialog in Device.Dialogs.Reverse())
+            {
+                if (dialog.ContentView != null)
+                {
+                    yield return dialog.ContentView;
+                }
+            }
+            if (Device.Top?.ContentView != null)
+            {
+                yield return Device.Top.ContentView;
+            }
+        }
+
+        private static void Collect(View view, Func<View, bool> match, List<View> found)
+        {
+            if (match(view))
+            {
+                found.Add(view);
+            }
+            if (view is AdapterView list)
+            {
+                foreach (View row in list.RowViews())
+                {
+                    Collect(row, match, found);
+                }
+            }
+            else if (view is ViewGroup group)
+            {
+                for (int i = 0; i < group.ChildCount; i++)
+                {
+                    Collect(group.GetChildAt(i), match, found);
+                }
+            }
+        }
+
+        public static string Screen()
+        {
+            StringWriter o = new StringWriter();
+            o.WriteLine("== " + (Device.Top == null ? "(no activity)" : Device.Top.GetType().Name));
+            if (Device.Top?.ContentView != null)
+            {
+                Print(Device.Top.ContentView, "  ", o);
+            }
+            foreach (Dialog dialog in Device.Dialogs)
+            {
+                o.WriteLine("-- dialog \"" + dialog.Title + "\" \"" + dialog.Message + "\" buttons: " + string.Join(" | ", dialog.ButtonTexts));
+                if (dialog.ContentView != null)
+                {
+                    Print(dialog.ContentView, "  ", o);
+                }
+            }
+            foreach (string toast in Device.Toasts)
+            {
+                o.WriteLine("-- toast \"" + toast + "\"");
+            }
+            return o.ToString();
+        }
+
+        private static void Print(View view, string indent, TextWriter o)
+        {
+            string name = Device.IdName(view.Id);
+            string text = view is TextView tv ? tv.Text : null;
+            if (name != null || !string.IsNullOrEmpty(text))
+            {
+                string marks = (view is CompoundButton cb && cb.Checked ? " checked" : "")
+                    + (view.Enabled ? "" : " disabled")
+                    + (view.Visibility == ViewStates.Visible ? "" : " hidden");
+                o.WriteLine(indent + (name ?? "-") + " " + view.GetType().Name + (text == null ? "" : " \"" + text + "\"") + marks);
+            }
+            if (view.Visibility != ViewStates.Visible)
+            {
+                return;
+            }
+            if (view is WebView web)
+            {
+                o.WriteLine(indent + "  url " + web.Url);
+            }
+            else if (view is SfChart chart)
+            {
+                foreach (ChartSeries series in chart.Series)
+                {
+                    o.WriteLine(indent + "  series \"" + series.Label + "\": " + string.Join(", ", series.Points().Select(p => p.X + "=" + p.Y.ToString(CultureInfo.InvariantCulture))));
+                }
+            }
+            else if (view is SfDataGrid grid)
+            {
+                o.WriteLine(indent + "  | " + string.Join(" | ", grid.Columns.Select(c => c.HeaderText)));
+                foreach (string[] row in grid.Rows())
+                {
+                    o.WriteLine(indent + "  | " + string.Join(" | ", row));
+                }
+            }
+            if (view is AdapterView list)
+            {
+                IReadOnlyList<View> rows = list.RowViews();
+                for (int i = 0; i < rows.Count; i++)
+                {
+                    o.WriteLine(indent + "  [" + i + "]");
+                    Print(rows[i], indent + "    ", o);
+                }
+            }
+            else if (view is ViewGroup group)
+            {
+                for (int i = 0; i < group.ChildCount; i++)
+                {
+                    Print(group.GetChildAt(i), indent + "  ", o);
+                }
+            }
+        }
+    }
+}
