@@ -39,7 +39,10 @@ namespace Android.App
         public Activity()
         {
             AppResource.Note(GetType().Assembly);
+            Generation = Device.Generation;
         }
+
+        internal int Generation { get; }
 
         public Intent Intent { get; set; }
         public ScreenOrientation RequestedOrientation { get; set; }
@@ -88,6 +91,10 @@ namespace Android.App
 
         public void RunOnUiThread(Action action)
         {
+            if (Device.IsGone(this))
+            {
+                return;
+            }
             if (MainLooper.OnMain)
             {
                 action();
@@ -240,7 +247,7 @@ namespace Android.App
 
         public void Show()
         {
-            if (!IsShowing)
+            if (!IsShowing && !Device.IsGone(Context))
             {
                 IsShowing = true;
                 Device.OpenDialogs.Add(this);
@@ -288,13 +295,22 @@ namespace Android.App
             Title = title;
         }
 
-        /// <summary>Presses the button with that text as a finger would: runs its handler, then dismisses.</summary>
+        /// <summary>Presses the button with that text as a finger would: its Click handlers if the code set any on GetButton's view, else the builder's handler and then a dismiss.</summary>
         public void PressButton(string text)
         {
             DialogButton button = Buttons.FirstOrDefault(b => b.Text == text);
             if (button == null)
             {
                 throw new InvalidOperationException("The dialog has no button \"" + text + "\".");
+            }
+            if (button.View != null && button.View.HasClick)
+            {
+                button.View.Tap();
+                return;
+            }
+            if (button.View != null && !button.View.Enabled)
+            {
+                return;
             }
             MainLooper.Run(() =>
             {
@@ -436,8 +452,7 @@ namespace Android.App
 
     public enum ProgressDialogStyle
     {
-        Spinner = 0,
-        Horizontal = 1
+        Spinner = 0
     }
 
     public class ProgressDialog : AlertDialog

@@ -49,6 +49,10 @@ namespace Android.Content
 
         public virtual void StartActivity(Intent intent)
         {
+            if (Device.IsGone(this))
+            {
+                return;
+            }
             MainLooper.Post(() => Device.Start(intent), 0);
         }
 
@@ -83,8 +87,7 @@ namespace Android.Content
     public enum DialogButtonType
     {
         Positive = -1,
-        Negative = -2,
-        Neutral = -3
+        Negative = -2
     }
 
     public class DialogClickEventArgs : EventArgs

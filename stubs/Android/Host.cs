@@ -12,6 +12,7 @@ namespace Android.App
 {
     public static class Device
     {
+        private static int generation;
         private static string storageDir;
         private static string appDir;
         private static readonly List<string> toasts = new List<string>();
@@ -105,6 +106,7 @@ namespace Android.App
 
         public static void Reset()
         {
+            generation++;
             Stack.Clear();
             OpenDialogs.Clear();
             MainLooper.Clear();
@@ -117,6 +119,17 @@ namespace Android.App
         public static string IdName(int id)
         {
             return AppResource.Name("Id", id);
+        }
+
+        internal static int Generation
+        {
+            get { return generation; }
+        }
+
+        /// <summary>Whether the context is an activity of the phone as it was before the last Reset; its late calls go nowhere.</summary>
+        internal static bool IsGone(Context context)
+        {
+            return context is Activity activity && activity.Generation != generation;
         }
 
         internal static void AddToast(string text)

@@ -94,6 +94,11 @@ namespace Android.Views
             get { return Touch != null; }
         }
 
+        internal bool HasClick
+        {
+            get { return Click != null; }
+        }
+
         public T FindViewById<T>(int id) where T : View
         {
             return (T)Traverse(id);

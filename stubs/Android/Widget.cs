@@ -23,21 +23,26 @@ namespace Android.Widget
 
     public class Toast : Java.Lang.Object
     {
+        private readonly Context context;
         private readonly string text;
 
-        private Toast(string text)
+        private Toast(Context context, string text)
         {
+            this.context = context;
             this.text = text;
         }
 
         public static Toast MakeText(Context context, string text, ToastLength duration)
         {
-            return new Toast(text);
+            return new Toast(context, text);
         }
 
         public void Show()
         {
-            Device.AddToast(text);
+            if (!Device.IsGone(context))
+            {
+                Device.AddToast(text);
+            }
         }
     }
 
@@ -76,9 +81,7 @@ namespace Android.Widget
 
         public enum BufferType
         {
-            Normal = 0,
-            Spannable = 1,
-            Editable = 2
+            Normal = 0
         }
     }
 
@@ -400,6 +403,8 @@ namespace Android.Widget
 
     public class AdapterView : ViewGroup
     {
+        private protected readonly List<View> rows = new List<View>();
+
         public AdapterView(Context context)
             : base(context)
         {
@@ -425,25 +430,34 @@ namespace Android.Widget
             SelectedPosition = position;
         }
 
-        /// <summary>The rows as shown: the adapter's GetView for each position (host-readable).</summary>
+        /// <summary>The rows as shown: the adapter's GetView for each position, given the row view shown there before (host-readable).</summary>
         public IReadOnlyList<View> RowViews()
         {
-            List<View> rows = new List<View>();
             IAdapter adapter = RawAdapter;
             if (adapter == null)
             {
-                return rows;
+                rows.Clear();
+                return rows.ToList();
             }
             MainLooper.Run(() =>
             {
-                for (int i = 0; i < adapter.Count; i++)
+                int count = adapter.Count;
+                for (int i = 0; i < count; i++)
                 {
-                    View row = adapter.GetView(i, null, this);
+                    View row = adapter.GetView(i, i < rows.Count ? rows[i] : null, this);
                     row.Parent = this;
-                    rows.Add(row);
+                    if (i < rows.Count)
+                    {
+                        rows[i] = row;
+                    }
+                    else
+                    {
+                        rows.Add(row);
+                    }
                 }
+                rows.RemoveRange(count, rows.Count - count);
             });
-            return rows;
+            return rows.ToList();
         }
 
         /// <summary>A finger on row <paramref name="position"/>: ItemClick if handled, else a tap on the row's first clickable view.</summary>
@@ -508,7 +522,17 @@ namespace Android.Widget
         {
         }
 
-        public T Adapter { get; set; }
+        private T adapter;
+
+        public T Adapter
+        {
+            get { return adapter; }
+            set
+            {
+                adapter = value;
+                rows.Clear();
+            }
+        }
 
         internal override IAdapter RawAdapter
         {
