@@ -116,12 +116,14 @@ namespace DalriNo
                 // reading above.
                 if (_NotifySwitch.Checked)
                 {
-                    // Only the config file is written here; GlobalDeclare.NotifySet in memory is
-                    // not updated by this handler.
+                    // The config file and GlobalDeclare.NotifySet in memory are both updated, so
+                    // the next visit shows the new state.
+                    GlobalDeclare.NotifySet = "0";
                     GlobalDeclare.WriteXml("DalriNoConfig.xml", "NotifySet", "0");
                 }
                 else
                 {
+                    GlobalDeclare.NotifySet = "1";
                     GlobalDeclare.WriteXml("DalriNoConfig.xml", "NotifySet", "1");
                 }
             };
