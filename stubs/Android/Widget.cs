@@ -330,11 +330,13 @@ namespace Android.Widget
         public int Month { get; private set; }
         public int DayOfMonth { get; private set; }
 
+        /// <summary>Months count from 0; values past the end roll over, as the platform's calendar does.</summary>
         public void UpdateDate(int year, int month, int dayOfMonth)
         {
-            Year = year;
-            Month = month;
-            DayOfMonth = dayOfMonth;
+            DateTime date = new DateTime(year, 1, 1).AddMonths(month).AddDays(dayOfMonth - 1);
+            Year = date.Year;
+            Month = date.Month - 1;
+            DayOfMonth = date.Day;
         }
     }
 
