@@ -68,9 +68,17 @@ namespace Phone
                     }
                     break;
                 case "type":
-                    TextView field = (TextView)Find(words[1], 0);
+                    View target = Find(words[1], 0);
                     string text = words.Length > 2 ? line.Substring(line.IndexOf(words[1]) + words[1].Length).Trim() : "";
-                    Device.Post(() => field.Text = text);
+                    if (target is DatePicker picker)
+                    {
+                        DateTime date = DateTime.Parse(text, CultureInfo.InvariantCulture);
+                        Device.Post(() => picker.UpdateDate(date.Year, date.Month - 1, date.Day));
+                    }
+                    else
+                    {
+                        Device.Post(() => ((TextView)target).Text = text);
+                    }
                     break;
                 case "button":
                     Dialog dialog = Device.Dialogs.Last(d => d.ButtonTexts.Contains(line.Substring(7).Trim()));
@@ -95,13 +103,19 @@ namespace Phone
             }
         }
 
-        /// <summary>The n-th view with that id name: open dialogs first, then the screen, rows of lists included.</summary>
+        /// <summary>
+        /// The n-th view with that id name (open dialogs first, then the screen, rows of lists included);
+        /// for a view without an id, its text or its type name.
+        /// </summary>
         private static View Find(string idName, int n)
         {
             List<View> found = new List<View>();
-            foreach (View root in Roots())
+            foreach (Func<View, bool> match in new Func<View, bool>[] { v => Device.IdName(v.Id) == idName, v => v is TextView t && t.Text == idName, v => v.GetType().Name == idName })
             {
-                Collect(root, v => Device.IdName(v.Id) == idName, found);
+                foreach (View root in found.Count == 0 ? Roots() : Enumerable.Empty<View>())
+                {
+                    Collect(root, match, found);
+                }
             }
             if (found.Count == 0)
             {
@@ -173,7 +187,7 @@ namespace Phone
         private static void Print(View view, string indent, TextWriter o)
         {
             string name = Device.IdName(view.Id);
-            string text = view is TextView tv ? tv.Text : null;
+            string text = view is TextView tv ? tv.Text : view is DatePicker dp ? dp.Year + "-" + (dp.Month + 1) + "-" + dp.DayOfMonth : null;
             if (name != null || !string.IsNullOrEmpty(text))
             {
                 string marks = (view is CompoundButton cb && cb.Checked ? " checked" : "")
