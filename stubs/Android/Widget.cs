@@ -212,7 +212,29 @@ namespace Android.Widget
         }
 
         public IListAdapter Adapter { get; set; }
-        public int Threshold { get; set; }
+        public int Threshold { get; set; } = 2;
+
+        /// <summary>The drop-down as shown: the adapter's rows that start with the typed text, once Threshold characters are typed (host-readable).</summary>
+        public IReadOnlyList<string> Suggestions()
+        {
+            List<string> shown = new List<string>();
+            string typed = Text ?? "";
+            if (Adapter != null && typed.Length >= Threshold)
+            {
+                MainLooper.Run(() =>
+                {
+                    for (int i = 0; i < Adapter.Count; i++)
+                    {
+                        string row = (Adapter.GetView(i, null, null) as TextView)?.Text ?? "";
+                        if (row.StartsWith(typed, StringComparison.CurrentCultureIgnoreCase))
+                        {
+                            shown.Add(row);
+                        }
+                    }
+                });
+            }
+            return shown;
+        }
     }
 
     public class ImageView : View

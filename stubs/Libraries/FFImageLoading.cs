@@ -1,5 +1,6 @@
 // Stands in for FFImageLoading (Xamarin.FFImageLoading, .Transformations): loading a URL into an image view, fetched with HttpClient and kept as bytes.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -28,14 +29,20 @@ namespace FFImageLoading
     public static class TaskParameterExtensions
     {
         /// <summary>
-        /// Shows the loading placeholder, fetches the URL on a background task (retrying as asked) and then,
-        /// on the main queue, shows the fetched image or the error placeholder. A later load into the same
-        /// view wins over an earlier one still running.
+        /// Shows an image loaded before from the same URL at once; otherwise shows the loading placeholder, fetches
+        /// the URL on a background task (retrying as asked) and then, on the main queue, shows the fetched image or
+        /// the error placeholder. A later load into the same view wins over an earlier one still running.
         /// </summary>
         public static IScheduledWork Into(this TaskParameter parameters, ImageViewAsync imageView)
         {
             ImageWork work = new ImageWork();
             imageView.Work = work;
+            if (ImageWork.Memory.TryGetValue(parameters.Path, out byte[] cached))
+            {
+                imageView.ImagePath = parameters.Path;
+                imageView.ImageBytes = cached;
+                return work;
+            }
             if (parameters.LoadingPlaceholderPath != null)
             {
                 imageView.ImagePath = parameters.LoadingPlaceholderPath;
@@ -53,6 +60,7 @@ namespace FFImageLoading
                     try
                     {
                         bytes = await ImageWork.Client.GetByteArrayAsync(parameters.Path);
+                        ImageWork.Memory[parameters.Path] = bytes;
                     }
                     catch (Exception)
                     {
@@ -76,6 +84,9 @@ namespace FFImageLoading
     internal class ImageWork : IScheduledWork
     {
         internal static readonly HttpClient Client = new HttpClient();
+
+        /// <summary>Images loaded before, by URL: a later load of the same URL shows them at once.</summary>
+        internal static readonly ConcurrentDictionary<string, byte[]> Memory = new ConcurrentDictionary<string, byte[]>();
     }
 }
 

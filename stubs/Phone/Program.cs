@@ -73,8 +73,19 @@ namespace Phone
                     Device.Post(() => field.Text = text);
                     break;
                 case "button":
-                    Dialog dialog = Device.Dialogs.Last(d => d.ButtonTexts.Contains(line.Substring(7).Trim()));
-                    Device.Post(() => dialog.PressButton(line.Substring(7).Trim()));
+                    string label = line.Substring(7).Trim();
+                    Dialog dialog = Device.Dialogs.LastOrDefault(d => d.ButtonTexts.Contains(label));
+                    if (dialog == null)
+                    {
+                        List<View> labelled = new List<View>();
+                        foreach (View root in Roots())
+                        {
+                            Collect(root, v => v is Button b && b.Text == label, labelled);
+                        }
+                        labelled.First().Tap();
+                        break;
+                    }
+                    Device.Post(() => dialog.PressButton(label));
                     break;
                 case "back":
                     Device.Back();
@@ -189,6 +200,14 @@ namespace Phone
             {
                 o.WriteLine(indent + "  url " + web.Url);
             }
+            else if (view is FFImageLoading.Views.ImageViewAsync image)
+            {
+                o.WriteLine(indent + "  image " + image.ImagePath);
+            }
+            else if (view is AutoCompleteTextView input && input.Suggestions().Count > 0)
+            {
+                o.WriteLine(indent + "  suggests " + string.Join(" | ", input.Suggestions()));
+            }
             else if (view is SfChart chart)
             {
                 foreach (ChartSeries series in chart.Series)
@@ -207,6 +226,10 @@ namespace Phone
             if (view is AdapterView list)
             {
                 IReadOnlyList<View> rows = list.RowViews();
+                if (list.SelectedPosition > 0)
+                {
+                    o.WriteLine(indent + "  scrolled to [" + list.SelectedPosition + "]");
+                }
                 for (int i = 0; i < rows.Count; i++)
                 {
                     o.WriteLine(indent + "  [" + i + "]");
