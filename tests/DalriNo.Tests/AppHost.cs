@@ -43,10 +43,10 @@ namespace DalriNo.Tests
             return Device.Top;
         }
 
-        /// <summary>Starts the app on a new phone and logs in, agreeing to the EULA if it shows.</summary>
-        public static void LogIn(string user = "admin", string pass = "admin123")
+        /// <summary>Starts the app on a new phone (or one with that storage) and logs in, agreeing to the EULA if it shows.</summary>
+        public static void LogIn(string user = "admin", string pass = "admin123", string storage = null)
         {
-            NewDevice();
+            NewDevice(storage);
             Start();
             Type("LoginLayout_LoginUserEditText", user);
             Type("LoginLayout_LoginPassEditText", pass);
