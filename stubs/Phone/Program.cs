@@ -82,17 +82,7 @@ namespace Phone
                     break;
                 case "button":
                     string label = line.Substring(7).Trim();
-                    Dialog dialog = Device.Dialogs.LastOrDefault(d => d.ButtonTexts.Contains(label));
-                    if (dialog == null)
-                    {
-                        List<View> labelled = new List<View>();
-                        foreach (View root in Roots())
-                        {
-                            Collect(root, v => v is Button b && b.Text == label, labelled);
-                        }
-                        labelled.First().Tap();
-                        break;
-                    }
+                    Dialog dialog = Device.Dialogs.Last(d => d.ButtonTexts.Contains(label));
                     Device.Post(() => dialog.PressButton(label));
                     break;
                 case "back":
