@@ -27,9 +27,8 @@ namespace DalriNo
 			//預設時間取上個月
 			DateTime currentDate = DateTime.Now.AddMonths(-1);
 			int year = currentDate.Year;
-			// DateTime months run 1 to 12 while the dialog expects 0 to 11, so this month value
-			// opens the dialog one month later than currentDate.
-			int month=currentDate.Month;
+			// DateTime months run 1 to 12 while the dialog expects 0 to 11.
+			int month=currentDate.Month - 1;
 			int day = currentDate.Day;
 
 			DatePickerDialog dialog = new DatePickerDialog(Activity, this, year, month, day);

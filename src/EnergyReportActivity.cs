@@ -557,6 +557,7 @@ namespace DalriNo
             _DescriptionTextView.Text = GlobalDeclare.CurrentPowerStationName;
 
             string url = GlobalDeclare.RootUrl + "EnergyReport.ashx?psid=" + GlobalDeclare.CurrentPowerStationID + "&type=" + GlobalDeclare.CalendarID;
+            GlobalDeclare.EnergyReportTypeID = int.Parse(GlobalDeclare.CalendarID);
             switch (GlobalDeclare.CalendarID)
             {
                 case "0":

@@ -324,6 +324,7 @@ namespace DalriNo
             _DescriptionTextView.Text = GlobalDeclare.CurrentPowerStationName;
 
             var DataUrl = GlobalDeclare.RootUrl + "RevenueReport.ashx?psid=" + GlobalDeclare.CurrentPowerStationID + "&type=" + GlobalDeclare.CalendarID;
+            GlobalDeclare.RevenueReportTypeID = int.Parse(GlobalDeclare.CalendarID);
             switch (GlobalDeclare.CalendarID)
             {
                 case "0":

@@ -213,6 +213,21 @@ namespace Android.Widget
 
         public IListAdapter Adapter { get; set; }
         public int Threshold { get; set; }
+
+        /// <summary>The adapter's rows that start with the typed text, once Threshold characters are typed (host-readable).</summary>
+        public IList<string> Suggestions()
+        {
+            List<string> found = new List<string>();
+            for (int i = 0; Adapter != null && Text.Length > 0 && Text.Length >= Threshold && i < Adapter.Count; i++)
+            {
+                string row = (Adapter.GetView(i, null, null) as TextView)?.Text;
+                if (row != null && row.StartsWith(Text, StringComparison.CurrentCultureIgnoreCase))
+                {
+                    found.Add(row);
+                }
+            }
+            return found;
+        }
     }
 
     public class ImageView : View

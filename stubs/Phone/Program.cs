@@ -189,8 +189,13 @@ namespace Phone
             {
                 o.WriteLine(indent + "  url " + web.Url);
             }
+            else if (view is AutoCompleteTextView input && input.Suggestions().Count > 0)
+            {
+                o.WriteLine(indent + "  suggestions: " + string.Join(" | ", input.Suggestions()));
+            }
             else if (view is SfChart chart)
             {
+                o.WriteLine(indent + "  title \"" + chart.Title.Text + "\"");
                 foreach (ChartSeries series in chart.Series)
                 {
                     o.WriteLine(indent + "  series \"" + series.Label + "\": " + string.Join(", ", series.Points().Select(p => p.X + "=" + p.Y.ToString(CultureInfo.InvariantCulture))));
