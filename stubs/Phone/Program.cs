@@ -76,6 +76,11 @@ namespace Phone
                     Dialog dialog = Device.Dialogs.Last(d => d.ButtonTexts.Contains(line.Substring(7).Trim()));
                     Device.Post(() => dialog.PressButton(line.Substring(7).Trim()));
                     break;
+                case "date":
+                    DatePicker picker = Device.Dialogs.OfType<DatePickerDialog>().Last().DatePicker;
+                    DateTime day = DateTime.ParseExact(words[1], "yyyy-MM-dd", CultureInfo.InvariantCulture);
+                    Device.Post(() => picker.UpdateDate(day.Year, day.Month - 1, day.Day));
+                    break;
                 case "back":
                     Device.Back();
                     break;
@@ -192,6 +197,10 @@ namespace Phone
             else if (view is AutoCompleteTextView input && input.Suggestions().Count > 0)
             {
                 o.WriteLine(indent + "  suggestions: " + string.Join(" | ", input.Suggestions()));
+            }
+            else if (view is DatePicker date)
+            {
+                o.WriteLine(indent + "  date " + new DateTime(date.Year, date.Month + 1, date.DayOfMonth).ToString("yyyy-MM-dd"));
             }
             else if (view is SfChart chart)
             {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Android.App;
 using Android.Views;
 using Android.Widget;
@@ -88,9 +87,10 @@ namespace DalriNo.Tests
             return Enumerable.Range(1, 12).Select(m => SolarData.Sum(s, new DateTime(year, m, 1), new DateTime(year, m, 1).AddMonths(1).AddDays(-1)) ?? 0).ToArray();
         }
 
+        /// <summary>The kWh total in the title; the app sums in float and shows the sum as it prints.</summary>
         private static double TitleNumber(SfChart chart)
         {
-            return double.Parse(Regex.Match(chart.Title.Text, @"\(([\d,.]+) ").Groups[1].Value.Replace(",", ""));
+            return double.Parse(chart.Title.Text.Split('(', ' ')[2]);
         }
 
         private static List<string> Texts(View view)
@@ -123,7 +123,7 @@ namespace DalriNo.Tests
 
             Assert.Equal("西屯廠房案場", AppHost.Find<TextView>("EnergyReportLayout_DescriptionTextView").Text);
             Assert.Equal(hours, Ys(chart.Series[0]));
-            Assert.EndsWith(" kWh)", chart.Title.Text);
+            Assert.StartsWith("整體發電效益 (", chart.Title.Text);
             Assert.Equal((double)hours.Sum(), TitleNumber(chart), 1);
             Assert.Equal(Math.Ceiling((float)hours.Max() * 1.1), ((NumericalAxis)chart.SecondaryAxis).Maximum);
             Assert.Equal(new[] { "時間8", "輸出:" + hours[8] + "(kWh)" }, Texts(chart.ShowTooltip(chart.Series[0], 8)));
