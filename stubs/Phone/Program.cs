@@ -214,6 +214,7 @@ namespace Phone
             }
             else if (view is SfChart chart)
             {
+                o.WriteLine(indent + "  title \"" + chart.Title.Text + "\"");
                 foreach (ChartSeries series in chart.Series)
                 {
                     o.WriteLine(indent + "  series \"" + series.Label + "\": " + string.Join(", ", series.Points().Select(p => p.X + "=" + p.Y.ToString(CultureInfo.InvariantCulture))));
