@@ -76,6 +76,7 @@ namespace DalriNo
                 autocompleteTextView = view.FindViewById<AutoCompleteTextView>(Resource.Id.PSGDialogFragmentLayout_AutoCompleteInput);
                 autocompleteTextView.Threshold = 1;
                 autocompleteTextView.Adapter = adapter;
+                autocompleteTextView.ItemClick += AutocompleteTextView_ItemClick;
             }
             _GoButton = view.FindViewById<ImageButton>(Resource.Id.PSGDialogFragmentLayout_GoButton);
             _GoButton.Click += (sender, e) =>

@@ -310,6 +310,10 @@ namespace Android.App
                 {
                     next();
                     lastRun = clock.ElapsedMilliseconds;
+                    if (lastRun >= deadline)
+                    {
+                        return until == null;
+                    }
                     continue;
                 }
                 bool quiet = Volatile.Read(ref busy) == 0 && (nextDue < 0 || nextDue - now > quietMs);

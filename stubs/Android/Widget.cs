@@ -214,6 +214,19 @@ namespace Android.Widget
         public IListAdapter Adapter { get; set; }
         public int Threshold { get; set; } = 2;
 
+        public event EventHandler<AdapterView.ItemClickEventArgs> ItemClick;
+
+        /// <summary>A finger on suggestion <paramref name="position"/>: the field takes its text, then ItemClick.</summary>
+        public void TapSuggestion(int position)
+        {
+            string chosen = Suggestions()[position];
+            MainLooper.Run(() =>
+            {
+                Text = chosen;
+                ItemClick?.Invoke(this, new AdapterView.ItemClickEventArgs(null, this, position, position));
+            });
+        }
+
         /// <summary>The drop-down as shown: the adapter's rows that start with the typed text, once Threshold characters are typed (host-readable).</summary>
         public IReadOnlyList<string> Suggestions()
         {

@@ -62,6 +62,10 @@ namespace Phone
                     {
                         list.TapItem(n);
                     }
+                    else if (view is AutoCompleteTextView input && words.Length > 2)
+                    {
+                        input.TapSuggestion(n);
+                    }
                     else
                     {
                         view.Tap();

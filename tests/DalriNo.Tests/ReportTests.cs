@@ -257,8 +257,8 @@ namespace DalriNo.Tests
             AppHost.Type("PSGDialogFragmentLayout_AutoCompleteInput", "西屯");
             AppHost.Tap("PSGDialogFragmentLayout_GoButton");
             Assert.NotEmpty(Device.Dialogs);
-            AppHost.Type("PSGDialogFragmentLayout_AutoCompleteInput", "西屯廠房案場");
-            AppHost.Tap("PSGDialogFragmentLayout_GoButton");
+            AppHost.Find<AutoCompleteTextView>("PSGDialogFragmentLayout_AutoCompleteInput").TapSuggestion(0);
+            Device.Pump();
             chart = Changed("EnergyReportLayout", chart);
             Assert.Equal("西屯廠房案場", name.Text);
             Assert.Equal(Hours(Station(26)), Ys(chart.Series[0]));
