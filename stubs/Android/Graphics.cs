@@ -13,26 +13,6 @@ namespace Android.Graphics
             this.argb = argb;
         }
 
-        public byte A
-        {
-            get { return (byte)(argb >> 24); }
-        }
-
-        public byte R
-        {
-            get { return (byte)(argb >> 16); }
-        }
-
-        public byte G
-        {
-            get { return (byte)(argb >> 8); }
-        }
-
-        public byte B
-        {
-            get { return (byte)argb; }
-        }
-
         public static Color White
         {
             get { return new Color(unchecked((int)0xFFFFFFFF)); }

@@ -59,18 +59,6 @@ namespace Com.Syncfusion.Charts
         }
 
         /// <summary>
-        /// Moves the primary axis to zoomPosition and raises Scroll, as a finger dragging the plot would.
-        /// </summary>
-        public void Pan(double zoomPosition)
-        {
-            if (PrimaryAxis != null)
-            {
-                PrimaryAxis.ZoomPosition = zoomPosition;
-            }
-            Scroll?.Invoke(this, new ScrollEventArgs());
-        }
-
-        /// <summary>
         /// Raises TooltipCreated for the item at index of series, as a tap on that point would, and returns the
         /// view that the chart's tooltip behaviour builds for it (null when it has none).
         /// </summary>

@@ -144,17 +144,6 @@ namespace Syncfusion.SfDataGrid
             return rows;
         }
 
-        /// <summary>
-        /// Runs PullToRefreshCommand when pulling is allowed, as a finger pulling the grid down would.
-        /// </summary>
-        public void PullToRefresh()
-        {
-            if (AllowPullToRefresh && PullToRefreshCommand != null && PullToRefreshCommand.CanExecute(null))
-            {
-                PullToRefreshCommand.Execute(null);
-            }
-        }
-
         private static Type ItemType(object source)
         {
             if (source == null || source is string)
