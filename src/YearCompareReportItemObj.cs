@@ -6,11 +6,11 @@ namespace DalriNo
     /// </summary>
     public class YearCompareReportItemObj
     {
-        public YearCompareReportItemObj(int YearTime, int MonthTime, decimal OutPut)
+        public YearCompareReportItemObj(int yearVal, int xVal, decimal yVal)
         {
-            this.YearTime = YearTime;
-            this.MonthTime = MonthTime;
-            this.OutPut = OutPut;
+            YearTime = yearVal;
+            MonthTime = xVal;
+            OutPut = yVal;
         }
 
         public int YearTime { get; set; }

@@ -173,11 +173,9 @@ namespace Android.Content
             {
             }
 
-            public int ResourceId { get; private set; }
-
             public static ShortcutIconResource FromContext(Context context, int resourceId)
             {
-                return new ShortcutIconResource { ResourceId = resourceId };
+                return new ShortcutIconResource();
             }
         }
     }
@@ -201,13 +199,7 @@ namespace Android.Content
         {
             get
             {
-                XElement root = Root;
-                return new PackageInfo
-                {
-                    PackageName = (string)root.Attribute("package"),
-                    VersionCode = (int?)root.Attribute(android + "versionCode") ?? 0,
-                    VersionName = (string)root.Attribute(android + "versionName")
-                };
+                return new PackageInfo { VersionCode = (int?)Root.Attribute(android + "versionCode") ?? 0 };
             }
         }
     }
@@ -230,9 +222,7 @@ namespace Android.Content.PM
 
     public class PackageInfo : Java.Lang.Object
     {
-        public string PackageName { get; set; }
         public int VersionCode { get; set; }
-        public string VersionName { get; set; }
     }
 
     public class PackageManager : Java.Lang.Object

@@ -322,17 +322,10 @@ namespace Android.Views
             {
             }
 
-            public int LeftMargin { get; set; }
-            public int TopMargin { get; set; }
-            public int RightMargin { get; set; }
-            public int BottomMargin { get; set; }
+            public int BottomMargin { set { } }
 
             public void SetMargins(int left, int top, int right, int bottom)
             {
-                LeftMargin = left;
-                TopMargin = top;
-                RightMargin = right;
-                BottomMargin = bottom;
             }
         }
     }
@@ -535,9 +528,6 @@ namespace Android.Views
 
     public class Window : Java.Lang.Object
     {
-        public WindowManagerFlags Flags { get; private set; }
-        public GravityFlags Gravity { get; private set; }
-        public Color StatusBarColor { get; private set; }
         public bool AllowEnterTransitionOverlap { get; set; }
         public bool AllowReturnTransitionOverlap { get; set; }
         public WindowManagerLayoutParams Attributes { get; } = new WindowManagerLayoutParams();
@@ -546,17 +536,14 @@ namespace Android.Views
 
         public void AddFlags(WindowManagerFlags flags)
         {
-            Flags |= flags;
         }
 
         public void ClearFlags(WindowManagerFlags flags)
         {
-            Flags &= ~flags;
         }
 
         public void SetGravity(GravityFlags gravity)
         {
-            Gravity = gravity;
         }
 
         public void SetLayout(int width, int height)
@@ -567,7 +554,6 @@ namespace Android.Views
 
         public void SetStatusBarColor(Color color)
         {
-            StatusBarColor = color;
         }
     }
 }

@@ -119,7 +119,7 @@ namespace Android.Widget
                     return;
                 }
                 isChecked = value;
-                CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value));
+                CheckedChange?.Invoke(this, new CheckedChangeEventArgs());
             }
         }
 
@@ -136,12 +136,6 @@ namespace Android.Widget
 
         public class CheckedChangeEventArgs : EventArgs
         {
-            public CheckedChangeEventArgs(bool isChecked)
-            {
-                IsChecked = isChecked;
-            }
-
-            public bool IsChecked { get; }
         }
     }
 
@@ -257,12 +251,8 @@ namespace Android.Widget
         {
         }
 
-        /// <summary>The image resource id last set (host-readable).</summary>
-        public int ImageResource { get; private set; }
-
         public void SetImageResource(int resId)
         {
-            ImageResource = resId;
         }
     }
 

@@ -1,7 +1,6 @@
 // Stands in for FFImageLoading (Xamarin.FFImageLoading, .Transformations): loading a URL into an image view, fetched with HttpClient and kept as bytes.
 using System;
 using System.Collections.Concurrent;
-using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Android.Content;
@@ -107,8 +106,6 @@ namespace FFImageLoading.Work
 
     public class TaskParameter
     {
-        private readonly List<ITransformation> transformations = new List<ITransformation>();
-
         internal TaskParameter(string path)
         {
             Path = path;
@@ -120,18 +117,9 @@ namespace FFImageLoading.Work
 
         public int RetryDelay { get; private set; }
 
-        public int DownSampleWidth { get; private set; }
-
-        public int DownSampleHeight { get; private set; }
-
         public string LoadingPlaceholderPath { get; private set; }
 
         public string ErrorPlaceholderPath { get; private set; }
-
-        public IReadOnlyList<ITransformation> Transformations
-        {
-            get { return transformations; }
-        }
 
         public TaskParameter Retry(int retryCount = 0, int millisecondDelay = 0)
         {
@@ -142,14 +130,11 @@ namespace FFImageLoading.Work
 
         public TaskParameter Transform(ITransformation transformation)
         {
-            transformations.Add(transformation);
             return this;
         }
 
         public TaskParameter DownSample(int width = 0, int height = 0, bool allowUpscale = false)
         {
-            DownSampleWidth = width;
-            DownSampleHeight = height;
             return this;
         }
 
@@ -201,13 +186,7 @@ namespace FFImageLoading.Transformations
     {
         public CornersTransformation(double cornersSize, CornerTransformType cornersTransformType)
         {
-            CornersSize = cornersSize;
-            CornersTransformType = cornersTransformType;
         }
-
-        public double CornersSize { get; }
-
-        public CornerTransformType CornersTransformType { get; }
     }
 }
 

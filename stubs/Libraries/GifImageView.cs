@@ -1,4 +1,4 @@
-// Stands in for Felipecsl.GifImageViewLibrary (Xamarin binding of GifImageView): the GIF view, kept as state.
+// Stands in for Felipecsl.GifImageViewLibrary (Xamarin binding of GifImageView): the GIF view; it draws nothing.
 using Android.Content;
 using Android.Widget;
 
@@ -11,24 +11,12 @@ namespace Felipecsl.GifImageViewLibrary
         {
         }
 
-        /// <summary>
-        /// The GIF data last given to SetBytes.
-        /// </summary>
-        public byte[] Bytes { get; private set; }
-
-        /// <summary>
-        /// True after StartAnimation.
-        /// </summary>
-        public bool IsAnimating { get; private set; }
-
         public void SetBytes(byte[] bytes)
         {
-            Bytes = bytes;
         }
 
         public void StartAnimation()
         {
-            IsAnimating = true;
         }
     }
 }

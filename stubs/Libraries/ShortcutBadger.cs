@@ -1,4 +1,4 @@
-// Stands in for XamarinShortcutBadger (launcher icon badge counts): the count is kept.
+// Stands in for XamarinShortcutBadger (launcher icon badge counts): the count is accepted; there is no launcher to show it.
 using System;
 using Android.Content;
 
@@ -10,14 +10,8 @@ namespace XamarinShortcutBadger
 
     public static class ShortcutBadger
     {
-        /// <summary>
-        /// The badge count last applied.
-        /// </summary>
-        public static int Count { get; private set; }
-
         public static bool ApplyCount(Context context, int badgeCount)
         {
-            Count = badgeCount;
             return true;
         }
     }

@@ -47,7 +47,6 @@ namespace DalriNo.Server
             ["YearCompareReport.ashx"] = YearCompare,
             ["ExportImage.ashx"] = (d, q) => d.Station(Q(q, "psid")) is StationInfo s && s.Photo && Q(q, "key").Equals("Photo", StringComparison.OrdinalIgnoreCase)
                 ? Results.File(Path.Combine(AppContext.BaseDirectory, "photo.png"), "image/png") : Results.NotFound(),
-            ["MenuData.ashx"] = (d, q) => Text(""),
             ["Eula.aspx"] = (d, q) => Page("使用者授權合約", "使用本程式前，請詳閱並同意本授權合約。"),
             ["InfoEA.aspx"] = (d, q) => Page("緊急公告", "目前沒有緊急公告。"),
             ["InfoGA.aspx"] = (d, q) => Page("一般公告", "系統例行維護時間為每月第一個星期日凌晨。"),
