@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using Android.Content;
 using Android.Graphics;
@@ -59,25 +60,19 @@ namespace Com.Syncfusion.Charts
         }
 
         /// <summary>
+        /// The view that the tooltip behaviour built for the point last tapped (host-readable).
+        /// </summary>
+        public View Tooltip { get; private set; }
+
+        /// <summary>
         /// Raises TooltipCreated for the item at index of series, as a tap on that point would, and returns the
-        /// view that the chart's tooltip behaviour builds for it (null when it has none).
+        /// view that the chart's tooltip behaviour builds for it (null when it has none), kept as Tooltip; an index with no point throws.
         /// </summary>
         public View ShowTooltip(ChartSeries series, int index)
         {
-            object item = null;
-            int i = 0;
-            if (series.ItemsSource != null)
-            {
-                foreach (object entry in series.ItemsSource)
-                {
-                    if (i++ == index)
-                    {
-                        item = entry;
-                        break;
-                    }
-                }
-            }
+            object item = (series.ItemsSource ?? new object[0]).Cast<object>().ElementAt(index);
             TooltipCreated?.Invoke(this, new TooltipCreatedEventArgs());
+            Tooltip = null;
             foreach (ChartBehavior behavior in Behaviors)
             {
                 ChartTooltipBehavior tooltip = behavior as ChartTooltipBehavior;
@@ -85,10 +80,11 @@ namespace Com.Syncfusion.Charts
                 {
                     TooltipView view = new TooltipView(Context);
                     view.ChartDataPoint = item;
-                    return tooltip.BuildView(view);
+                    Tooltip = tooltip.BuildView(view);
+                    break;
                 }
             }
-            return null;
+            return Tooltip;
         }
 
         public class ScrollEventArgs : EventArgs

@@ -120,6 +120,17 @@ namespace Syncfusion.SfDataGrid
         }
 
         /// <summary>
+        /// The pull-down gesture, as a finger pulling the grid would: runs PullToRefreshCommand where AllowPullToRefresh is set.
+        /// </summary>
+        public void Pull()
+        {
+            if (AllowPullToRefresh && PullToRefreshCommand != null && PullToRefreshCommand.CanExecute(null))
+            {
+                PullToRefreshCommand.Execute(null);
+            }
+        }
+
+        /// <summary>
         /// The cell text of each item in the source, one entry per column in Columns order.
         /// </summary>
         public IList<string[]> Rows()

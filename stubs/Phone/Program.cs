@@ -56,13 +56,22 @@ namespace Phone
             switch (words[0])
             {
                 case "tap":
-                    int n = words.Length > 2 ? int.Parse(words[2]) : 0;
-                    View view = Find(words[1], words.Length > 2 ? n : 0);
-                    if (view is AdapterView list && words.Length > 2)
+                    int[] numbers = words.Skip(2).Reverse().TakeWhile(w => int.TryParse(w, out _)).Take(2).Reverse().Select(int.Parse).ToArray();
+                    string name = string.Join(" ", words, 1, words.Length - 1 - numbers.Length);
+                    int n = numbers.Length > 0 ? numbers[0] : 0;
+                    List<View> found = Find(name);
+                    View view = numbers.Length == 0 || found[0] is AdapterView || found[0] is AutoCompleteTextView || found[0] is SfChart ? found[0]
+                        : n < found.Count ? found[n] : throw new ArgumentException("no view " + name + " " + n + ": " + found.Count + " found");
+                    if (view is SfChart chart && numbers.Length > 0)
+                    {
+                        ChartSeries series = chart.Series[numbers.Length > 1 ? numbers[1] : 0];
+                        Device.Post(() => chart.ShowTooltip(series, n));
+                    }
+                    else if (view is AdapterView list && numbers.Length > 0)
                     {
                         list.TapItem(n);
                     }
-                    else if (view is AutoCompleteTextView input && words.Length > 2)
+                    else if (view is AutoCompleteTextView input && numbers.Length > 0)
                     {
                         input.TapSuggestion(n);
                     }
@@ -71,8 +80,12 @@ namespace Phone
                         view.Tap();
                     }
                     break;
+                case "pull":
+                    SfDataGrid grid = (SfDataGrid)Find(words[1])[0];
+                    Device.Post(() => grid.Pull());
+                    break;
                 case "type":
-                    View target = Find(words[1], 0);
+                    View target = Find(words[1])[0];
                     string text = words.Length > 2 ? line.Substring(line.IndexOf(words[1]) + words[1].Length).Trim() : "";
                     if (target is DatePicker picker)
                     {
@@ -109,10 +122,10 @@ namespace Phone
         }
 
         /// <summary>
-        /// The n-th view with that id name (open dialogs first, then the screen, rows of lists included);
+        /// The views with that id name (open dialogs first, then the screen, rows of lists included);
         /// for a view without an id, its text or its type name.
         /// </summary>
-        private static View Find(string idName, int n)
+        private static List<View> Find(string idName)
         {
             List<View> found = new List<View>();
             foreach (Func<View, bool> match in new Func<View, bool>[] { v => Device.IdName(v.Id) == idName, v => v is TextView t && t.Text == idName, v => v.GetType().Name == idName })
@@ -126,7 +139,7 @@ namespace Phone
             {
                 throw new ArgumentException("no view " + idName);
             }
-            return found[found.Count > n ? n : 0];
+            return found;
         }
 
         private static IEnumerable<View> Roots()
@@ -193,7 +206,7 @@ namespace Phone
         {
             string name = Device.IdName(view.Id);
             string text = view is TextView tv ? tv.Text : view is DatePicker dp ? dp.Year + "-" + (dp.Month + 1) + "-" + dp.DayOfMonth : null;
-            if (name != null || !string.IsNullOrEmpty(text))
+            if (name != null || !string.IsNullOrEmpty(text) || view is SfChart || view is SfDataGrid)
             {
                 string marks = (view is CompoundButton cb && cb.Checked ? " checked" : "")
                     + (view.Enabled ? "" : " disabled")
@@ -222,6 +235,11 @@ namespace Phone
                 foreach (ChartSeries series in chart.Series)
                 {
                     o.WriteLine(indent + "  series \"" + series.Label + "\": " + string.Join(", ", series.Points().Select(p => p.X + "=" + p.Y.ToString(CultureInfo.InvariantCulture))));
+                }
+                if (chart.Tooltip != null)
+                {
+                    o.WriteLine(indent + "  tooltip");
+                    Print(chart.Tooltip, indent + "    ", o);
                 }
             }
             else if (view is SfDataGrid grid)
