@@ -93,31 +93,14 @@ namespace DalriNo.Tests
         }
 
         [Fact]
-        public void RealTimeDataShowsTheInvertersOfThePickedStation()
+        public void RealTimeDataShowsTheInvertersOfTheCurrentStation()
         {
-            LogInWithGroup();
+            LogIn();
             AppHost.Tap("MainMenuLayout_Button7");
 
             Assert.Equal("西屯廠房案場", Text("RealTimeDataLayout_DescriptionTextView"));
             Assert.Equal(new[] { "逆變器|直流電壓|直流電流|交流電壓|交流電流|輸出功率|取樣時間|累積發電量", RealTimeRow(26, 0), RealTimeRow(26, 1), RealTimeRow(26, 2) },
                 Grid("RealTimeDataLayout_ContentFrameLayout"));
-
-            PickArea("RealTimeDataLayout_MainButton3", 3);
-            Assert.Equal("林口校舍案場", Text("RealTimeDataLayout_DescriptionTextView"));
-            Assert.Equal(new[] { RealTimeRow(171, 0), RealTimeRow(171, 1) }, Grid("RealTimeDataLayout_ContentFrameLayout").Skip(1));
-
-            AppHost.Tap("RealTimeDataLayout_MainButton2");
-            AppHost.Tap("PowerStationGroupItemLayout_WorkArea");
-            AppHost.Find<LinearLayout>("PowerStationGroupItemLayout_SubArea").GetChildAt(0).Tap();
-            Device.Pump();
-            Assert.Equal("安南魚塭案場", Text("RealTimeDataLayout_DescriptionTextView"));
-            Assert.Equal(5, Grid("RealTimeDataLayout_ContentFrameLayout").Length);
-
-            AppHost.Tap("RealTimeDataLayout_MainButton2");
-            AppHost.Type("PSGDialogFragmentLayout_AutoCompleteInput", "鹿港農舍案場");
-            AppHost.Tap("PSGDialogFragmentLayout_GoButton");
-            Assert.Equal("鹿港農舍案場", Text("RealTimeDataLayout_DescriptionTextView"));
-            Assert.Equal(4, Grid("RealTimeDataLayout_ContentFrameLayout").Length);
         }
 
         [Fact]

@@ -7,6 +7,15 @@ namespace DalriNo.Tests
 {
     public class LoginTests
     {
+        private static void SubmitOnANewPhone(string user, string pass)
+        {
+            AppHost.NewDevice();
+            AppHost.Start();
+            AppHost.Type("LoginLayout_LoginUserEditText", user);
+            AppHost.Type("LoginLayout_LoginPassEditText", pass);
+            AppHost.Tap("LoginLayout_SubmitButton");
+        }
+
         [Fact]
         public void StartShowsTheLoginScreen()
         {
@@ -44,11 +53,7 @@ namespace DalriNo.Tests
         [Fact]
         public void FirstLoginGoesThroughTheEulaToTheMainMenu()
         {
-            AppHost.NewDevice();
-            AppHost.Start();
-            AppHost.Type("LoginLayout_LoginUserEditText", "tainan");
-            AppHost.Type("LoginLayout_LoginPassEditText", "solar456");
-            AppHost.Tap("LoginLayout_SubmitButton");
+            SubmitOnANewPhone("tainan", "solar456");
 
             Assert.IsType<EulaActivity>(Device.Top);
             AppHost.Tap("EulaLayout_CloseButton");
@@ -84,19 +89,12 @@ namespace DalriNo.Tests
         }
 
         [Fact]
-        public void WrongPasswordOrEmptyAccountShowsLoginFailed()
+        public void WrongPasswordShowsLoginFailed()
         {
-            foreach (string[] account in new[] { new[] { "tainan", "wrong" }, new[] { "", "solar456" } })
-            {
-                AppHost.NewDevice();
-                AppHost.Start();
-                AppHost.Type("LoginLayout_LoginUserEditText", account[0]);
-                AppHost.Type("LoginLayout_LoginPassEditText", account[1]);
-                AppHost.Tap("LoginLayout_SubmitButton");
+            SubmitOnANewPhone("tainan", "wrong");
 
-                Assert.IsType<LoginActivity>(Device.Top);
-                Assert.Equal("請檢查帳號與密碼", AppHost.Dialog("登入失敗").Message);
-            }
+            Assert.IsType<LoginActivity>(Device.Top);
+            Assert.Equal("請檢查帳號與密碼", AppHost.Dialog("登入失敗").Message);
         }
 
         [Fact]

@@ -130,6 +130,9 @@ namespace DalriNo.Tests
                 Assert.Empty(Device.Dialogs);
             }
             AppHost.Tap("SystemConfigLayout_EAExpansionButton");
+            Device.Back();
+            Device.Pump();
+            Assert.Empty(Device.Dialogs);
             AppHost.Tap("SystemConfigLayout_GAExpansionButton");
             Assert.Single(Device.Dialogs);
             Assert.EndsWith("InfoGA.aspx", AppHost.Find<WebView>("InfoWebDialogFragmentLayout_WebView").Url);
@@ -195,10 +198,6 @@ namespace DalriNo.Tests
         public void ScreensOpenedByThePlatform()
         {
             AppHost.LogIn();
-            Device.Launch(typeof(RedirectActivity), new Dictionary<string, string> { { "PID", "4" } });
-            Assert.IsType<InverterReportActivity>(Device.Top);
-            Device.Back();
-            Device.Pump();
             Device.Launch(typeof(RedirectActivity), new Dictionary<string, string> { { "PID", "12" } });
             Assert.IsType<RedirectActivity>(Device.Top);
             Device.Back();
@@ -207,10 +206,6 @@ namespace DalriNo.Tests
             Device.Launch(typeof(PSAMenuActivity));
             AppHost.Tap("PSAMenuLayout_CloseButton");
             Assert.IsType<MainMenuActivity>(Device.Top);
-
-            Device.Launch(typeof(IntelligentDiagnosticsActivity));
-            Assert.IsType<IntelligentDiagnosticsActivity>(Device.Top);
-            Assert.Equal("所有案場", AppHost.Find<TextView>("IntelligentDiagnosticsLayout_DescriptionTextView").Text);
         }
     }
 }

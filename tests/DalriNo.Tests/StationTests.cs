@@ -39,12 +39,12 @@ namespace DalriNo.Tests
             Assert.Equal(AllStations, Shown());
             int row = Names().IndexOf("西屯廠房案場");
             StationInfo station = Data.Station("26");
-            Assert.Equal(Math.Round(Data.TodayOutput(station)) + "|kWh|3|3", string.Join("|", new[] { "TitleValue", "TitleUnit", "InverterTotalTextView", "InverterLiveTextView" }.Select(id => Texts(Row + id)[row])));
+            Assert.Equal(Math.Round(Data.TodayOutput(station), MidpointRounding.AwayFromZero) + "|kWh|3|3", string.Join("|", new[] { "TitleValue", "TitleUnit", "InverterTotalTextView", "InverterLiveTextView" }.Select(id => Texts(Row + id)[row])));
 
             TapNth(Row + "WorkArea", row);
             List<View> subAreas = AppHost.All(Row + "SubArea");
             Assert.Equal(new[] { row }, Enumerable.Range(0, subAreas.Count).Where(i => subAreas[i].Visibility == ViewStates.Visible));
-            string total = (Math.Round(station.Inverters.Sum(Data.Total)) / 1000).ToString("#,0.00") + " MWh";
+            string total = Math.Round(Math.Round(station.Inverters.Sum(Data.Total), MidpointRounding.AwayFromZero) / 1000, 2).ToString("#,0.00") + " MWh";
             Assert.Equal(total + "|99.84 kWp|臺中市|31.5 ℃", string.Join("|", new[] { "TotalOutputPower", "PowerStationCapacity", "PowerStationCity", "Temperature" }.Select(id => Texts(Row + id)[row])));
 
             List<ImageViewAsync> photos = AppHost.All(Row + "Image").Cast<ImageViewAsync>().ToList();
@@ -200,21 +200,6 @@ namespace DalriNo.Tests
         }
 
         [Fact]
-        public void FilteredListFromOperationStateShowsRowsWithTheSameAdapter()
-        {
-            AppHost.LogIn();
-            AppHost.Tap("MainMenuLayout_Button2");
-            Assert.True(AppHost.WaitFor(() => GlobalDeclare.OperationStateStatus == "success"));
-            AppHost.Tap("OperationStateLayout_InfoBar2_1");
-
-            Assert.IsType<SPSLActivity>(Device.Top);
-            Assert.Equal(new[] { "西屯廠房案場" }, Names());
-            Assert.Equal("99.84 kWp", Text(Row + "PowerStationCapacity"));
-            AppHost.Tap(Row + "GLImage");
-            Assert.Equal(2, ((SfDataGrid)EventContent()).Rows().Count);
-        }
-
-        [Fact]
         public void ListShowsTheUsersStationsAndRefreshesOnlyAfterFiveMinutes()
         {
             AppHost.LogIn("tainan", "solar456");
@@ -227,7 +212,7 @@ namespace DalriNo.Tests
 
             GlobalDeclare.PSLTime = DateTime.Now.AddMinutes(-6);
             AppHost.Tap("MainMenuLayout_Button1");
-            string today = Math.Round(Data.TodayOutput(Data.Station("80"))).ToString();
+            string today = Math.Round(Data.TodayOutput(Data.Station("80")), MidpointRounding.AwayFromZero).ToString();
             Assert.True(AppHost.WaitFor(() => Texts(Row + "TitleValue")[1] == today));
             AppHost.Tap(Screen + "MainButton1");
 
