@@ -246,9 +246,9 @@ namespace Android.Views
 
         public void AddView(View child)
         {
-            if (child.LayoutParameters == null || child.LayoutParameters.GetType() != CreateLayoutParams(0, 0).GetType())
+            if (child.LayoutParameters == null)
             {
-                child.LayoutParameters = CreateLayoutParams(child.LayoutParameters?.Width ?? LayoutParams.WrapContent, child.LayoutParameters?.Height ?? LayoutParams.WrapContent);
+                child.LayoutParameters = new LayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent);
             }
             child.Parent?.children.Remove(child);
             child.Parent = this;
@@ -292,11 +292,6 @@ namespace Android.Views
                 }
             }
             return null;
-        }
-
-        internal virtual LayoutParams CreateLayoutParams(int width, int height)
-        {
-            return new MarginLayoutParams(width, height);
         }
 
         public class LayoutParams : Java.Lang.Object
@@ -346,7 +341,7 @@ namespace Android.Views
 
         public View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
-            View view = LayoutLoader.Load(context, resource, root);
+            View view = LayoutLoader.Load(context, resource);
             if (root != null && attachToRoot)
             {
                 root.AddView(view);
@@ -362,7 +357,7 @@ namespace Android.Views
         private static readonly XNamespace android = "http://schemas.android.com/apk/res/android";
         private static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 
-        public static View Load(Context context, int id, ViewGroup root)
+        public static View Load(Context context, int id)
         {
             if (id == Android.Resource.Layout.SimpleDropDownItem1Line)
             {
@@ -381,16 +376,16 @@ namespace Android.Views
             {
                 throw new FileNotFoundException("No layout file for Resource.Layout." + name + " in " + folder + ".");
             }
-            return Build(context, XDocument.Load(file).Root, root);
+            return Build(context, XDocument.Load(file).Root);
         }
 
-        private static View Build(Context context, XElement element, ViewGroup parent)
+        private static View Build(Context context, XElement element)
         {
             Type type = ViewType(element.Name.LocalName);
             View view = (View)Activator.CreateInstance(type, context);
             int width = Size((string)element.Attribute(android + "layout_width"));
             int height = Size((string)element.Attribute(android + "layout_height"));
-            view.LayoutParameters = parent != null ? parent.CreateLayoutParams(width, height) : new ViewGroup.LayoutParams(width, height);
+            view.LayoutParameters = new ViewGroup.LayoutParams(width, height);
             string id = (string)element.Attribute(android + "id");
             if (id != null && !id.StartsWith("@android:", StringComparison.Ordinal))
             {
@@ -411,7 +406,7 @@ namespace Android.Views
             {
                 foreach (XElement child in element.Elements())
                 {
-                    group.AddView(Build(context, child, group));
+                    group.AddView(Build(context, child));
                 }
             }
             return view;

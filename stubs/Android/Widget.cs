@@ -278,11 +278,6 @@ namespace Android.Widget
 
         public Orientation Orientation { get; set; }
 
-        internal override ViewGroup.LayoutParams CreateLayoutParams(int width, int height)
-        {
-            return new LayoutParams(width, height);
-        }
-
         public new class LayoutParams : MarginLayoutParams
         {
             public LayoutParams(int width, int height)
@@ -307,11 +302,6 @@ namespace Android.Widget
         {
         }
 
-        internal override ViewGroup.LayoutParams CreateLayoutParams(int width, int height)
-        {
-            return new LayoutParams(width, height);
-        }
-
         public new class LayoutParams : MarginLayoutParams
         {
             public LayoutParams(int width, int height)
@@ -326,11 +316,6 @@ namespace Android.Widget
         public FrameLayout(Context context)
             : base(context)
         {
-        }
-
-        internal override ViewGroup.LayoutParams CreateLayoutParams(int width, int height)
-        {
-            return new LayoutParams(width, height);
         }
 
         public new class LayoutParams : MarginLayoutParams

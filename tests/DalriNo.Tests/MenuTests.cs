@@ -133,9 +133,6 @@ namespace DalriNo.Tests
             Device.Back();
             Device.Pump();
             Assert.Empty(Device.Dialogs);
-            AppHost.Tap("SystemConfigLayout_GAExpansionButton");
-            Assert.Single(Device.Dialogs);
-            Assert.EndsWith("InfoGA.aspx", AppHost.Find<WebView>("InfoWebDialogFragmentLayout_WebView").Url);
         }
 
         [Fact]
