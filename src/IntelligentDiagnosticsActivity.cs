@@ -123,7 +123,7 @@ namespace DalriNo
             }
 
             // A list already loaded elsewhere is reused and counted as "success" without asking
-            // the server, so the OperationState request runs only while no plant list exists.
+            // the server, so the plant list request runs only while no plant list exists.
             if (GlobalDeclare.PowerStationListItemList != null)
             {
                 GlobalDeclare.IntelligentDiagnosticsStatus = "success";
@@ -136,7 +136,7 @@ namespace DalriNo
             else
             {
                 //讀取、更新
-                string URL = GlobalDeclare.RootUrl + "OperationState.ashx?uid=" + GlobalDeclare.UserID;
+                string URL = GlobalDeclare.RootUrl + "PowerStationList.ashx?uid=" + GlobalDeclare.UserID + "&ver=" + GlobalDeclare.SystemVersion;
                 // The status is cleared before the await so other code reading it during the
                 // request does not see the previous result.
                 GlobalDeclare.IntelligentDiagnosticsStatus = "";
@@ -155,16 +155,18 @@ namespace DalriNo
                     Toast.MakeText(this, "無相符資料", ToastLength.Short).Show();
                 }
             }
-            // Runs after the server branch as well, which reads PowerStationListItemList even
-            // though that branch is taken only while that list is null.
-            DataProcess();
+            // Runs after the server branch as well, once that branch has loaded the plant list.
+            if (GlobalDeclare.PowerStationListItemList != null)
+            {
+                DataProcess();
+            }
             System.Console.WriteLine("IntelligentDiagnosticsActivity:" + System.GC.GetTotalMemory(true));
         }
 
         /// <summary>
-        /// Maps the server reply to a status string: "success" for any other non-empty text, "done"
-        /// for "error", "no" or empty, and "fail" when the download throws. The response body
-        /// itself is not kept.
+        /// Maps the server reply to a status string: "success" for any other non-empty text, which
+        /// is kept as the plant list, "done" for "error", "no" or empty, and "fail" when the
+        /// download or the parse throws.
         /// </summary>
         public async System.Threading.Tasks.Task<string> GetIntelligentDiagnosticsData(string DataUrl)
         {
@@ -183,6 +185,7 @@ namespace DalriNo
                 // check runs.
                 if (!response.Equals("error") & !response.Equals("no") & !String.IsNullOrEmpty(response))
                 {
+                    GlobalDeclare.PowerStationListItemList = JsonConvert.DeserializeObject<List<PowerStationListItemObj>>(response);
                     StatusString = "success";
                 }
                 else

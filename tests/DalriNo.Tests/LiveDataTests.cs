@@ -158,6 +158,18 @@ namespace DalriNo.Tests
             Assert.Equal(new[] { "安南魚塭案場" }, Names());
         }
 
+        [Fact]
+        public void IntelligentDiagnosticsLoadsTheStationListWhenNoneIsLoaded()
+        {
+            LogIn();
+            GlobalDeclare.PowerStationListItemList = null;
+            Device.Launch(typeof(IntelligentDiagnosticsActivity));
+
+            AppHost.Tap("IntelligentDiagnosticsLayout_TodayOPButton");
+            Assert.IsType<SPSLActivity>(Device.Top);
+            Assert.Equal(Data.Stations.OrderBy(Data.TodayOutput).Select(s => s.Name), Names());
+        }
+
         private static void PickDate(string button, DateTime date)
         {
             AppHost.Tap(button);
