@@ -56,10 +56,17 @@ namespace DalriNo
         protected override void OnPostExecute(string result)
         {
             // Because DownloadRemoteString already filters these values, only a non-empty reply
-            // reaches deserialization here.
+            // reaches deserialization here; a reply that is not the list changes nothing.
             if ((!result.Equals("error")) & (!result.Equals("no")) & !String.IsNullOrEmpty(result))
             {
-                GlobalDeclare.InverterReportItemList = JsonConvert.DeserializeObject<List<InverterReportItemObj>>(result);
+                try
+                {
+                    GlobalDeclare.InverterReportItemList = JsonConvert.DeserializeObject<List<InverterReportItemObj>>(result);
+                }
+                catch
+                {
+                    return;
+                }
                 FrameLayout funcFrame = (FrameLayout)_Activity.FindViewById(Resource.Id.InverterReportLayout_ContentFrameLayout);
                 // The report frame is cleared after the new list is stored, so views shown later
                 // read the fresh data.

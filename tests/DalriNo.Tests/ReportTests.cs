@@ -162,6 +162,18 @@ namespace DalriNo.Tests
         }
 
         [Fact]
+        public void InverterReportDownloadLeavesTheReportAsItWasOnAReplyThatIsNotTheList()
+        {
+            SfChart chart = Open("MainMenuLayout_Button4", "InverterReportLayout");
+            List<InverterReportItemObj> items = GlobalDeclare.InverterReportItemList;
+
+            Device.Post(() => new InverterReportJsonDownloadTask(Device.Top).Execute(GlobalDeclare.RootUrl + "Eula.aspx"));
+            Device.Pump();
+            Assert.Same(items, GlobalDeclare.InverterReportItemList);
+            Assert.Same(chart, Chart("InverterReportLayout"));
+        }
+
+        [Fact]
         public void RevenueReportIsOutputTimesTheStationPrice()
         {
             SfChart chart = Open("MainMenuLayout_Button5", "RevenueReportLayout");
