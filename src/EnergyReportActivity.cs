@@ -60,6 +60,7 @@ namespace DalriNo
 
         private Timer MainTimer;
         private Timer WaitTimer;
+        private bool Destroyed;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -447,6 +448,7 @@ namespace DalriNo
         protected override void OnDestroy()
         {
             base.OnDestroy();
+            Destroyed = true;
 
             Dispose();
             System.GC.Collect();
@@ -595,6 +597,11 @@ namespace DalriNo
             // the values tested below.
             string result1= await GetEnergyReportData(url);
             GlobalDeclare.EnergyReportStatus = result1;
+            // A screen left while the request ran has been disposed, so its views are left alone.
+            if (Destroyed)
+            {
+                return;
+            }
 
             // "success" rebuilds the chart from the freshly stored list; "done" means the server
             // answered "error", "no" or empty and the old chart is cleared; "fail" means the

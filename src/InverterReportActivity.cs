@@ -44,6 +44,7 @@ namespace DalriNo
         ProgressDialog LoadingDialog;
 
         System.Timers.Timer MainTimer, WaitTimer;
+        bool Destroyed;
 
         /// <summary>
         /// onCreate
@@ -240,6 +241,7 @@ namespace DalriNo
         protected override void OnDestroy()
         {
             base.OnDestroy();
+            Destroyed = true;
             this.Dispose();
             System.GC.Collect();
         }
@@ -407,6 +409,11 @@ namespace DalriNo
             GlobalDeclare.InverterReportStatus = "";
             var x = await GetInverterReportData(DataUrl);
             GlobalDeclare.InverterReportStatus = x;
+            // A screen left while the request ran has been disposed, so its views are left alone.
+            if (Destroyed)
+            {
+                return;
+            }
 
             // Only a successful parse rebuilds the chart. The old chart view is replaced, then
             // WaitTimer adds the average line.

@@ -44,6 +44,7 @@ namespace DalriNo
         OperationStateTooltipBehavior tooltipBehavior;
 
         static List<PowerStationListItemObj> FilterList;
+        bool Destroyed;
         private static void HandleExceptions(object sender, UnhandledExceptionEventArgs e)
         {
             Console.WriteLine("HandleExceptions" + e.ToString());
@@ -187,6 +188,7 @@ namespace DalriNo
         protected override void OnDestroy()
         {
             base.OnDestroy();
+            Destroyed = true;
             this.Dispose();
             GC.Collect();
         }
@@ -269,6 +271,11 @@ namespace DalriNo
             string status = await GetOperationStateData(url);
 
             GlobalDeclare.OperationStateStatus = status;
+            // A screen left while the request ran has been disposed, so its views are left alone.
+            if (Destroyed)
+            {
+                return;
+            }
 
             if (GlobalDeclare.OperationStateStatus.Equals("success"))
             {

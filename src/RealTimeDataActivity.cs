@@ -56,6 +56,7 @@ namespace DalriNo
         private Android.App.ProgressDialog LoadingDialog;
 
         private System.Timers.Timer MainTimer;
+        private bool Destroyed;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -335,6 +336,7 @@ namespace DalriNo
         protected override void OnDestroy()
         {
             base.OnDestroy();
+            Destroyed = true;
             this.Dispose();
             GC.Collect(); 
         }
@@ -367,6 +369,11 @@ namespace DalriNo
             GlobalDeclare.RealTimeStatus = "";
             string Status = await GetRealTimeData(DataUrl);
             GlobalDeclare.RealTimeStatus = Status;
+            // A screen left while the request ran has been disposed, so its views are left alone.
+            if (Destroyed)
+            {
+                return;
+            }
 
             // GetRealTimeData always replaces its initial "run". Only "success", "done" or "fail"
             // can reach these checks, and exactly one of them matches.

@@ -54,6 +54,7 @@ namespace DalriNo
 
         private System.Timers.Timer MainTimer;
         private System.Timers.Timer WaitTimer;
+        private bool Destroyed;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -228,6 +229,7 @@ namespace DalriNo
         protected override void OnDestroy()
         {
             base.OnDestroy();
+            Destroyed = true;
             this.Dispose();
             System.GC.Collect();
         }
@@ -360,6 +362,11 @@ namespace DalriNo
             GlobalDeclare.RevenueReportStatus = "";
             var Status = await this.GetRevenueReportData(DataUrl);
             GlobalDeclare.RevenueReportStatus = Status;
+            // A screen left while the request ran has been disposed, so its views are left alone.
+            if (Destroyed)
+            {
+                return;
+            }
 
             // Only one of the three statuses can match. "run" never comes back from
             // GetRevenueReportData, so any other value changes nothing on screen.

@@ -61,6 +61,7 @@ namespace DalriNo
         /// doing anything else, so each layout pass reveals the content exactly once.
         /// </summary>
         private System.Timers.Timer MainTimer;
+        private bool Destroyed;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -239,6 +240,7 @@ namespace DalriNo
         protected override void OnDestroy()
         {
             base.OnDestroy();
+            Destroyed = true;
             // Ensure dispose is called on Base
             Dispose();
             // Manually clean up resources
@@ -366,6 +368,11 @@ namespace DalriNo
             Action = await GetYearCompareReportData(DataUrl);
 
             GlobalDeclare.YearCompareReportStatus = Action;
+            // A screen left while the request ran has been disposed, so its views are left alone.
+            if (Destroyed)
+            {
+                return;
+            }
 
             // Only three outcomes exist: "success" builds a new chart, "done" clears the chart and
             // reports that no data matched, and "fail" shows a network-busy alert while keeping

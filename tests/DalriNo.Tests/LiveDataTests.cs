@@ -280,5 +280,34 @@ namespace DalriNo.Tests
                 GlobalDeclare.RootUrl = root;
             }
         }
+
+        [Fact]
+        public void LeavingAScreenBeforeItsReplyLeavesNoAlertBehind()
+        {
+            LogIn();
+            string root = GlobalDeclare.RootUrl;
+            GlobalDeclare.RootUrl = "http://solar.example/Down/";
+            GlobalDeclare.RealTimeStatus = GlobalDeclare.OperationStateStatus = GlobalDeclare.EnergyReportStatus = GlobalDeclare.InverterReportStatus = GlobalDeclare.RevenueReportStatus = GlobalDeclare.YearCompareReportStatus = "";
+            try
+            {
+                foreach ((string button, Func<string> status) in new (string, Func<string>)[] {
+                    ("MainMenuLayout_Button7", () => GlobalDeclare.RealTimeStatus), ("MainMenuLayout_Button2", () => GlobalDeclare.OperationStateStatus),
+                    ("MainMenuLayout_Button3", () => GlobalDeclare.EnergyReportStatus), ("MainMenuLayout_Button4", () => GlobalDeclare.InverterReportStatus),
+                    ("MainMenuLayout_Button5", () => GlobalDeclare.RevenueReportStatus), ("MainMenuLayout_Button6", () => GlobalDeclare.YearCompareReportStatus) })
+                {
+                    AppHost.Find<View>(button).Tap();
+                    Device.Pump(() => !(Device.Top is MainMenuActivity));
+                    Device.Back();
+                    Assert.True(AppHost.WaitFor(() => status() == "fail"), button);
+                    Device.Pump();
+                    Assert.IsType<MainMenuActivity>(Device.Top);
+                    Assert.Empty(Device.Dialogs);
+                }
+            }
+            finally
+            {
+                GlobalDeclare.RootUrl = root;
+            }
+        }
     }
 }
