@@ -580,13 +580,10 @@ namespace DalriNo
                     break;
                 case "3":
                     url = url + "&para=" + _SDButton.Text.Substring(0, 10) + "@" + _EDButton.Text.Substring(0, 10);
-                    // Range view: the bar count is the whole-day difference between end and start,
-                    // so 2024-03-01 to 2024-03-08 gives 7; an end date earlier than the start
-                    // gives a negative count.
+                    // Range view: the bar count is the number of days from start to end, both
+                    // included, so 2024-03-01 to 2024-03-08 gives 8 and a same-day range gives 1.
                     TimeSpan DiffTime = DateTime.Parse(_EDButton.Text.Substring(0, 10)) - DateTime.Parse(_SDButton.Text.Substring(0, 10));
-                    // ERItemCount is the divisor in WaitTimer_Elapsed, so a same-day range gives
-                    // zero here and that division has a zero denominator.
-                    GlobalDeclare.ERItemCount = DiffTime.Days;
+                    GlobalDeclare.ERItemCount = DiffTime.Days + 1;
                     break;
             }
 

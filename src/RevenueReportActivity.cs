@@ -347,11 +347,10 @@ namespace DalriNo
                     break;
                 case "3":
                     DataUrl = DataUrl + "&para=" + _SDButton.Text.Substring(0, 10) + "@" + _EDButton.Text.Substring(0, 10);
-                    // A range covers the whole days from the start date to the end date. Start on
-                    // the 1st and end on the 10th gives 9. The same date gives 0, and an end date
-                    // before the start gives a negative count.
+                    // A range covers the whole days from the start date to the end date, both
+                    // included: the 1st to the 10th gives 10 and the same date gives 1.
                     TimeSpan ts_a = DateTime.Parse(_EDButton.Text.Substring(0, 10)) - DateTime.Parse(_SDButton.Text.Substring(0, 10));
-                    GlobalDeclare.RRItemCount = ts_a.Days;
+                    GlobalDeclare.RRItemCount = ts_a.Days + 1;
                     break;
             }
 

@@ -234,6 +234,21 @@ namespace DalriNo.Tests
         }
 
         [Fact]
+        public void SameDayRangeKeepsTheChartAtItsStart()
+        {
+            AppHost.LogIn();
+            foreach ((string button, string layout) in new[] { ("MainMenuLayout_Button3", "EnergyReportLayout"), ("MainMenuLayout_Button5", "RevenueReportLayout") })
+            {
+                Open(button, layout, false);
+                SfChart chart = Period(layout, 4);
+                Device.Pump(null, 2000, 10000);
+                Assert.Equal(0, chart.PrimaryAxis.ZoomPosition);
+                Device.Back();
+                Device.Pump();
+            }
+        }
+
+        [Fact]
         public void ChoosingAStationByGroupAreaOrNameReloadsTheReport()
         {
             AppHost.LogIn();
