@@ -705,10 +705,9 @@ namespace DalriNo
                     if (float.TryParse(GlobalDeclare.EnergyReportItemList[i].TotalPower.ToString(), out t))
                     {
                         GlobalDeclare.ERTotalPower += t;
-                        // ERFirstValue stays 0 until a positive value is seen, so a first positive
-                        // value at index 0 is indistinguishable from none; later positives never
-                        // overwrite it.
-                        if (t > 0 & GlobalDeclare.ERFirstValue==0)
+                        // ERMaxValue stays 0 until a positive value is seen, so only the first
+                        // positive value sets ERFirstValue; with none it stays 0.
+                        if (t > 0 & GlobalDeclare.ERMaxValue==0)
                         {
                             GlobalDeclare.ERFirstValue = i;
                         }
@@ -752,7 +751,7 @@ namespace DalriNo
                     float t = 0;
                     if (float.TryParse(GlobalDeclare.EnergyReportItemList[i].TotalPower.ToString(), out t))
                     {
-                        if (t > 0 & GlobalDeclare.ERFirstValue == 0)
+                        if (t > 0 & GlobalDeclare.ERMaxValue == 0)
                         {
                             GlobalDeclare.ERFirstValue = i;
                         }

@@ -451,10 +451,9 @@ namespace DalriNo
                     if (float.TryParse(GlobalDeclare.RevenueReportItemList[i].TotalPower.ToString(), out f))
                     {
                         GlobalDeclare.RRTotalValue = GlobalDeclare.RRTotalValue + f;
-                        // This records the index of the first positive value. If the positive
-                        // value is at index 0, the result stays 0, which is the same as when no
-                        // value is positive.
-                        if (f > 0 & GlobalDeclare.RRFirstValue == 0)
+                        // This records the index of the first positive value: RRMaxValue stays 0
+                        // until one is seen. With no positive value the result stays 0.
+                        if (f > 0 & GlobalDeclare.RRMaxValue == 0)
                         {
                             GlobalDeclare.RRFirstValue = i;
                         }
@@ -481,7 +480,7 @@ namespace DalriNo
                     float f = 0f;
                     if (float.TryParse(GlobalDeclare.RevenueReportItemList[i].TotalPower.ToString(), out f))
                     {
-                        if (f > 0 & GlobalDeclare.RRFirstValue == 0)
+                        if (f > 0 & GlobalDeclare.RRMaxValue == 0)
                         {
                             GlobalDeclare.RRFirstValue = i;
                         }
