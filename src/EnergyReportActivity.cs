@@ -449,6 +449,8 @@ namespace DalriNo
         {
             base.OnDestroy();
             Destroyed = true;
+            MainTimer.Dispose();
+            WaitTimer.Dispose();
 
             Dispose();
             System.GC.Collect();

@@ -337,6 +337,7 @@ namespace DalriNo
         {
             base.OnDestroy();
             Destroyed = true;
+            MainTimer.Dispose();
             this.Dispose();
             GC.Collect(); 
         }

@@ -230,6 +230,8 @@ namespace DalriNo
         {
             base.OnDestroy();
             Destroyed = true;
+            MainTimer.Dispose();
+            WaitTimer.Dispose();
             this.Dispose();
             System.GC.Collect();
         }
