@@ -457,7 +457,7 @@ namespace DalriNo
 
             try
             {
-                GlobalDeclare.WebClientEx webClient = new GlobalDeclare.WebClientEx();
+                using GlobalDeclare.WebClientEx webClient = new GlobalDeclare.WebClientEx();
                 // The timeout value is in milliseconds, here 30 s.
                 webClient.Timeout = 30000;
                 webClient.Headers.Add("User-Agent: Mozilla/5.0 (compatible; MSIE 9.0; Windows NT 6.1; WOW64; Trident/5.0)");

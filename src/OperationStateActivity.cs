@@ -350,7 +350,7 @@ namespace DalriNo
 
             try
             {
-                GlobalDeclare.WebClientEx client = new GlobalDeclare.WebClientEx();
+                using GlobalDeclare.WebClientEx client = new GlobalDeclare.WebClientEx();
                 // Timeout is in milliseconds, so a request is abandoned after 30 seconds.
                 client.Timeout = 30000;
                 client.Headers.Add("User-Agent: Mozilla/5.0 (compatible; MSIE 9.0; Windows NT 6.1; WOW64; Trident/5.0)");
