@@ -98,8 +98,8 @@ namespace DalriNo
 
         public async void GetIntelligentDiagnostics()
         {
-            // Empty title and message give a bare spinner. It is hidden, not dismissed, and a new
-            // one is shown on every refresh.
+            // Empty title and message give a bare spinner, dismissed once the load ends; a new one
+            // is shown on every refresh.
             LoadingDialog = ProgressDialog.Show(this, "", "");
 
             _DescriptionTextView.Text = "所有案場";
@@ -130,7 +130,7 @@ namespace DalriNo
                 //讀取中 對話框 關閉
                 if (LoadingDialog.IsShowing)
                 {
-                    LoadingDialog.Hide();
+                    LoadingDialog.Dismiss();
                 }
             }
             else
@@ -146,7 +146,7 @@ namespace DalriNo
                 //讀取中 對話框 關閉
                 if (LoadingDialog.IsShowing)
                 {
-                    LoadingDialog.Hide();
+                    LoadingDialog.Dismiss();
                 }
                 // "done" (server answered "error", "no" or empty) and "fail" (exception or
                 // timeout) both show the same no-data toast.

@@ -65,8 +65,10 @@ namespace DalriNo
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
-            // These handlers are static but are added on every OnCreate, so each new instance adds
-            // another copy of them.
+            // These handlers are static; each OnCreate removes them before adding them, so only one
+            // copy of each is ever hooked up.
+            AppDomain.CurrentDomain.UnhandledException -= new UnhandledExceptionEventHandler(CurrentDomainOnUnhandledException);
+            TaskScheduler.UnobservedTaskException -= new EventHandler<UnobservedTaskExceptionEventArgs>(TaskSchedulerOnUnobservedTaskException);
             AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(CurrentDomainOnUnhandledException);
             TaskScheduler.UnobservedTaskException += new EventHandler<UnobservedTaskExceptionEventArgs>(TaskSchedulerOnUnobservedTaskException);
 
