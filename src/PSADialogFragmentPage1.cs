@@ -21,13 +21,13 @@ namespace DalriNo
 			View view = inflater.Inflate(2131099678, container, false);
 			PowerStationAreaItemAdapter areaAdapter;
 			Button nextButton;
-			// The autocomplete view is set up only when names exist. If none exist it stays null,
-			// and tapping Go then fails.
+			// The suggestions are set up only when names exist; the box itself is always found,
+			// so Go reads what was typed either way.
+			autocompleteTextView = view.FindViewById<AutoCompleteTextView>(2131034426);
 			if (GlobalDeclare.PSAutoCompleteStringArray.Length != 0)
 			{
 				string[] autoCompleteStrings = GlobalDeclare.PSAutoCompleteStringArray;
 				AutoCompleteCustomAdapter autoCompleteAdapter = new AutoCompleteCustomAdapter(Activity, Android.Resource.Layout.SimpleDropDownItem1Line, autoCompleteStrings);
-				autocompleteTextView = view.FindViewById<AutoCompleteTextView>(2131034426);
 				// Suggestions appear after one typed character.
 				autocompleteTextView.Threshold = 1;
 				autocompleteTextView.Adapter = autoCompleteAdapter;

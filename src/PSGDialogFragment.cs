@@ -66,14 +66,13 @@ namespace DalriNo
             PowerStationGroupItemAdapter itemadapter = new PowerStationGroupItemAdapter(this, Activity, GlobalDeclare.PowerStationGroupItemList);
             _ItemView.Adapter = itemadapter;
 
-            // The search box gets an adapter and a field reference only when the name array has
-            // entries; otherwise autocompleteTextView stays null and the Go handler reads it
-            // without a check.
+            // The search box gets an adapter only when the name array has entries; the field
+            // reference is always set, so the Go handler can read the typed name.
+            autocompleteTextView = view.FindViewById<AutoCompleteTextView>(Resource.Id.PSGDialogFragmentLayout_AutoCompleteInput);
             if (GlobalDeclare.PSAutoCompleteStringArray.Length > 0)
             {
                 string[] autoStrings = GlobalDeclare.PSAutoCompleteStringArray;
                 AutoCompleteCustomAdapter adapter = new AutoCompleteCustomAdapter(Activity, Android.Resource.Layout.SimpleDropDownItem1Line, autoStrings);
-                autocompleteTextView = view.FindViewById<AutoCompleteTextView>(Resource.Id.PSGDialogFragmentLayout_AutoCompleteInput);
                 autocompleteTextView.Threshold = 1;
                 autocompleteTextView.Adapter = adapter;
                 autocompleteTextView.ItemClick += AutocompleteTextView_ItemClick;

@@ -46,11 +46,11 @@ namespace DalriNo
             // Cleared on every open so that a name from an earlier search cannot trigger the event
             // after a plain close.
             GlobalDeclare.PowerStationSearchName = "";
+            autocompleteTextView = view.FindViewById<AutoCompleteTextView>(Resource.Id.PSLSTDialogFragmentLayout_AutoCompleteInput);
             if (GlobalDeclare.PSAutoCompleteStringArray.Length > 0)
             {
                 string[] autoStrings = GlobalDeclare.PSAutoCompleteStringArray;
                 AutoCompleteCustomAdapter adapter = new AutoCompleteCustomAdapter(Activity, Android.Resource.Layout.SimpleDropDownItem1Line, autoStrings);
-                autocompleteTextView = view.FindViewById<AutoCompleteTextView>(Resource.Id.PSLSTDialogFragmentLayout_AutoCompleteInput);
                 autocompleteTextView.Threshold = 1;
                 autocompleteTextView.Adapter = adapter;
             }

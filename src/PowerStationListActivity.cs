@@ -206,13 +206,13 @@ namespace DalriNo
         }
         /// <summary>
         /// Scrolls to the first site in SortList whose name matches
-        /// GlobalDeclare.PowerStationSearchName exactly; a toast is shown when none matches or the
-        /// name is empty.
+        /// GlobalDeclare.PowerStationSearchName exactly; a toast is shown when none matches, the
+        /// name is empty or the list has not been built yet.
         /// </summary>
         void PSLSTDF_SelectdValueChanged(System.Object sender, EventArgs e)
         {
             int pos = -1;
-            if(!string.IsNullOrEmpty(GlobalDeclare.PowerStationSearchName))
+            if(SortList != null && !string.IsNullOrEmpty(GlobalDeclare.PowerStationSearchName))
             {
                 for(int i=0;i< SortList.Count;i++)
                 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Xml.Linq;
 using Android.App;
 using Android.Views;
@@ -88,6 +89,47 @@ namespace DalriNo.Tests
             AppHost.Type(Search + "AutoCompleteInput", "林口");
             AppHost.Tap(Search + "GoButton");
             Assert.Equal(new[] { "無資料" }, Device.Toasts);
+        }
+
+        [Fact]
+        public void SearchBoxesWithoutSuggestionNamesStillGoToTheTypedStation()
+        {
+            OpenList();
+            GlobalDeclare.PSAutoCompleteStringArray = new string[0];
+            AppHost.Tap(Screen + "GoButton");
+            AppHost.Type(Search + "AutoCompleteInput", "林口校舍案場");
+            AppHost.Tap(Search + "GoButton");
+            Assert.Equal(Names().IndexOf("林口校舍案場"), AppHost.Find<ListView>(Screen + "ItemListView").SelectedPosition);
+
+            AppHost.Tap(Screen + "MainButton1");
+            AppHost.Tap("MainMenuLayout_Button8");
+            AppHost.Tap("PowerStationEventLogLayout_MainButton2");
+            AppHost.Type("PSGDialogFragmentLayout_AutoCompleteInput", "林口校舍案場");
+            AppHost.Tap("PSGDialogFragmentLayout_GoButton");
+            Assert.Equal("林口校舍案場", Text("PowerStationEventLogLayout_DescriptionTextView"));
+
+            AppHost.Tap("PowerStationEventLogLayout_MainButton3");
+            AppHost.Type("PSADialogFragmentPage1Layout_AutoCompleteInput", "西屯廠房案場");
+            AppHost.Tap("PSADialogFragmentPage1Layout_GoButton");
+            Assert.Equal("西屯廠房案場", Text("PowerStationEventLogLayout_DescriptionTextView"));
+        }
+
+        /// <summary>The list's sorted sites as at the app's first start; the search is made before the refresh answers.</summary>
+        [Fact]
+        public void SearchWhileTheFirstRefreshRunsFindsNoStationYet()
+        {
+            AppHost.LogIn();
+            GlobalDeclare.PSLTime = DateTime.Now.AddMinutes(-6);
+            typeof(PowerStationListActivity).GetField("SortList", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            AppHost.Find<View>("MainMenuLayout_Button1").Tap();
+            Device.Pump(() => Device.Top is PowerStationListActivity);
+            AppHost.Find<View>(Screen + "GoButton").Tap();
+            Device.Pump(() => Device.Dialogs.Count > 0);
+            AppHost.Find<TextView>(Search + "AutoCompleteInput").Text = "林口校舍案場";
+            AppHost.Find<View>(Search + "GoButton").Tap();
+
+            Assert.Equal(new[] { "無資料" }, Device.Toasts);
+            Assert.True(AppHost.WaitFor(() => AppHost.Find<ListView>(Screen + "ItemListView").RowViews().Count == Data.Stations.Count));
         }
 
         [Fact]
