@@ -83,9 +83,10 @@ namespace DalriNo
 					if (!string.IsNullOrEmpty(_GNEditText.Text))
 					{
 						_GNEditText.SetBackgroundColor(Android.Graphics.Color.ParseColor("#ffffff"));
-						// AddGroup changes the list itself, but the list is not rebound here, so
-						// the new row appears only after a later LoadListViewData.
+						// AddGroup changes the list itself, so the list is rebound to show the new
+						// row.
 						AddGroup(_GNEditText.Text);
+						LoadListViewData();
 						AddDialog.Dismiss();
 					}
 					else

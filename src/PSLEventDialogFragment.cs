@@ -74,6 +74,11 @@ namespace DalriNo
             GlobalDeclare.DataLoggerEventStatus = "";
             string result = await GetEventData(eventURL);
             GlobalDeclare.DataLoggerEventStatus = result;
+            // A dialog closed while the request ran has no activity left to show the reply in.
+            if (Activity == null)
+            {
+                return;
+            }
 
             // On success the grid replaces whatever the frame held before, so a reload leaves no
             // stale content.
@@ -117,7 +122,7 @@ namespace DalriNo
             string result = "run";
             try
             {
-                GlobalDeclare.WebClientEx webClient = new GlobalDeclare.WebClientEx();
+                using GlobalDeclare.WebClientEx webClient = new GlobalDeclare.WebClientEx();
                 // Timeout is in milliseconds, 30 s here.
                 webClient.Timeout = 30 * 1000;
                 webClient.Headers.Add("User-Agent: Mozilla/5.0 (compatible; MSIE 9.0; Windows NT 6.1; WOW64; Trident/5.0)");

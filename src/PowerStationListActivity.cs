@@ -43,6 +43,7 @@ namespace DalriNo
         private static List<PowerStationListItemObj> FilterList;
         private static List<PowerStationListItemObj> SortList;
         ProgressDialog LoadingDialog;
+        bool Destroyed;
         protected override void OnCreate(Bundle savedInstanceState)
         {
             if ((int)Android.OS.Build.VERSION.SdkInt >= 21)
@@ -134,6 +135,7 @@ namespace DalriNo
         protected override void OnDestroy()
         {
             base.OnDestroy();
+            Destroyed = true;
 
             // Runs after base.OnDestroy, so nothing here may touch the views once it has been
             // called.
@@ -263,10 +265,15 @@ namespace DalriNo
         }
         /// <summary>
         /// Rebuilds the title, FilterList, SortList and the adapter from global state, with the
-        /// loading spinner shown while this runs.
+        /// loading spinner shown while this runs; a refresh that ends after the screen is closing
+        /// or gone leaves it alone.
         /// </summary>
         private void LoadListData()
         { 
+            if (Destroyed || IsFinishing)
+            {
+                return;
+            }
             CreateDialog();
             //篩選
             _DescriptionTextView.Text = "所有案場";
@@ -488,7 +495,7 @@ namespace DalriNo
             string tsStatus = "run";
             try
             {
-                GlobalDeclare.WebClientEx client = new GlobalDeclare.WebClientEx();
+                using GlobalDeclare.WebClientEx client = new GlobalDeclare.WebClientEx();
 
                 // Timeout is in milliseconds: 30000 gives 30 seconds.
                 client.Timeout = 30000;
@@ -539,7 +546,7 @@ namespace DalriNo
         {
             if (LoadingDialog != null)
             {
-                LoadingDialog.Hide();
+                LoadingDialog.Dismiss();
             }
         }
 
