@@ -40,6 +40,7 @@ namespace DalriNo
         LinearLayout _RootLinearLayout, _BottomBar;
         private ProgressDialog LoadingDialog;
         System.Timers.Timer MainTimer;
+        int EventLogRequest;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -195,6 +196,7 @@ namespace DalriNo
         protected override void OnDestroy()
         {
             base.OnDestroy();
+            MainTimer.Dispose();
             Dispose();
             GC.Collect();
         }
@@ -402,8 +404,13 @@ namespace DalriNo
             GlobalDeclare.PowerStationEventLogStatus = "";
             // The await returns on the UI thread, so the view changes below can run here. Every
             // date pick, filter change, plant change or alert change starts another call, and
-            // whichever finishes last decides what is shown.
+            // only the reply to the latest call is shown.
+            int request = ++EventLogRequest;
             string ReturnResult = await GetPowerStationEventLogData(DataUrl);
+            if (request != EventLogRequest)
+            {
+                return;
+            }
             GlobalDeclare.PowerStationEventLogStatus = ReturnResult;
             // These branches are exclusive. On "success" a new grid replaces the content; on
             // "done" a centred placeholder and a toast replace it; on "fail" only an alert is

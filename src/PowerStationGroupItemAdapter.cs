@@ -134,6 +134,7 @@ namespace DalriNo
             }
             else
             {
+                holder.FunctinImageView.SetImageResource(Resource.Drawable.ArrowRIcon);
                 holder.FunctinImageView.Visibility = ViewStates.Visible;
                 holder.SubItemArea.Visibility = ViewStates.Gone;
 
