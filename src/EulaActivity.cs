@@ -68,15 +68,24 @@ namespace DalriNo
             }
         }
 
-        private void AcceptEula()
+        private async void AcceptEula()
         {
             string ip = "0.0.0.0";
 
             WebClient client = new WebClient();
             client.Headers.Add("User-Agent: Mozilla/5.0 (compatible; MSIE 9.0; Windows NT 6.1; WOW64; Trident/5.0)");
-            // This call runs on the UI thread and blocks it until the server replies; a network
-            // failure throws out of the click handler.
-            string sR = client.DownloadString(GlobalDeclare.RootUrl + "EulaData.ashx?uid=" + GlobalDeclare.UserID + "&ip=" + ip);
+            // The download is awaited, so the UI thread is not blocked; a network failure leaves
+            // the reply empty and the user stays here.
+            string sR = "";
+            try
+            {
+                sR = await client.DownloadStringTaskAsync(GlobalDeclare.RootUrl + "EulaData.ashx?uid=" + GlobalDeclare.UserID + "&ip=" + ip);
+            }
+            catch (WebException e)
+            {
+                System.Console.WriteLine("AcceptEula error : " + e.Message);
+            }
+            client.Dispose();
             System.Console.WriteLine("AcceptEula : " + sR);
             // Any non-empty reply other than "error" or "no" counts as accepted; on those replies
             // nothing happens and the user stays here.

@@ -70,6 +70,27 @@ namespace DalriNo.Tests
         }
 
         [Fact]
+        public void EulaAcceptedWhileTheServiceIsDownStaysOnTheEula()
+        {
+            SubmitOnANewPhone("viewer", "view789");
+            AppHost.Tap("EulaLayout_AcceptCheckBox");
+            string root = GlobalDeclare.RootUrl;
+            GlobalDeclare.RootUrl = "http://solar.example/Down/";
+            try
+            {
+                AppHost.Tap("EulaLayout_CloseButton");
+            }
+            finally
+            {
+                GlobalDeclare.RootUrl = root;
+            }
+
+            Assert.IsType<EulaActivity>(Device.Top);
+            AppHost.Tap("EulaLayout_CloseButton");
+            Assert.True(AppHost.WaitFor(() => Device.Top is MainMenuActivity));
+        }
+
+        [Fact]
         public void LaterStartGoesStraightToTheSplashAndMenu()
         {
             string storage = AppHost.NewDevice();
