@@ -90,6 +90,7 @@ namespace DalriNo
 
         protected override void OnDestroy()
         {
+            MainTimer.Stop();
             base.OnDestroy();
             Dispose();
             GC.Collect();

@@ -110,6 +110,22 @@ namespace DalriNo.Tests
         }
 
         [Fact]
+        public void LeavingTheSplashOpensNoMenuLater()
+        {
+            string storage = AppHost.NewDevice();
+            AppHost.LogIn("viewer", "view789", storage);
+            AppHost.NewDevice(storage);
+            AppHost.Start();
+            AppHost.Type("LoginLayout_LoginPassEditText", "view789");
+            AppHost.Find<ImageButton>("LoginLayout_SubmitButton").Tap();
+            Assert.True(AppHost.WaitFor(() => Device.Top is LogoActivity));
+            Device.Back();
+            Device.Pump();
+
+            Assert.False(AppHost.WaitFor(() => Device.Top != null, 2500));
+        }
+
+        [Fact]
         public void WrongPasswordShowsLoginFailed()
         {
             SubmitOnANewPhone("tainan", "wrong");
