@@ -322,7 +322,15 @@ namespace DalriNo
             WebClient wc = new WebClient();
             wc.Headers.Add("User-Agent: Mozilla/5.0 (compatible; MSIE 9.0; Windows NT 6.1; WOW64; Trident/5.0)");
             String UriText = GlobalDeclare.RootUrl + "VersionData.ashx?type=android";
-            String result = wc.DownloadString(UriText);
+            String result = "";
+            try
+            {
+                result = wc.DownloadString(UriText);
+            }
+            catch (WebException e)
+            {
+                Console.WriteLine(DateTime.Now + " LoginA GetVersion error=" + e.Message);
+            }
 
             return result;
         }
