@@ -397,7 +397,7 @@ namespace DalriNo
                 wc.Timeout = 20000;
                 wc.Headers.Add("User-Agent: Mozilla/5.0 (compatible; MSIE 9.0; Windows NT 6.1; WOW64; Trident/5.0)");
                 String UriText = DataUrl;
-                String txt = wc.DownloadString(UriText);
+                String txt = await wc.DownloadStringTaskAsync(UriText);
 
                 Console.WriteLine(DateTime.Now + " LoginA GetUserData result=" + txt);
                 if (!txt.Equals("error") & !txt.Equals("no") & !String.IsNullOrEmpty(txt))
@@ -443,7 +443,7 @@ namespace DalriNo
 
             if (LoadingDialog.IsShowing)
             {
-                LoadingDialog.Hide();
+                LoadingDialog.Dismiss();
             }
 
             _SubmitButton.SetImageResource(Resource.Drawable.LoginButton);

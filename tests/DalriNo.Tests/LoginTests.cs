@@ -135,6 +135,21 @@ namespace DalriNo.Tests
         }
 
         [Fact]
+        public void LoginShowsItsProgressWhileTheServiceAnswers()
+        {
+            AppHost.NewDevice();
+            AppHost.Start();
+            AppHost.Type("LoginLayout_LoginUserEditText", "tainan");
+            AppHost.Type("LoginLayout_LoginPassEditText", "wrong");
+            AppHost.Find<ImageButton>("LoginLayout_SubmitButton").Tap();
+
+            Assert.Contains(Device.Dialogs, d => d is ProgressDialog);
+            Device.Pump();
+            Assert.DoesNotContain(Device.Dialogs, d => d is ProgressDialog);
+            Assert.NotNull(AppHost.Dialog("登入失敗"));
+        }
+
+        [Fact]
         public void RememberSwitchesKeepTheAccountAndPassword()
         {
             string storage = AppHost.NewDevice();
