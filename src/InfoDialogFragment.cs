@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Threading;
 using Android.App;
 using Android.OS;
@@ -16,10 +17,10 @@ namespace DalriNo
     {
         private Button _CloseButton;
         /// <summary>
-        /// ParaString is static, so it is shared by all instances, and the last NewInstance call
-        /// decides what every open or recreated dialog shows.
+        /// ParaString is kept in the fragment's Arguments, so each dialog, also a recreated one,
+        /// shows the type it was created with.
         /// </summary>
-        static string ParaString;
+        string ParaString;
         private string TitleString;
         private string InfoString;
 
@@ -29,8 +30,8 @@ namespace DalriNo
         public static InfoDialogFragment NewInstance(Bundle bundle , string Parameter)
         {
             var fragment = new InfoDialogFragment();
-            fragment.Arguments = bundle;
-            ParaString = Parameter;
+            fragment.Arguments = bundle ?? new Bundle();
+            fragment.Arguments.PutString("ParaString", Parameter);
             return fragment;
         }
 
@@ -56,6 +57,7 @@ namespace DalriNo
             int MH = Resources.DisplayMetrics.HeightPixels;
             view.LayoutParameters = new LinearLayout.LayoutParams(MW, MH);
 
+            ParaString = Arguments.GetString("ParaString");
             // A code outside the five cases leaves TitleString as it was, which is null on a new
             // instance.
             switch (ParaString)
@@ -99,11 +101,19 @@ namespace DalriNo
             var wc = new GlobalDeclare.WebClientEx();
             wc.Timeout = 30000;
             wc.Headers.Add("User-Agent: Mozilla/5.0 (compatible; MSIE 9.0; Windows NT 6.1; WOW64; Trident/5.0)");
-            // A failed or timed-out download makes the await throw inside this async void method,
-            // so the empty-text branch below is only reached when the server answers with an empty
-            // body.
+            // A failed or timed-out download empties InfoString, so the empty-text branch below
+            // shows.
             var TaskData = wc.DownloadStringTaskAsync(url);
-            InfoString = await TaskData;
+            try
+            {
+                InfoString = await TaskData;
+            }
+            catch (WebException e)
+            {
+                Console.WriteLine("IDF GetInfoData error=" + e.Message);
+                InfoString = "";
+            }
+            wc.Dispose();
             Console.WriteLine(string.Format("{0} GD GetPowerStationListDataAsync InfoString={1}", DateTime.Now, InfoString));
 
             // The "please wait" view is kept visible when there is no text, so the user sees
