@@ -10,20 +10,20 @@ namespace DalriNo
 {
     /// <summary>
     /// Web version of InfoDialogFragment: it loads the page for the ParaString code into a WebView,
-    /// and ParaString is the same shared static value.
+    /// and ParaString is kept in the fragment's Arguments the same way.
     /// </summary>
     public class InfoWebDialogFragment : DialogFragment
     {
         private ImageButton _CloseButton;
-        static string ParaString;
+        string ParaString;
         private WebView _WebView;
         private string WebUrl;
 
         public static InfoWebDialogFragment NewInstance(Bundle bundle, string Parameter)
         {
             var fragment = new InfoWebDialogFragment();
-            fragment.Arguments = bundle;
-            ParaString = Parameter;
+            fragment.Arguments = bundle ?? new Bundle();
+            fragment.Arguments.PutString("ParaString", Parameter);
             return fragment;
         }
 
@@ -46,6 +46,7 @@ namespace DalriNo
             int MH = Resources.DisplayMetrics.HeightPixels;
             view.LayoutParameters = new LinearLayout.LayoutParams(MW, MH);
 
+            ParaString = Arguments.GetString("ParaString");
             // An unknown code leaves WebUrl null, so LoadUrl gets null.
             switch (ParaString)
             {

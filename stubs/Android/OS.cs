@@ -31,6 +31,17 @@ namespace Android.OS
 
     public class Bundle : Java.Lang.Object
     {
+        private readonly System.Collections.Generic.Dictionary<string, string> strings = new System.Collections.Generic.Dictionary<string, string>();
+
+        public void PutString(string key, string value)
+        {
+            strings[key] = value;
+        }
+
+        public string GetString(string key)
+        {
+            return strings.TryGetValue(key, out string value) ? value : null;
+        }
     }
 
     public class Message : Java.Lang.Object
