@@ -72,7 +72,7 @@ namespace DalriNo
             if (GlobalDeclare.PowerStationListStatus.Equals("success") & GlobalDeclare.PowerStationPermissionStatus.Equals("success"))
             {
                 MainTimer.Stop();
-                NextPage();
+                RunOnUiThread(NextPage);
             }
         }
 

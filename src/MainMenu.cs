@@ -244,13 +244,17 @@ namespace DalriNo
 		{
 			if (GlobalDeclare.PowerStationPermissionStatus.Equals("success"))
             {
-				_Button3.Enabled = true;
-				_Button4.Enabled = true;
-				_Button5.Enabled = true;
-				_Button6.Enabled = true;
-				_Button7.Enabled = true;
-				_Button8.Enabled = true;
-				_Button10.Enabled = true;
+				// Views are changed only on the UI thread.
+				RunOnUiThread(() =>
+				{
+					_Button3.Enabled = true;
+					_Button4.Enabled = true;
+					_Button5.Enabled = true;
+					_Button6.Enabled = true;
+					_Button7.Enabled = true;
+					_Button8.Enabled = true;
+					_Button10.Enabled = true;
+				});
 			}
 			else if (!GlobalDeclare.PowerStationPermissionStatus.Equals("success"))
             {
@@ -259,8 +263,11 @@ namespace DalriNo
 			// Non-short-circuit & means both statuses must be non-null.
 			if (GlobalDeclare.PowerStationPermissionStatus.Equals("success") & GlobalDeclare.PowerStationListStatus.Equals("success"))
             {
-				_Button1.Enabled = true;
-				_Button2.Enabled = true;
+				RunOnUiThread(() =>
+				{
+					_Button1.Enabled = true;
+					_Button2.Enabled = true;
+				});
 				MainTimer.Stop();
 			}
 		}
