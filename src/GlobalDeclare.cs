@@ -1186,6 +1186,8 @@ namespace DalriNo
             // 24, and slot 0 stays unused. District IDs go up to 371, which fits 372 slots.
             CityStatisticsArray = new int[24];
             DistrictStatisticsArray = new int[372];
+            // Group members are emptied too, so they are rebuilt from this list alone.
+            PowerStationGroupItemList?.ForEach(g => g.PowerStationGroupMember?.Clear());
 
             if (UserOwnPowerStationList != null && UserOwnPowerStationList.Count > 0) 
             {
@@ -1214,7 +1216,7 @@ namespace DalriNo
                             {
                                 // Membership is matched on the numeric PowerStationID held in
                                 // PowerStationGroupMemberID. Each matching station object is added
-                                // to whatever member list the group already has.
+                                // to the group's member list, emptied above.
                                 if (PowerStationGroupItemList[j].PowerStationGroupMemberID.Contains(tmpPS.PowerStationID))
                                 {
                                     if (PowerStationGroupItemList[j].PowerStationGroupMember == null)
@@ -1456,10 +1458,11 @@ namespace DalriNo
                 XmlDocument xmlDoc = new XmlDocument();
                 try
                 {
-                    fStream = new FileStream(FileName, FileMode.Open, FileAccess.Read);
-                    XElement xelm = XElement.Load(fStream);
-                    rValue = xelm.Element(ItemName).Value;
-                    fStream.Dispose();
+                    using (fStream = new FileStream(FileName, FileMode.Open, FileAccess.Read))
+                    {
+                        XElement xelm = XElement.Load(fStream);
+                        rValue = xelm.Element(ItemName).Value;
+                    }
                 }
                 catch (Exception)
                 {
