@@ -5,14 +5,15 @@ using Android.Content;
 using Android.OS;
 using Android.Widget;
 using Android.Views;
+using Newtonsoft.Json;
 
 
 namespace DalriNo
 {
     /// <summary>
-    /// Downloads the home menu JSON off the UI thread behind a blocking spinner. If the result is
-    /// empty, it fills GlobalDeclare.MenuItemList with a built-in list of 11 items and binds it to
-    /// the grid.
+    /// Downloads the home menu JSON off the UI thread behind a blocking spinner and binds its items
+    /// to the grid. If the result is empty, it fills GlobalDeclare.MenuItemList with a built-in list
+    /// of 11 items instead.
     /// </summary>
     public class MenuJsonDownloadTask : AsyncTask<string, Java.Lang.Void, string>  
     {
@@ -152,6 +153,12 @@ namespace DalriNo
                 MItem10.MenuItemImage = "";
                 GlobalDeclare.MenuItemList.Add(MItem10);
 
+                GlobalDeclare.MenuAdapter = new MenuItemAdapter(_Activity, GlobalDeclare.MenuItemList);
+                _GridView.Adapter = GlobalDeclare.MenuAdapter;
+            }
+            else if (!result.Equals("error") & !result.Equals("no"))
+            {
+                GlobalDeclare.MenuItemList = JsonConvert.DeserializeObject<List<MenuItemObj>>(result);
                 GlobalDeclare.MenuAdapter = new MenuItemAdapter(_Activity, GlobalDeclare.MenuItemList);
                 _GridView.Adapter = GlobalDeclare.MenuAdapter;
             }
