@@ -322,7 +322,15 @@ namespace DalriNo
             WebClient wc = new WebClient();
             wc.Headers.Add("User-Agent: Mozilla/5.0 (compatible; MSIE 9.0; Windows NT 6.1; WOW64; Trident/5.0)");
             String UriText = GlobalDeclare.RootUrl + "VersionData.ashx?type=android";
-            String result = wc.DownloadString(UriText);
+            String result = "";
+            try
+            {
+                result = wc.DownloadString(UriText);
+            }
+            catch (WebException e)
+            {
+                Console.WriteLine(DateTime.Now + " LoginA GetVersion error=" + e.Message);
+            }
 
             return result;
         }
@@ -389,7 +397,7 @@ namespace DalriNo
                 wc.Timeout = 20000;
                 wc.Headers.Add("User-Agent: Mozilla/5.0 (compatible; MSIE 9.0; Windows NT 6.1; WOW64; Trident/5.0)");
                 String UriText = DataUrl;
-                String txt = wc.DownloadString(UriText);
+                String txt = await wc.DownloadStringTaskAsync(UriText);
 
                 Console.WriteLine(DateTime.Now + " LoginA GetUserData result=" + txt);
                 if (!txt.Equals("error") & !txt.Equals("no") & !String.IsNullOrEmpty(txt))
@@ -435,7 +443,7 @@ namespace DalriNo
 
             if (LoadingDialog.IsShowing)
             {
-                LoadingDialog.Hide();
+                LoadingDialog.Dismiss();
             }
 
             _SubmitButton.SetImageResource(Resource.Drawable.LoginButton);

@@ -72,7 +72,7 @@ namespace DalriNo
             if (GlobalDeclare.PowerStationListStatus.Equals("success") & GlobalDeclare.PowerStationPermissionStatus.Equals("success"))
             {
                 MainTimer.Stop();
-                NextPage();
+                RunOnUiThread(NextPage);
             }
         }
 
@@ -90,6 +90,7 @@ namespace DalriNo
 
         protected override void OnDestroy()
         {
+            MainTimer.Stop();
             base.OnDestroy();
             Dispose();
             GC.Collect();

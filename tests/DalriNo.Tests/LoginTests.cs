@@ -70,6 +70,27 @@ namespace DalriNo.Tests
         }
 
         [Fact]
+        public void EulaAcceptedWhileTheServiceIsDownStaysOnTheEula()
+        {
+            SubmitOnANewPhone("viewer", "view789");
+            AppHost.Tap("EulaLayout_AcceptCheckBox");
+            string root = GlobalDeclare.RootUrl;
+            GlobalDeclare.RootUrl = "http://solar.example/Down/";
+            try
+            {
+                AppHost.Tap("EulaLayout_CloseButton");
+            }
+            finally
+            {
+                GlobalDeclare.RootUrl = root;
+            }
+
+            Assert.IsType<EulaActivity>(Device.Top);
+            AppHost.Tap("EulaLayout_CloseButton");
+            Assert.True(AppHost.WaitFor(() => Device.Top is MainMenuActivity));
+        }
+
+        [Fact]
         public void LaterStartGoesStraightToTheSplashAndMenu()
         {
             string storage = AppHost.NewDevice();
@@ -89,12 +110,43 @@ namespace DalriNo.Tests
         }
 
         [Fact]
+        public void LeavingTheSplashOpensNoMenuLater()
+        {
+            string storage = AppHost.NewDevice();
+            AppHost.LogIn("viewer", "view789", storage);
+            AppHost.NewDevice(storage);
+            AppHost.Start();
+            AppHost.Type("LoginLayout_LoginPassEditText", "view789");
+            AppHost.Find<ImageButton>("LoginLayout_SubmitButton").Tap();
+            Assert.True(AppHost.WaitFor(() => Device.Top is LogoActivity));
+            Device.Back();
+            Device.Pump();
+
+            Assert.False(AppHost.WaitFor(() => Device.Top != null, 2500));
+        }
+
+        [Fact]
         public void WrongPasswordShowsLoginFailed()
         {
             SubmitOnANewPhone("tainan", "wrong");
 
             Assert.IsType<LoginActivity>(Device.Top);
             Assert.Equal("請檢查帳號與密碼", AppHost.Dialog("登入失敗").Message);
+        }
+
+        [Fact]
+        public void LoginShowsItsProgressWhileTheServiceAnswers()
+        {
+            AppHost.NewDevice();
+            AppHost.Start();
+            AppHost.Type("LoginLayout_LoginUserEditText", "tainan");
+            AppHost.Type("LoginLayout_LoginPassEditText", "wrong");
+            AppHost.Find<ImageButton>("LoginLayout_SubmitButton").Tap();
+
+            Assert.Contains(Device.Dialogs, d => d is ProgressDialog);
+            Device.Pump();
+            Assert.DoesNotContain(Device.Dialogs, d => d is ProgressDialog);
+            Assert.NotNull(AppHost.Dialog("登入失敗"));
         }
 
         [Fact]
