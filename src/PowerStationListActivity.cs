@@ -525,7 +525,7 @@ namespace DalriNo
             return tsStatus;
         }
         /// <summary>
-        /// Creates the spinner once and reuses it; it cannot be cancelled, so it must be hidden
+        /// Creates the spinner once and reuses it; it cannot be cancelled, so it must be closed
         /// through HideDialog.
         /// </summary>
         public void CreateDialog()

@@ -126,16 +126,7 @@ namespace DalriNo.Tests
         }
 
         [Fact]
-        public void WrongPasswordShowsLoginFailed()
-        {
-            SubmitOnANewPhone("tainan", "wrong");
-
-            Assert.IsType<LoginActivity>(Device.Top);
-            Assert.Equal("請檢查帳號與密碼", AppHost.Dialog("登入失敗").Message);
-        }
-
-        [Fact]
-        public void LoginShowsItsProgressWhileTheServiceAnswers()
+        public void WrongPasswordShowsItsProgressThenLoginFailed()
         {
             AppHost.NewDevice();
             AppHost.Start();
@@ -146,7 +137,8 @@ namespace DalriNo.Tests
             Assert.Contains(Device.Dialogs, d => d is ProgressDialog);
             Device.Pump();
             Assert.DoesNotContain(Device.Dialogs, d => d is ProgressDialog);
-            Assert.NotNull(AppHost.Dialog("登入失敗"));
+            Assert.IsType<LoginActivity>(Device.Top);
+            Assert.Equal("請檢查帳號與密碼", AppHost.Dialog("登入失敗").Message);
         }
 
         [Fact]
