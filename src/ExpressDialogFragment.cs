@@ -46,9 +46,8 @@ namespace DalriNo
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);
-            // Feature 1 removes the dialog title bar; it has to be requested before the content is
-            // shown.
-            Dialog.RequestWindowFeature(1);
+            // Removes the dialog title bar; it has to be requested before the content is shown.
+            Dialog.RequestWindowFeature((int)WindowFeatures.NoTitle);
 
             // The pending choice is cleared on each open, so a choice left over from an earlier
             // dialog is not applied on close.

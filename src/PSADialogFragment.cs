@@ -44,23 +44,23 @@ namespace DalriNo
 		{
 			base.OnCreateView(inflater, container, savedInstanceState);
 			Dialog.RequestWindowFeature((int)WindowFeatures.NoTitle);
-			View view = inflater.Inflate(2131099677, container, false);
-			_CloseButton = view.FindViewById<ImageButton>(2131034422);
+			View view = inflater.Inflate(Resource.Layout.PSADialogFragmentLayout, container, false);
+			_CloseButton = view.FindViewById<ImageButton>(Resource.Id.PSADialogFragmentLayout_CloseButton);
 			_CloseButton.Touch += (sender, e) =>
 			{
 				if (e.Event.Action == MotionEventActions.Down)
 				{
-					_CloseButton.SetImageResource(2130968589);
+					_CloseButton.SetImageResource(Resource.Drawable.CloseButton_p);
 					return;
 				}
 				if (e.Event.Action == MotionEventActions.Up)
 				{
-					_CloseButton.SetImageResource(2130968588);
+					_CloseButton.SetImageResource(Resource.Drawable.CloseButton);
 					Close();
 				}
 			};
 			Fragment page1 = new PSADialogFragmentPage1();
-			ChildFragmentManager.BeginTransaction().Replace(2131034423, page1).Commit();
+			ChildFragmentManager.BeginTransaction().Replace(Resource.Id.PSADialogFragmentLayout_FragmentArea, page1).Commit();
 			return view;
 		}
 
@@ -102,9 +102,9 @@ namespace DalriNo
 			FragmentTransaction transaction = ChildFragmentManager.BeginTransaction();
 			// The enter and exit animations are the reverse of ToPage2, so going back slides the
 			// other way.
-			transaction.SetCustomAnimations(2130771971, 2130771970, 2130771970, 2130771971);
+			transaction.SetCustomAnimations(Resource.Animation.exit_from_right, Resource.Animation.exit_from_left, Resource.Animation.exit_from_left, Resource.Animation.exit_from_right);
 			Fragment page1 = new PSADialogFragmentPage1();
-			transaction.Replace(2131034423, page1, "page1");
+			transaction.Replace(Resource.Id.PSADialogFragmentLayout_FragmentArea, page1, "page1");
 			transaction.Commit();
 			PageNum = "1";
 		}
@@ -112,9 +112,9 @@ namespace DalriNo
 		public void ToPage2()
 		{
 			FragmentTransaction transaction = ChildFragmentManager.BeginTransaction();
-			transaction.SetCustomAnimations(2130771968, 2130771969, 2130771971, 2130771970);
+			transaction.SetCustomAnimations(Resource.Animation.enter_from_left, Resource.Animation.enter_from_right, Resource.Animation.exit_from_right, Resource.Animation.exit_from_left);
 			Fragment page2 = new PSADialogFragmentPage2();
-			transaction.Replace(2131034423, page2, "page2");
+			transaction.Replace(Resource.Id.PSADialogFragmentLayout_FragmentArea, page2, "page2");
 			transaction.Commit();
 			PageNum = "2";
 		}

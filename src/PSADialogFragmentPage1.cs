@@ -18,12 +18,12 @@ namespace DalriNo
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
-			View view = inflater.Inflate(2131099678, container, false);
+			View view = inflater.Inflate(Resource.Layout.PSADialogFragmentPage1Layout, container, false);
 			PowerStationAreaItemAdapter areaAdapter;
 			Button nextButton;
 			// The suggestions are set up only when names exist; the box itself is always found,
 			// so Go reads what was typed either way.
-			autocompleteTextView = view.FindViewById<AutoCompleteTextView>(2131034426);
+			autocompleteTextView = view.FindViewById<AutoCompleteTextView>(Resource.Id.PSADialogFragmentPage1Layout_AutoCompleteInput);
 			if (GlobalDeclare.PSAutoCompleteStringArray.Length != 0)
 			{
 				string[] autoCompleteStrings = GlobalDeclare.PSAutoCompleteStringArray;
@@ -32,7 +32,7 @@ namespace DalriNo
 				autocompleteTextView.Threshold = 1;
 				autocompleteTextView.Adapter = autoCompleteAdapter;
 			}
-			_GoButton = view.FindViewById<ImageButton>(2131034428);
+			_GoButton = view.FindViewById<ImageButton>(Resource.Id.PSADialogFragmentPage1Layout_GoButton);
 			_GoButton.Click += (sender, e) =>
 			{
 				string stationName = autocompleteTextView.Text;
@@ -43,10 +43,10 @@ namespace DalriNo
 					dialog.Close();
 				}
 			};
-			_ItemView = view.FindViewById<ListView>(2131034429);
+			_ItemView = view.FindViewById<ListView>(Resource.Id.PSADialogFragmentPage1Layout_ItemListView);
 			areaAdapter = new PowerStationAreaItemAdapter(this, Activity, GlobalDeclare.CityItemList);
 			_ItemView.Adapter = areaAdapter;
-			nextButton = view.FindViewById<Button>(2131034427);
+			nextButton = view.FindViewById<Button>(Resource.Id.PSADialogFragmentPage1Layout_Button);
 			nextButton.Click += (sender, e) =>
 			{
 				PSADialogFragment dialog = (PSADialogFragment)Activity.FragmentManager.FindFragmentByTag("PSADialog");

@@ -18,9 +18,9 @@ namespace DalriNo
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
-			View view = inflater.Inflate(2131099679, container, false);
+			View view = inflater.Inflate(Resource.Layout.PSADialogFragmentPage2Layout, container, false);
 			ParentFragment = (PSADialogFragment)Activity.FragmentManager.FindFragmentByTag("PSADialog");
-			_ItemView = view.FindViewById<ListView>(2131034434);
+			_ItemView = view.FindViewById<ListView>(Resource.Id.PSADialogFragmentPage2Layout_ItemListView);
 			List<PowerStationItemObj> stationList = new List<PowerStationItemObj>();
 			PowerStationAreaItem2Adapter stationAdapter;
 			// With no city chosen the list stays empty. A chosen district takes priority over the
@@ -52,19 +52,19 @@ namespace DalriNo
 			// whole dialog.
 			stationAdapter = new PowerStationAreaItem2Adapter(ParentFragment, Activity, stationList);
 			_ItemView.Adapter = stationAdapter;
-			ImageButton PreviousButton = view.FindViewById<ImageButton>(2131034433);
+			ImageButton PreviousButton = view.FindViewById<ImageButton>(Resource.Id.PSADialogFragmentPage2Layout_Button);
 			// Swaps the button image on press and goes back to page 1 on release. Other touch
 			// actions are ignored.
 			PreviousButton.Touch += (sender, e) =>
 			{
 				if (e.Event.Action == MotionEventActions.Down)
 				{
-					PreviousButton.SetImageResource(2130968659);
+					PreviousButton.SetImageResource(Resource.Drawable.Previous_p);
 					return;
 				}
 				if (e.Event.Action == MotionEventActions.Up)
 				{
-					PreviousButton.SetImageResource(2130968658);
+					PreviousButton.SetImageResource(Resource.Drawable.Previous);
 					ParentFragment.ToPage1();
 				}
 			};

@@ -21,8 +21,8 @@ namespace DalriNo
 		{
 			RequestedOrientation = ScreenOrientation.Portrait;
 			base.OnCreate(savedInstanceState);
-			SetContentView(2131099680);
-			_CloseButton = FindViewById<Button>(2131034439);
+			SetContentView(Resource.Layout.PSAMenuLayout);
+			_CloseButton = FindViewById<Button>(Resource.Id.PSAMenuLayout_CloseButton);
 			// Fires SelectdValueChanged before Finish, so subscribers run while the activity is
 			// still alive.
 			_CloseButton.Click += (sender, e) =>

@@ -43,32 +43,32 @@ namespace DalriNo
 			Dialog.RequestWindowFeature((int)WindowFeatures.NoTitle);
 			// Keeps the type string as it was on open, so Close can tell whether anything changed.
 			SrcTypeString = GlobalDeclare.PSELQueryTypeString;
-			View view = inflater.Inflate(2131099681, container, false);
-			_Type1CheckBox = view.FindViewById<CheckBox>(2131034448);
+			View view = inflater.Inflate(Resource.Layout.PSELTypeDialogFragmentLayout, container, false);
+			_Type1CheckBox = view.FindViewById<CheckBox>(Resource.Id.PSELTypeDialogFragmentLayout_Type1CheckBox);
 			_Type1CheckBox.Checked = GlobalDeclare.PSELQueryType[0];
 			_Type1CheckBox.CheckedChange += (sender, e) =>
 			{
 				GlobalDeclare.PSELQueryType[0] = _Type1CheckBox.Checked;
 			};
-			_Type2CheckBox = view.FindViewById<CheckBox>(2131034451);
+			_Type2CheckBox = view.FindViewById<CheckBox>(Resource.Id.PSELTypeDialogFragmentLayout_Type2CheckBox);
 			_Type2CheckBox.Checked = GlobalDeclare.PSELQueryType[1];
 			_Type2CheckBox.CheckedChange += (sender, e) =>
 			{
 				GlobalDeclare.PSELQueryType[1] = _Type2CheckBox.Checked;
 			};
-			_Type3CheckBox = view.FindViewById<CheckBox>(2131034454);
+			_Type3CheckBox = view.FindViewById<CheckBox>(Resource.Id.PSELTypeDialogFragmentLayout_Type3CheckBox);
 			_Type3CheckBox.Checked = GlobalDeclare.PSELQueryType[2];
 			_Type3CheckBox.CheckedChange += (sender, e) =>
 			{
 				GlobalDeclare.PSELQueryType[2] = _Type3CheckBox.Checked;
 			};
-			_Type4CheckBox = view.FindViewById<CheckBox>(2131034457);
+			_Type4CheckBox = view.FindViewById<CheckBox>(Resource.Id.PSELTypeDialogFragmentLayout_Type4CheckBox);
 			_Type4CheckBox.Checked = GlobalDeclare.PSELQueryType[3];
 			_Type4CheckBox.CheckedChange += (sender, e) =>
 			{
 				GlobalDeclare.PSELQueryType[3] = _Type4CheckBox.Checked;
 			};
-			_CloseButton = view.FindViewById<ImageButton>(2131034442);
+			_CloseButton = view.FindViewById<ImageButton>(Resource.Id.PSELTypeDialogFragmentLayout_CloseButton);
 			_CloseButton.Touch += _CloseButton_Touch;
 			return view;
 		}
@@ -77,12 +77,12 @@ namespace DalriNo
 		{
 			if (e.Event.Action == MotionEventActions.Down)
 			{
-				_CloseButton.SetImageResource(2130968589);
+				_CloseButton.SetImageResource(Resource.Drawable.CloseButton_p);
 				return;
 			}
 			if (e.Event.Action == MotionEventActions.Up)
 			{
-				_CloseButton.SetImageResource(2130968588);
+				_CloseButton.SetImageResource(Resource.Drawable.CloseButton);
 				Close();
 			}
 		}

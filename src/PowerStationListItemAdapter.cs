@@ -27,8 +27,8 @@ namespace DalriNo
 		private string SelectedItemID;
 		public const string LoadingPlaceholderPath = "PSR.png";
 		public const string ErrorPlaceholderPath = "PSR.png";
-		private LinearLayout.LayoutParams OpenParams = new LinearLayout.LayoutParams(-1, 500);
-		private LinearLayout.LayoutParams CloseParams = new LinearLayout.LayoutParams(-1, 200);
+		private LinearLayout.LayoutParams OpenParams = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, 500);
+		private LinearLayout.LayoutParams CloseParams = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, 200);
 
 		/// <summary>
 		/// DataSource is kept as given, not copied. FromFlag must name the host activity type,
@@ -67,27 +67,27 @@ namespace DalriNo
 			View view = convertView;
 			if (view == null)
 			{
-				view = _activity.LayoutInflater.Inflate(2131099675, null);
+				view = _activity.LayoutInflater.Inflate(Resource.Layout.PowerStationListItemLayout, null);
 				holder = new VIViewHolder();
-				holder.RootArea = view.FindViewById<LinearLayout>(2131034588);
-				holder.ItemArea = view.FindViewById<LinearLayout>(2131034609);
-				holder.SubItemArea = view.FindViewById<LinearLayout>(2131034589);
-				holder.ItemImage = view.FindViewById<ImageViewAsync>(2131034565);
-				holder.ItemIDTextView = view.FindViewById<TextView>(2131034559);
-				holder.ItemNameTextView = view.FindViewById<TextView>(2131034574);
-				holder.ItemTitleTextView = view.FindViewById<TextView>(2131034596);
-				holder.ItemTitleValueTextView = view.FindViewById<TextView>(2131034598);
-				holder.ItemTitleUnitTextView = view.FindViewById<TextView>(2131034597);
-				holder.InverterTotalTextView = view.FindViewById<TextView>(2131034573);
-				holder.InverterLiveTextView = view.FindViewById<TextView>(2131034572);
-				holder.TodayOutputPowerTextView = view.FindViewById<TextView>(2131034599);
-				holder.TotalOutputPowerTextView = view.FindViewById<TextView>(2131034604);
-				holder.IlluminationTextView = view.FindViewById<TextView>(2131034560);
-				holder.AvgIlluminationTextView = view.FindViewById<TextView>(2131034551);
-				holder.PowerStationCapacityTextView = view.FindViewById<TextView>(2131034577);
-				holder.PowerStationCityTextView = view.FindViewById<TextView>(2131034582);
-				holder.TemperatureTextView = view.FindViewById<TextView>(2131034591);
-				holder.GLightImageView = view.FindViewById<ImageView>(2131034557);
+				holder.RootArea = view.FindViewById<LinearLayout>(Resource.Id.PowerStationListItemLayout_Root);
+				holder.ItemArea = view.FindViewById<LinearLayout>(Resource.Id.PowerStationListItemLayout_WorkArea);
+				holder.SubItemArea = view.FindViewById<LinearLayout>(Resource.Id.PowerStationListItemLayout_SubArea);
+				holder.ItemImage = view.FindViewById<ImageViewAsync>(Resource.Id.PowerStationListItemLayout_Image);
+				holder.ItemIDTextView = view.FindViewById<TextView>(Resource.Id.PowerStationListItemLayout_HideItemID);
+				holder.ItemNameTextView = view.FindViewById<TextView>(Resource.Id.PowerStationListItemLayout_ItemName);
+				holder.ItemTitleTextView = view.FindViewById<TextView>(Resource.Id.PowerStationListItemLayout_Title);
+				holder.ItemTitleValueTextView = view.FindViewById<TextView>(Resource.Id.PowerStationListItemLayout_TitleValue);
+				holder.ItemTitleUnitTextView = view.FindViewById<TextView>(Resource.Id.PowerStationListItemLayout_TitleUnit);
+				holder.InverterTotalTextView = view.FindViewById<TextView>(Resource.Id.PowerStationListItemLayout_InverterTotalTextView);
+				holder.InverterLiveTextView = view.FindViewById<TextView>(Resource.Id.PowerStationListItemLayout_InverterLiveTextView);
+				holder.TodayOutputPowerTextView = view.FindViewById<TextView>(Resource.Id.PowerStationListItemLayout_TodayOutputPower);
+				holder.TotalOutputPowerTextView = view.FindViewById<TextView>(Resource.Id.PowerStationListItemLayout_TotalOutputPower);
+				holder.IlluminationTextView = view.FindViewById<TextView>(Resource.Id.PowerStationListItemLayout_Illumination);
+				holder.AvgIlluminationTextView = view.FindViewById<TextView>(Resource.Id.PowerStationListItemLayout_AvgIllumination);
+				holder.PowerStationCapacityTextView = view.FindViewById<TextView>(Resource.Id.PowerStationListItemLayout_PowerStationCapacity);
+				holder.PowerStationCityTextView = view.FindViewById<TextView>(Resource.Id.PowerStationListItemLayout_PowerStationCity);
+				holder.TemperatureTextView = view.FindViewById<TextView>(Resource.Id.PowerStationListItemLayout_Temperature);
+				holder.GLightImageView = view.FindViewById<ImageView>(Resource.Id.PowerStationListItemLayout_GLImage);
 				// This handler is attached once, when the view is inflated. It reads the ID and
 				// name from the text views, so it follows whichever plant the recycled row shows
 				// now.
@@ -286,7 +286,7 @@ namespace DalriNo
 			}
 			else
 			{
-				holder.ItemArea.SetBackgroundResource(2130968627);
+				holder.ItemArea.SetBackgroundResource(Resource.Drawable.ListItemBack);
 				holder.SubItemArea.Visibility = ViewStates.Gone;
 			}
 			// GetTotalMemory(true) forces a full garbage collection on every row bind.

@@ -264,7 +264,7 @@ namespace DalriNo
 
             if (WindowManager.DefaultDisplay.Rotation == Android.Views.SurfaceOrientation.Rotation0 || WindowManager.DefaultDisplay.Rotation == Android.Views.SurfaceOrientation.Rotation180)
             {
-                RelativeLayout.LayoutParams layoutparams = new RelativeLayout.LayoutParams(-1, -1);
+                RelativeLayout.LayoutParams layoutparams = new RelativeLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
                 // In portrait, 100 dp is left below the chart for the bottom bar. In landscape the
                 // bar is removed and only 30 dp is kept.
                 layoutparams.BottomMargin = dp2px(100);
@@ -274,7 +274,7 @@ namespace DalriNo
             }
             else
             {
-                RelativeLayout.LayoutParams layoutparams = new RelativeLayout.LayoutParams(-1, -1);
+                RelativeLayout.LayoutParams layoutparams = new RelativeLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
                 layoutparams.BottomMargin = dp2px(30);
                 ContentFL.LayoutParameters = layoutparams;
                 _BottomBar.Visibility = ViewStates.Gone;
@@ -303,8 +303,8 @@ namespace DalriNo
         private void CustomRedrawed()
         {
             //開始置入
-            _RootLinearLayout.LayoutParameters.Height = -1;
-            _RootLinearLayout.LayoutParameters.Width = -1;
+            _RootLinearLayout.LayoutParameters.Height = ViewGroup.LayoutParams.MatchParent;
+            _RootLinearLayout.LayoutParameters.Width = ViewGroup.LayoutParams.MatchParent;
             _RootLinearLayout.RequestLayout();
 
             ContentFL.Visibility = ViewStates.Visible;

@@ -21,7 +21,7 @@ namespace DalriNo
         protected override Android.Views.View GetView(TooltipView p0)
         {
             LinearLayout viewParent = new LinearLayout(context);
-            LinearLayout.LayoutParams viewParentParams = new LinearLayout.LayoutParams(-1, -1);
+            LinearLayout.LayoutParams viewParentParams = new LinearLayout.LayoutParams(LinearLayout.LayoutParams.MatchParent, LinearLayout.LayoutParams.MatchParent);
             viewParent.Orientation = Orientation.Horizontal;
             viewParent.LayoutParameters = viewParentParams;
             viewParent.SetPadding(5, 5, 5, 5);
@@ -58,7 +58,7 @@ namespace DalriNo
             dataTextView.SetTextColor(Color.White);
 
             LinearLayout viewContent = new LinearLayout(context);
-            LinearLayout.LayoutParams viewContentParams = new LinearLayout.LayoutParams(-1, -1);
+            LinearLayout.LayoutParams viewContentParams = new LinearLayout.LayoutParams(LinearLayout.LayoutParams.MatchParent, LinearLayout.LayoutParams.MatchParent);
             viewContent.Orientation = Orientation.Vertical;
             viewContentParams.SetMargins(10, 10, 10, 10);
             viewContent.LayoutParameters = viewContentParams;
