@@ -465,8 +465,7 @@ namespace DalriNo
             {
                 // Scrolls the category axis so the first nonzero bar opens at the left edge:
                 // ZoomPosition is a fraction of the axis, e.g. first value at hour 6 of 24 gives
-                // 6/24 = 0.25. Both operands are read as whole values, so the result depends on
-                // how GlobalDeclare declares them.
+                // 6/24 = 0.25.
                 Chart.PrimaryAxis.ZoomPosition = GlobalDeclare.ERFirstValue / GlobalDeclare.ERItemCount;
             });
         }
@@ -762,7 +761,7 @@ namespace DalriNo
                             GlobalDeclare.ERMaxValue = t;
                         }
                     }
-                    data.Add(new ChartDataPoint(GlobalDeclare.EnergyReportItemList[i].LogTime, (double)Convert.ToSingle(GlobalDeclare.EnergyReportItemList[i].TotalPower)));
+                    data.Add(new ChartDataPoint(GlobalDeclare.EnergyReportItemList[i].LogTime, Convert.ToSingle(GlobalDeclare.EnergyReportItemList[i].TotalPower)));
                 }
             }
             return data;

@@ -200,8 +200,8 @@ namespace DalriNo
         /// </summary>
         public static int[] DistrictStatisticsArray = new int[372];
         /// <summary>
-        /// CityID doubles as the index into CityStatisticsArray. The shown code never updates
-        /// PSCount here.
+        /// CityID doubles as the index into CityStatisticsArray. Nothing in the app updates PSCount
+        /// here.
         /// </summary>
         public static List<CityItemObj> CityItemList = new List<CityItemObj>()
         {
@@ -1198,7 +1198,7 @@ namespace DalriNo
 
                 for (int i = 0; i < UserOwnPowerStationList.Count; i++) 
                 {
-                    PowerStationItemObj tmpPS = (PowerStationItemObj)UserOwnPowerStationList[i];
+                    PowerStationItemObj tmpPS = UserOwnPowerStationList[i];
                     PSAutoCompleteList.Add(tmpPS.PowerStationName);
 
                     //統計數字

@@ -48,8 +48,7 @@ namespace DalriNo
             {
                 CyvenoWebClient wc = new CyvenoWebClient();
                 wc.Headers.Add("User-Agent: Mozilla/5.0 (compatible; MSIE 9.0; Windows NT 6.1; WOW64; Trident/5.0)");
-                var downloadedString = wc.DownloadString(url);
-                return downloadedString;
+                return wc.DownloadString(url);
             }
             catch (Exception)
             {

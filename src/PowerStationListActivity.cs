@@ -502,8 +502,7 @@ namespace DalriNo
                 client.Headers.Add("User-Agent: Mozilla/5.0 (compatible; MSIE 9.0; Windows NT 6.1; WOW64; Trident/5.0)");
                 var task = client.DownloadStringTaskAsync(DataUrl);
                
-                var response = await task;
-                string json = response;
+                string json = await task;
                 Console.WriteLine(DateTime.Now + " PSLA GetPowerStationListDataAsync 案場列表=" + json);
                 if (!json.Equals("error") && !json.Equals("no") && !string.IsNullOrEmpty(json))
                 {

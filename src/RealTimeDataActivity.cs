@@ -422,8 +422,7 @@ namespace DalriNo
                 webClient.Headers.Add("User-Agent: Mozilla/5.0 (compatible; MSIE 9.0; Windows NT 6.1; WOW64; Trident/5.0)");
 
                 var resultContent = webClient.DownloadStringTaskAsync(DataUrl);
-                var result = await resultContent;
-                string Response = result;
+                string Response = await resultContent;
                 Console.WriteLine(string.Format("{0} RTDA GetRealTimeData 即時數據={1}", DateTime.Now, Response));
                 // A body of "error" or "no", or an empty body, counts as no data. Anything else is
                 // parsed as a JSON list, and a parse failure lands in the catch as "fail".
@@ -670,7 +669,7 @@ namespace DalriNo
         /// </summary>
         public int dp2px(int DpValue)
         {
-            int Result = (int)TypedValue.ApplyDimension(Android.Util.ComplexUnitType.Dip, (float)DpValue, this.Resources.DisplayMetrics);
+            int Result = (int)TypedValue.ApplyDimension(Android.Util.ComplexUnitType.Dip, DpValue, this.Resources.DisplayMetrics);
             return Result;
         }
 

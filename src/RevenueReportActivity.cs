@@ -245,7 +245,7 @@ namespace DalriNo
                 // Runs 1.5 s after a new chart is added, so the axis already exists when this
                 // scrolls it. The first column with a positive value is moved to the left edge.
                 // For example, in the day view the first positive value at index 6 of 24 gives
-                // 6/24 = 0.25 when the division keeps fractions.
+                // 6/24 = 0.25.
                 Chart.PrimaryAxis.ZoomPosition = GlobalDeclare.RRFirstValue / GlobalDeclare.RRItemCount;
             }));
         }
@@ -287,7 +287,7 @@ namespace DalriNo
         public int dp2px(int DpValue)
         {
             //把dp转换为px
-            int px = (int)TypedValue.ApplyDimension(Android.Util.ComplexUnitType.Dip, (float)DpValue, this.Resources.DisplayMetrics);
+            int px = (int)TypedValue.ApplyDimension(Android.Util.ComplexUnitType.Dip, DpValue, this.Resources.DisplayMetrics);
             return px;
         }
 

@@ -36,8 +36,8 @@ namespace DalriNo
 		{
 			// Sized to 90% of the screen in both directions. This runs in OnResume because the
 			// window layout must be set after the dialog window exists.
-			int dialogWidth = System.Convert.ToInt32((double)Resources.DisplayMetrics.WidthPixels * 0.9);	//上下為90%寬度
-			int dialogHeight = System.Convert.ToInt32((double)Resources.DisplayMetrics.HeightPixels * 0.9);	//上下為90%高度
+			int dialogWidth = System.Convert.ToInt32(Resources.DisplayMetrics.WidthPixels * 0.9);	//上下為90%寬度
+			int dialogHeight = System.Convert.ToInt32(Resources.DisplayMetrics.HeightPixels * 0.9);	//上下為90%高度
 			Dialog.Window.SetLayout(dialogWidth, dialogHeight);
 			base.OnResume();
 		}
@@ -181,8 +181,8 @@ namespace DalriNo
 
 		public override long GetItemId (int position)
 		{
-			// The row id comes from CityID, so the ids must convert to int.
-			return Convert.ToInt32(_ItemList[position].CityID);
+			// The row id comes from CityID.
+			return _ItemList[position].CityID;
 		}
 
 		public override View GetView (int position, View convertView, ViewGroup parent)

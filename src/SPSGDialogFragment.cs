@@ -34,8 +34,8 @@ namespace DalriNo
 
 		public override void OnResume()
 		{
-			int dialogWidth = System.Convert.ToInt32((double)Resources.DisplayMetrics.WidthPixels * 0.9);	//上下為90%寬度
-			int dialogHeight = System.Convert.ToInt32((double)Resources.DisplayMetrics.HeightPixels * 0.9);	//上下為90%高度
+			int dialogWidth = System.Convert.ToInt32(Resources.DisplayMetrics.WidthPixels * 0.9);	//上下為90%寬度
+			int dialogHeight = System.Convert.ToInt32(Resources.DisplayMetrics.HeightPixels * 0.9);	//上下為90%高度
 			Dialog.Window.SetLayout(dialogWidth, dialogHeight);
 			base.OnResume();
 		}
@@ -140,8 +140,8 @@ namespace DalriNo
 
 		public override long GetItemId (int position)
 		{
-			// The row id comes from PowerStationGroupID, so the ids must convert to int.
-			return Convert.ToInt32(_ItemList[position].PowerStationGroupID);
+			// The row id comes from PowerStationGroupID.
+			return _ItemList[position].PowerStationGroupID;
 		}
 
 		public override View GetView (int position, View convertView, ViewGroup parent)

@@ -97,7 +97,7 @@ namespace DalriNo
             ContentFL = FindViewById<FrameLayout>(Resource.Id.YearCompareReportLayout_ContentFrameLayout);
 
             _SDButton = FindViewById<Button>(Resource.Id.YearCompareReportLayout_SDButton);
-            _SDButton.Text = DateTime.Today.AddYears(-(1)).ToString("yyyy");
+            _SDButton.Text = DateTime.Today.AddYears(-1).ToString("yyyy");
             _SDButton.Click += delegate
             {
                 FragmentTransaction ft = FragmentManager.BeginTransaction();
@@ -295,7 +295,7 @@ namespace DalriNo
         /// </summary>
         public int dp2px(int DpValue)
         {
-            int ScreenPixelValue = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, (float)DpValue, Resources.DisplayMetrics);
+            int ScreenPixelValue = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, DpValue, Resources.DisplayMetrics);
             return ScreenPixelValue;
         }
 
