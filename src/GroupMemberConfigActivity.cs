@@ -370,11 +370,11 @@ namespace DalriNo
                         Android.App.AlertDialog ConfirmDialog = DialogBulider.Create();
                         ConfirmDialog.Show();
 
-                        Button b1 = ConfirmDialog.GetButton((int)(DialogButtonType.Positive));
-                        Button b2 = ConfirmDialog.GetButton((int)(DialogButtonType.Negative));
+                        Button CancelButton = ConfirmDialog.GetButton((int)(DialogButtonType.Positive));
+                        Button OKButton = ConfirmDialog.GetButton((int)(DialogButtonType.Negative));
                         // The "OK" button deletes the station. Because _ItemList is the group's
                         // own member list, NotifyDataSetChanged afterwards shows the row gone.
-                        b2.Click += (sender, args) =>
+                        OKButton.Click += (sender, args) =>
                         {
                             DelPowerStationByID(holder.ItemIDTextView.Text);
                             System.Threading.Thread.Sleep(500);
@@ -382,7 +382,7 @@ namespace DalriNo
                             this.NotifyDataSetChanged();
                         };
 
-                        b1.Click += (sender, args) =>
+                        CancelButton.Click += (sender, args) =>
                         {
                             ConfirmDialog.Dismiss();
                         };

@@ -390,13 +390,11 @@ namespace DalriNo
             AlertDialog ConfirmDialog = alertDialogBuilder.Create();
             ConfirmDialog.Show();
 
-            // The positive button carries the text "Cancel" and the negative one "OK", so okButton
-            // is the button labelled "Cancel", which only closes the dialog, and cancelButton,
-            // labelled "OK", performs the logout.
-            Button okButton = ConfirmDialog.GetButton((int)Android.Content.DialogButtonType.Positive);
-            Button cancelButton = ConfirmDialog.GetButton((int)Android.Content.DialogButtonType.Negative);
-            // Register Cancel OnClickListener
-            cancelButton.Click += (object sender, EventArgs args) =>
+            // The positive button carries the text "Cancel" and the negative one "OK".
+            Button cancelButton = ConfirmDialog.GetButton((int)Android.Content.DialogButtonType.Positive);
+            Button okButton = ConfirmDialog.GetButton((int)Android.Content.DialogButtonType.Negative);
+            // Register OK OnClickListener
+            okButton.Click += (object sender, EventArgs args) =>
             {
                 ConfirmDialog.Dismiss();
                 ////回登入頁面
@@ -405,8 +403,8 @@ namespace DalriNo
                 FragmentManager.Dispose();
                 Finish();
             };
-            // Register OK OnClickListener
-            okButton.Click += (object sender, EventArgs args) =>
+            // Register Cancel OnClickListener
+            cancelButton.Click += (object sender, EventArgs args) =>
             {
                 ConfirmDialog.Dismiss();
             };

@@ -912,12 +912,11 @@ namespace DalriNo
 
             AlertDialog ConfirmDialog = alert.Create();
             ConfirmDialog.Show();
-            Button ConfirmBtn = ConfirmDialog.GetButton((int)DialogButtonType.Positive);
-            Button CancelBtn = ConfirmDialog.GetButton((int)DialogButtonType.Negative);
+            Button CancelBtn = ConfirmDialog.GetButton((int)DialogButtonType.Positive);
+            Button OKBtn = ConfirmDialog.GetButton((int)DialogButtonType.Negative);
 
-            // CancelBtn holds the negative button labelled OK. Its click logs out: it opens the
-            // login screen and finishes this one.
-            CancelBtn.Click += (s, args) =>
+            // OK logs out: it opens the login screen and finishes this one.
+            OKBtn.Click += (s, args) =>
             {
                 ConfirmDialog.Dismiss();
 
@@ -934,8 +933,8 @@ namespace DalriNo
                 }
                 this.Finish();
             };
-            // ConfirmBtn holds the positive button labelled Cancel, which only closes the dialog.
-            ConfirmBtn.Click += (s, args) =>
+            // Cancel only closes the dialog.
+            CancelBtn.Click += (s, args) =>
             {
                 ConfirmDialog.Dismiss();
             };

@@ -287,10 +287,10 @@ namespace DalriNo
 
 			// The buttons exist only after Show, which is why Click is attached after the dialog
 			// is displayed.
-			var btnYes = ConfirmDialog.GetButton((int)DialogButtonType.Positive);
-			var btnNo = ConfirmDialog.GetButton((int)DialogButtonType.Negative);
+			var btnCancel = ConfirmDialog.GetButton((int)DialogButtonType.Positive);
+			var btnOK = ConfirmDialog.GetButton((int)DialogButtonType.Negative);
 
-			btnNo.Click += (sender, args) =>
+			btnOK.Click += (sender, args) =>
 			{
 				ConfirmDialog.Dismiss();
 				Intent intent = new Intent(this, typeof(LoginActivity));
@@ -298,7 +298,7 @@ namespace DalriNo
 				Finish();
 			};
 
-			btnYes.Click += (sender, args) =>
+			btnCancel.Click += (sender, args) =>
 			{
 				ConfirmDialog.Dismiss();
 			};

@@ -631,24 +631,24 @@ namespace DalriNo
             AlertDialog.Builder alert = new AlertDialog.Builder(this);
             alert.SetTitle("系統登出");
             alert.SetMessage("確定登出?");
-            alert.SetPositiveButton("Cancel", (senderAlert, eq) =>
+            alert.SetPositiveButton("Cancel", (senderAlert, args) =>
             {
 
             });
-            alert.SetNegativeButton("OK", (senderAlert, eq) =>
+            alert.SetNegativeButton("OK", (senderAlert, args) =>
             {
 
             });
             AlertDialog ConfirmDialog = alert.Create();
             ConfirmDialog.Show();
 
-            // customSave is the "Cancel" button and customCancel is the "OK" button. Attaching
-            // Click replaces the dialog's own dismissal, so each handler dismisses explicitly.
-            var customSave = ConfirmDialog.GetButton((int)DialogButtonType.Positive);
-            var customCancel = ConfirmDialog.GetButton((int)DialogButtonType.Negative);
+            // Attaching Click replaces the dialog's own dismissal, so each handler dismisses
+            // explicitly.
+            var cancelButton = ConfirmDialog.GetButton((int)DialogButtonType.Positive);
+            var okButton = ConfirmDialog.GetButton((int)DialogButtonType.Negative);
 
             // "OK" logs out by opening LoginActivity and finishing this screen.
-            customCancel.Click += (senderAlert, equl) =>
+            okButton.Click += (senderAlert, args) =>
             {
                 ConfirmDialog.Dismiss();
                 Intent intent = new Intent(this, typeof(LoginActivity));
@@ -657,7 +657,7 @@ namespace DalriNo
                 FragmentManager.Dispose();
                 this.Finish();
             };
-            customSave.Click += (sender1, args) =>
+            cancelButton.Click += (sender1, args) =>
             {
                 ConfirmDialog.Dismiss();
             };

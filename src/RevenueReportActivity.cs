@@ -824,11 +824,11 @@ namespace DalriNo
             ConfirmDialog.Show();
             // The buttons exist only after Show, so GetButton and the click handlers must come
             // after it.
-            Button ConfirmOKButton = ConfirmDialog.GetButton((int)DialogButtonType.Positive);
-            Button ConfirmCancelButton = ConfirmDialog.GetButton((int)DialogButtonType.Negative);
+            Button ConfirmCancelButton = ConfirmDialog.GetButton((int)DialogButtonType.Positive);
+            Button ConfirmOKButton = ConfirmDialog.GetButton((int)DialogButtonType.Negative);
             // Logging out opens LoginActivity and then closes this screen. Errors from disposing
             // FragmentManager are ignored so that Finish still runs.
-            ConfirmCancelButton.Click += (sender, args) =>
+            ConfirmOKButton.Click += (sender, args) =>
             {
                 ConfirmDialog.Dismiss();
                 Intent intent = new Intent(this, typeof(LoginActivity));
@@ -842,7 +842,7 @@ namespace DalriNo
 
             };
 
-            ConfirmOKButton.Click += (sender, args) =>
+            ConfirmCancelButton.Click += (sender, args) =>
             {
                 ConfirmDialog.Dismiss();
             };
