@@ -123,19 +123,19 @@ namespace DalriNo
             GlobalDeclare.SelectdPowerStationName = "";
             GlobalDeclare.CurrentPowerStationID = "";
             GlobalDeclare.CurrentPowerStationName = "";
-            var TargetDialog = FragmentManager.BeginTransaction();
+            var TargetTransaction = FragmentManager.BeginTransaction();
             // Any earlier "PSADialog" fragment is removed in the same transaction, so only one
             // picker is ever open.
             var TargetFragment = FragmentManager.FindFragmentByTag("PSADialog");
             if (TargetFragment != null)
             {
-                TargetDialog.Remove(TargetFragment);
+                TargetTransaction.Remove(TargetFragment);
             }
 
-            var TargetFM = PSADialogFragment.NewInstance(null);
-            TargetFM.CloseEvent += PSADF_CloseEvent;
-            TargetFM.SelectdValueChanged += PSADF_SelectdValueChanged;
-            TargetFM.Show(TargetDialog, "PSADialog");
+            var PSADF = PSADialogFragment.NewInstance(null);
+            PSADF.CloseEvent += PSADF_CloseEvent;
+            PSADF.SelectdValueChanged += PSADF_SelectdValueChanged;
+            PSADF.Show(TargetTransaction, "PSADialog");
             this.RequestedOrientation = Android.Content.PM.ScreenOrientation.Portrait;
         }
 

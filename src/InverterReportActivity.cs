@@ -692,10 +692,10 @@ namespace DalriNo
                 }
 
                 // Create and show the dialog.
-                CalendarDialogFragment DialogFragment = CalendarDialogFragment.NewInstance(null);
-                DialogFragment.CloseEvent += CalendarDF_CloseEvent;
-                DialogFragment.SelectdValueChanged += CalendarDF_SelectdValueChanged;
-                DialogFragment.Show(transaction, "CalendarDialog");
+                CalendarDialogFragment CalendarDF = CalendarDialogFragment.NewInstance(null);
+                CalendarDF.CloseEvent += CalendarDF_CloseEvent;
+                CalendarDF.SelectdValueChanged += CalendarDF_SelectdValueChanged;
+                CalendarDF.Show(transaction, "CalendarDialog");
             }
         }
 
@@ -736,10 +736,10 @@ namespace DalriNo
                 }
 
                 // Create and show the dialog.
-                ExpressDialogFragment DialogFragment = ExpressDialogFragment.NewInstance(null);
-                DialogFragment.CloseEvent += ExDF_CloseEvent;
-                DialogFragment.SelectdValueChanged += ExDF_SelectdValueChanged;
-                DialogFragment.Show(transaction, "ExpressDialog");
+                ExpressDialogFragment ExDF = ExpressDialogFragment.NewInstance(null);
+                ExDF.CloseEvent += ExDF_CloseEvent;
+                ExDF.SelectdValueChanged += ExDF_SelectdValueChanged;
+                ExDF.Show(transaction, "ExpressDialog");
             }
         }
 
@@ -826,10 +826,10 @@ namespace DalriNo
                 }
 
                 // Create and show the dialog.
-                PSGDialogFragment DialogFragment = PSGDialogFragment.NewInstance(null);
-                DialogFragment.CloseEvent += PSGDF_CloseEvent;
-                DialogFragment.SelectdValueChanged += PSGDF_SelectdValueChanged;
-                DialogFragment.Show(transaction, "PSGDialog");
+                PSGDialogFragment PSGDF = PSGDialogFragment.NewInstance(null);
+                PSGDF.CloseEvent += PSGDF_CloseEvent;
+                PSGDF.SelectdValueChanged += PSGDF_SelectdValueChanged;
+                PSGDF.Show(transaction, "PSGDialog");
 
                 // 下拉畫面時要強制為直式畫面顯示
                 this.RequestedOrientation = Android.Content.PM.ScreenOrientation.Portrait;
@@ -865,10 +865,10 @@ namespace DalriNo
                 }
 
                 // Create and show the dialog.
-                PSADialogFragment DialogFragment = PSADialogFragment.NewInstance(null);
-                DialogFragment.CloseEvent += PSADF_CloseEvent;
-                DialogFragment.SelectdValueChanged += PSADF_SelectdValueChanged;
-                DialogFragment.Show(transaction, "PSADialog");
+                PSADialogFragment PSADF = PSADialogFragment.NewInstance(null);
+                PSADF.CloseEvent += PSADF_CloseEvent;
+                PSADF.SelectdValueChanged += PSADF_SelectdValueChanged;
+                PSADF.Show(transaction, "PSADialog");
 
                 // 下拉畫面時要強制為直式畫面顯示
                 this.RequestedOrientation = Android.Content.PM.ScreenOrientation.Portrait;

@@ -293,10 +293,10 @@ namespace DalriNo
                     Ft.Remove(prev);
                 }
 
-                PSELTypeDialogFragment SVF = PSELTypeDialogFragment.NewInstance(null);
-                SVF.CloseEvent += PSELTDF_CloseEvent;
-                SVF.SelectdValueChanged += PSELTDF_SelectdValueChanged;
-                SVF.Show(Ft, "PSELTypeDialog");
+                PSELTypeDialogFragment PSELTDF = PSELTypeDialogFragment.NewInstance(null);
+                PSELTDF.CloseEvent += PSELTDF_CloseEvent;
+                PSELTDF.SelectdValueChanged += PSELTDF_SelectdValueChanged;
+                PSELTDF.Show(Ft, "PSELTypeDialog");
                 // Portrait is locked while the dialog is open. Its close handler sets orientation
                 // back to Unspecified.
                 RequestedOrientation = Android.Content.PM.ScreenOrientation.Portrait;
@@ -320,10 +320,10 @@ namespace DalriNo
                     Ft.Remove(prev);
                 }
 
-                ExpressDialogFragment SVF = ExpressDialogFragment.NewInstance(null);
-                SVF.CloseEvent += ExDF_CloseEvent;
-                SVF.SelectdValueChanged += ExDF_SelectdValueChanged;
-                SVF.Show(Ft, "ExpressDialog");
+                ExpressDialogFragment ExDF = ExpressDialogFragment.NewInstance(null);
+                ExDF.CloseEvent += ExDF_CloseEvent;
+                ExDF.SelectdValueChanged += ExDF_SelectdValueChanged;
+                ExDF.Show(Ft, "ExpressDialog");
             }
         }
 
@@ -622,10 +622,10 @@ namespace DalriNo
                     Ft.Remove(prev);
                 }
 
-                PSGDialogFragment SVF = PSGDialogFragment.NewInstance(null);
-                SVF.CloseEvent += PSGDF_CloseEvent;
-                SVF.SelectdValueChanged += PSGDF_SelectdValueChanged;
-                SVF.Show(Ft, "PSGDialog");
+                PSGDialogFragment PSGDF = PSGDialogFragment.NewInstance(null);
+                PSGDF.CloseEvent += PSGDF_CloseEvent;
+                PSGDF.SelectdValueChanged += PSGDF_SelectdValueChanged;
+                PSGDF.Show(Ft, "PSGDialog");
                 // Same portrait lock as the filter dialog, released in PSGDF_CloseEvent.
                 RequestedOrientation = Android.Content.PM.ScreenOrientation.Portrait;
             }
@@ -657,10 +657,10 @@ namespace DalriNo
                     Ft.Remove(prev);
                 }
 
-                PSADialogFragment SVF = PSADialogFragment.NewInstance(null);
-                SVF.CloseEvent += PSADF_CloseEvent;
-                SVF.SelectdValueChanged += PSADF_SelectdValueChanged;
-                SVF.Show(Ft, "PSADialog");
+                PSADialogFragment PSADF = PSADialogFragment.NewInstance(null);
+                PSADF.CloseEvent += PSADF_CloseEvent;
+                PSADF.SelectdValueChanged += PSADF_SelectdValueChanged;
+                PSADF.Show(Ft, "PSADialog");
                 // Same portrait lock, released in PSADF_CloseEvent.
                 RequestedOrientation = Android.Content.PM.ScreenOrientation.Portrait;
             }

@@ -162,10 +162,10 @@ namespace DalriNo
                     ft.Remove(prevDialog);
                 }
 
-                PSLSortDialogFragment psledf = PSLSortDialogFragment.NewInstance(null);
-                psledf.CloseEvent += PSLSortDF_CloseEvent;
-                psledf.SelectdValueChanged += PSLSortDF_SelectdValueChanged;
-                psledf.Show(ft, "PSLSortDialog");
+                PSLSortDialogFragment PSLSortDF = PSLSortDialogFragment.NewInstance(null);
+                PSLSortDF.CloseEvent += PSLSortDF_CloseEvent;
+                PSLSortDF.SelectdValueChanged += PSLSortDF_SelectdValueChanged;
+                PSLSortDF.Show(ft, "PSLSortDialog");
             }
         }
         void PSLSortDF_CloseEvent(object sender, EventArgs e)
@@ -197,10 +197,10 @@ namespace DalriNo
                     ft.Remove(prevDialog);
                 }
 
-                PSLSTDialogFragment psledf = PSLSTDialogFragment.NewInstance(null);
-                psledf.CloseEvent += PSLSTDF_CloseEvent;
-                psledf.SelectdValueChanged += PSLSTDF_SelectdValueChanged;
-                psledf.Show(ft, "PSLSTDialog");
+                PSLSTDialogFragment PSLSTDF = PSLSTDialogFragment.NewInstance(null);
+                PSLSTDF.CloseEvent += PSLSTDF_CloseEvent;
+                PSLSTDF.SelectdValueChanged += PSLSTDF_SelectdValueChanged;
+                PSLSTDF.Show(ft, "PSLSTDialog");
             }
         }
         void PSLSTDF_CloseEvent(object sender, EventArgs e)
@@ -589,10 +589,10 @@ namespace DalriNo
                     ft.Remove(prevDialog);
                 }
 
-                SPSGDialogFragment sfgdg = SPSGDialogFragment.NewInstance(null);
-                sfgdg.CloseEvent += SPSGDF_CloseEvent;
-                sfgdg.SelectdValueChanged += SPSGDF_SelectdValueChanged;
-                sfgdg.Show(ft, "SPSGDialog");
+                SPSGDialogFragment SPSGDF = SPSGDialogFragment.NewInstance(null);
+                SPSGDF.CloseEvent += SPSGDF_CloseEvent;
+                SPSGDF.SelectdValueChanged += SPSGDF_SelectdValueChanged;
+                SPSGDF.Show(ft, "SPSGDialog");
             }
         }
         void SPSGDF_CloseEvent(object sender, EventArgs e)
@@ -619,10 +619,10 @@ namespace DalriNo
                     ft.Remove(prevDialog);
                 }
 
-                SPSADialogFragment spsaedf = SPSADialogFragment.NewInstance(null);
-                spsaedf.CloseEvent += SPSADF_CloseEvent;
-                spsaedf.SelectdValueChanged += SPSADF_SelectdValueChanged;
-                spsaedf.Show(ft, "SPSADialog");
+                SPSADialogFragment SPSADF = SPSADialogFragment.NewInstance(null);
+                SPSADF.CloseEvent += SPSADF_CloseEvent;
+                SPSADF.SelectdValueChanged += SPSADF_SelectdValueChanged;
+                SPSADF.Show(ft, "SPSADialog");
             }
         }
         void SPSADF_CloseEvent(object sender, EventArgs e)

@@ -549,10 +549,10 @@ namespace DalriNo
                 {
                     ft.Remove(prev);
                 }
-                PSGDialogFragment ExDF = PSGDialogFragment.NewInstance(null);
-                ExDF.CloseEvent += PSGDF_CloseEvent;
-                ExDF.SelectdValueChanged += PSGDF_SelectdValueChanged;
-                ExDF.Show(ft, "PSGDialog");
+                PSGDialogFragment PSGDF = PSGDialogFragment.NewInstance(null);
+                PSGDF.CloseEvent += PSGDF_CloseEvent;
+                PSGDF.SelectdValueChanged += PSGDF_SelectdValueChanged;
+                PSGDF.Show(ft, "PSGDialog");
                 // Portrait is locked while the station picker is open. PSGDF_CloseEvent releases
                 // it back to Unspecified.
                 RequestedOrientation = Android.Content.PM.ScreenOrientation.Portrait;
@@ -590,10 +590,10 @@ namespace DalriNo
                 {
                     ft.Remove(prev);
                 }
-                PSADialogFragment ExDF = PSADialogFragment.NewInstance(null);
-                ExDF.CloseEvent += PSADF_CloseEvent;
-                ExDF.SelectdValueChanged += PSADF_SelectdValueChanged;
-                ExDF.Show(ft, "PSADialog");
+                PSADialogFragment PSADF = PSADialogFragment.NewInstance(null);
+                PSADF.CloseEvent += PSADF_CloseEvent;
+                PSADF.SelectdValueChanged += PSADF_SelectdValueChanged;
+                PSADF.Show(ft, "PSADialog");
                 // Same portrait lock as the station picker. PSADF_CloseEvent releases it.
                 RequestedOrientation = Android.Content.PM.ScreenOrientation.Portrait;
             }

@@ -600,10 +600,10 @@ namespace DalriNo
                     ft.Remove(prev);
                 }
 
-                CalendarDialogFragment downloadFragment = CalendarDialogFragment.NewInstance(null);
-                downloadFragment.CloseEvent += CalendarDF_CloseEvent;
-                downloadFragment.SelectdValueChanged += CalendarDF_SelectdValueChanged;
-                downloadFragment.Show(ft, "CalendarDialog");
+                CalendarDialogFragment CalendarDF = CalendarDialogFragment.NewInstance(null);
+                CalendarDF.CloseEvent += CalendarDF_CloseEvent;
+                CalendarDF.SelectdValueChanged += CalendarDF_SelectdValueChanged;
+                CalendarDF.Show(ft, "CalendarDialog");
             }
         }
 
@@ -646,10 +646,10 @@ namespace DalriNo
                     ft.Remove(prev);
                 }
 
-                ExpressDialogFragment downloadFragment = ExpressDialogFragment.NewInstance(null);
-                downloadFragment.CloseEvent += ExDF_CloseEvent;
-                downloadFragment.SelectdValueChanged += ExDF_SelectdValueChanged;
-                downloadFragment.Show(ft, "ExpressDialog");
+                ExpressDialogFragment ExDF = ExpressDialogFragment.NewInstance(null);
+                ExDF.CloseEvent += ExDF_CloseEvent;
+                ExDF.SelectdValueChanged += ExDF_SelectdValueChanged;
+                ExDF.Show(ft, "ExpressDialog");
             }
         }
 
@@ -733,10 +733,10 @@ namespace DalriNo
                     ft.Remove(prev);
                 }
 
-                PSGDialogFragment downloadFragment = PSGDialogFragment.NewInstance(null);
-                downloadFragment.CloseEvent += PSGDF_CloseEvent;
-                downloadFragment.SelectdValueChanged += PSGDF_SelectdValueChanged;
-                downloadFragment.Show(ft, "PSGDialog");
+                PSGDialogFragment PSGDF = PSGDialogFragment.NewInstance(null);
+                PSGDF.CloseEvent += PSGDF_CloseEvent;
+                PSGDF.SelectdValueChanged += PSGDF_SelectdValueChanged;
+                PSGDF.Show(ft, "PSGDialog");
 
                 //設定螢幕為直向並且關閉方向感應
                 RequestedOrientation = Android.Content.PM.ScreenOrientation.Portrait;
@@ -773,10 +773,10 @@ namespace DalriNo
                     ft.Remove(prev);
                 }
 
-                PSADialogFragment downloadFragment = PSADialogFragment.NewInstance(null);
-                downloadFragment.CloseEvent += PSADF_CloseEvent;
-                downloadFragment.SelectdValueChanged += PSADF_SelectdValueChanged;
-                downloadFragment.Show(ft, "PSADialog");
+                PSADialogFragment PSADF = PSADialogFragment.NewInstance(null);
+                PSADF.CloseEvent += PSADF_CloseEvent;
+                PSADF.SelectdValueChanged += PSADF_SelectdValueChanged;
+                PSADF.Show(ft, "PSADialog");
 
                 //設定螢幕為直向並且關閉方向感應
                 RequestedOrientation = Android.Content.PM.ScreenOrientation.Portrait;
