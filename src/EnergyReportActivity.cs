@@ -593,8 +593,8 @@ namespace DalriNo
             GlobalDeclare.EnergyReportStatus = "";
             // The status is cleared before the await so that during the download it holds none of
             // the values tested below.
-            string result1= await GetEnergyReportData(url);
-            GlobalDeclare.EnergyReportStatus = result1;
+            string Status= await GetEnergyReportData(url);
+            GlobalDeclare.EnergyReportStatus = Status;
             // A screen left while the request ran has been disposed, so its views are left alone.
             if (Destroyed)
             {

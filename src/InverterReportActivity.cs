@@ -229,8 +229,8 @@ namespace DalriNo
 
             // Idle time is measured from the last touch. Returning after more than 120 s opens the
             // login screen and closes this one.
-            var result = new TimeSpan(DateTime.Now.Ticks - GlobalDeclare.LastActTime.Ticks);
-            if (result.TotalSeconds > 120)
+            var ts = new TimeSpan(DateTime.Now.Ticks - GlobalDeclare.LastActTime.Ticks);
+            if (ts.TotalSeconds > 120)
             {
                 Intent intent = new Intent(this, typeof(LoginActivity));
                 this.StartActivity(intent);
@@ -407,8 +407,8 @@ namespace DalriNo
             // The status is cleared before the await, so the value seen during the request is ""
             // rather than the previous result.
             GlobalDeclare.InverterReportStatus = "";
-            var x = await GetInverterReportData(DataUrl);
-            GlobalDeclare.InverterReportStatus = x;
+            var Status = await GetInverterReportData(DataUrl);
+            GlobalDeclare.InverterReportStatus = Status;
             // A screen left while the request ran has been disposed, so its views are left alone.
             if (Destroyed)
             {

@@ -19,20 +19,20 @@ namespace DalriNo
 
         protected override View GetView(TooltipView p0)
         {
-            LinearLayout t = new LinearLayout(context);
+            LinearLayout layout = new LinearLayout(context);
             LinearLayout.LayoutParams vLP = new LinearLayout.LayoutParams(GlobalDeclare.dp2px(150), GlobalDeclare.dp2px(100));
-            t.Orientation = Orientation.Horizontal;
-            t.LayoutParameters = vLP;
-            t.SetPadding(5, 5, 5, 5);
+            layout.Orientation = Orientation.Horizontal;
+            layout.LayoutParameters = vLP;
+            layout.SetPadding(5, 5, 5, 5);
 
             TextView Identtext = new TextView(context);
             Identtext.Text = "設備:" + (p0.ChartDataPoint as InverterReportItemObj).InverterID.ToString() + "號機";
             Identtext.TextSize = 14;
             Identtext.SetTextColor(Color.ParseColor("#ffffff"));
-            TextView CostValueText = new TextView(context);
-            CostValueText.Text = "輸出:" + (p0.ChartDataPoint as InverterReportItemObj).OutPutCount.ToString() + "(kWh)";
-            CostValueText.TextSize = 14;
-            CostValueText.SetTextColor(Color.White);
+            TextView OutputText = new TextView(context);
+            OutputText.Text = "輸出:" + (p0.ChartDataPoint as InverterReportItemObj).OutPutCount.ToString() + "(kWh)";
+            OutputText.TextSize = 14;
+            OutputText.SetTextColor(Color.White);
 
             LinearLayout Layout2 = new LinearLayout(context);
             LinearLayout.LayoutParams Values2 = new LinearLayout.LayoutParams(GlobalDeclare.dp2px(150), GlobalDeclare.dp2px(100));
@@ -40,9 +40,9 @@ namespace DalriNo
             Values2.SetMargins(10, 10, 10, 10);
             Layout2.LayoutParameters = Values2;
             Layout2.AddView(Identtext);
-            Layout2.AddView(CostValueText);
-            t.AddView(Layout2);
-            p0.AddView(t);
+            Layout2.AddView(OutputText);
+            layout.AddView(Layout2);
+            p0.AddView(layout);
             return p0;
         }
     }

@@ -155,8 +155,8 @@ namespace DalriNo
 
         public int dp2px(int DpValue)
         {
-            int dp = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, DpValue, this.Resources.DisplayMetrics);
-            return dp;
+            int px = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, DpValue, this.Resources.DisplayMetrics);
+            return px;
         }
 
         protected override void OnPause()

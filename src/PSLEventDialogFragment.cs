@@ -126,8 +126,8 @@ namespace DalriNo
                 // Timeout is in milliseconds, 30 s here.
                 webClient.Timeout = 30 * 1000;
                 webClient.Headers.Add("User-Agent: Mozilla/5.0 (compatible; MSIE 9.0; Windows NT 6.1; WOW64; Trident/5.0)");
-                Task<string> TweetsTask = webClient.DownloadStringTaskAsync(DataUrl);
-                string jsonResult = await TweetsTask;
+                Task<string> downloadTask = webClient.DownloadStringTaskAsync(DataUrl);
+                string jsonResult = await downloadTask;
                 Console.WriteLine(string.Format("{0} PSLEDF GetEventData 案場列表={1}", DateTime.Now, jsonResult));
 
                 // Uses non-short-circuit &, so every check runs; a null body would throw on Equals
@@ -208,7 +208,7 @@ namespace DalriNo
         /// </summary>
         public ObservableCollection<DataLoggerEventItemObj> ImportDataLoggerEventData()
         {
-            ObservableCollection<DataLoggerEventItemObj> era = new ObservableCollection<DataLoggerEventItemObj>();
+            ObservableCollection<DataLoggerEventItemObj> eventCollection = new ObservableCollection<DataLoggerEventItemObj>();
             if (GlobalDeclare.DataLoggerEventItemList.Count > 0)
             {
                 for (int i = 0; i < GlobalDeclare.DataLoggerEventItemList.Count; i++)
@@ -217,11 +217,11 @@ namespace DalriNo
                     eventObj.LogTime = GlobalDeclare.DataLoggerEventItemList[i].LogTime;
                     eventObj.DeviceID = GlobalDeclare.DataLoggerEventItemList[i].DeviceID;
                     eventObj.Description = GlobalDeclare.DataLoggerEventItemList[i].Description;
-                    era.Add(eventObj);
+                    eventCollection.Add(eventObj);
                 }
             }
 
-            return era;
+            return eventCollection;
         }
 
         private void _CloseButton_Touch(object sender, View.TouchEventArgs e)

@@ -146,12 +146,12 @@ namespace DalriNo
 
         private void SclaeBackground(Button Tgt)
         {
-            Bitmap d1 = BitmapFactory.DecodeResource(Resources, Resource.Drawable.Sbutton);
+            Bitmap sourceBitmap = BitmapFactory.DecodeResource(Resources, Resource.Drawable.Sbutton);
             // The scaled bitmap matches the button's current pixel size. A zero width or height
             // would make CreateScaledBitmap throw.
-            Bitmap b = Bitmap.CreateScaledBitmap(d1, Tgt.Width, Tgt.Height, true);
+            Bitmap scaledBitmap = Bitmap.CreateScaledBitmap(sourceBitmap, Tgt.Width, Tgt.Height, true);
 
-            Tgt.SetBackgroundDrawable(new BitmapDrawable(b));
+            Tgt.SetBackgroundDrawable(new BitmapDrawable(scaledBitmap));
         }
 
         private void PSELTDF_SelectdValueChanged(object sender, EventArgs e)
@@ -691,16 +691,16 @@ namespace DalriNo
 
         public void ConfirmLogOutAlert()
         {
-            AlertDialog.Builder T = new AlertDialog.Builder(this);
-            T.SetTitle("系統登出");
-            T.SetMessage("確定登出?");
+            AlertDialog.Builder alert = new AlertDialog.Builder(this);
+            alert.SetTitle("系統登出");
+            alert.SetMessage("確定登出?");
             // The Cancel label is on the positive slot and OK on the negative slot. The handlers
             // below follow the slots, so the negative button logs out and the positive one only
             // closes the dialog.
-            T.SetPositiveButton("Cancel", (EventHandler<DialogClickEventArgs>)null);
-            T.SetNegativeButton("OK", (EventHandler<DialogClickEventArgs>)null);
+            alert.SetPositiveButton("Cancel", (EventHandler<DialogClickEventArgs>)null);
+            alert.SetNegativeButton("OK", (EventHandler<DialogClickEventArgs>)null);
 
-            var ConfirmDialog = T.Create();
+            var ConfirmDialog = alert.Create();
             ConfirmDialog.Show();
 
             // GetButton returns the buttons only after Show, which is why the handlers are

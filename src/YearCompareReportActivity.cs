@@ -333,7 +333,7 @@ namespace DalriNo
         public async void GetYearCompareReport()
         {
             string DataUrl;
-            string Action;
+            string Status;
 
             CreateDialog();
 
@@ -365,9 +365,9 @@ namespace DalriNo
             // readers see neither the old result nor a new one.
             GlobalDeclare.YearCompareReportStatus = "";
 
-            Action = await GetYearCompareReportData(DataUrl);
+            Status = await GetYearCompareReportData(DataUrl);
 
-            GlobalDeclare.YearCompareReportStatus = Action;
+            GlobalDeclare.YearCompareReportStatus = Status;
             // A screen left while the request ran has been disposed, so its views are left alone.
             if (Destroyed)
             {
