@@ -25,8 +25,7 @@ namespace DalriNo
         PSGDialogFragment _df;
         private ImageView _FunctionImageView;
         /// <summary>
-        /// The context argument is not stored; _context stays null and only _activity is used for
-        /// inflating and for creating buttons.
+        /// _context stays null; only _activity is used for inflating and for creating buttons.
         /// </summary>
         public PowerStationGroupItemAdapter(PSGDialogFragment df, Activity activity, List<PowerStationGroupItemObj> DataSource)
         {
